@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class TnkHandler : TnkAd.EventHandler
+{
+    public int lastPoint = 0;
+
+    public TnkHandler() {}
+
+    public void InitOfferwall(string userId)
+    {
+        // gameObject name
+        handlerName = "TnkHandler";
+        gameObject.name = handlerName;
+
+        // Plugin init, app start event, display user id
+        TnkAd.Plugin.Instance.initInstance(); 
+        TnkAd.Plugin.Instance.applicationStarted();
+        TnkAd.Plugin.Instance.setUserName(userId); 
+    }
+
+    public void ShowOfferwall()
+    {
+        TnkAd.Plugin.Instance.showAdList();
+    }
+
+    public override void onReturnQueryPoint(int point)
+    {
+        if( lastPoint == point ){
+            return;
+        }
+        if( point > 0 && BecomeOfferwallAds.Instance.GivePointForUser( point ) )
+        {
+            lastPoint = point;
+            BecomeOfferwallAds.Instance.SendRetention( "TNK" );
+            TnkAd.Plugin.Instance.purchaseItem( point, "item01", handlerName ); 
+        }
+    }
+
+    public override void onReturnPurchaseItem(long curPoint, long seqId)
+    {
+        lastPoint = 0;
+    }
+
+    private void OnApplicationPause(bool pauseStatus)
+    {
+        if (!pauseStatus)
+        { 
+            TnkAd.Plugin.Instance.queryPoint(handlerName); 
+        }
+    }
+}
