@@ -48,7 +48,7 @@ public class UserInfoManager
 		}
 	}
 	public int getGem(){
-		return 999999999;
+		return SecurityPlayerPrefs.GetInt("gem", 0);
 	}
 
 	public void setSaveDownload(bool flag){
