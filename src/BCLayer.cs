@@ -10,7 +10,7 @@ public class BCLayer : MonoBehaviour
 	/// <summary>
 	/// AddLayer 가 설정하는 소속 씬
 	/// </summary>
-	public BCScene parentScene;
+	public BCScene parentScene { get; set; }
 
 	public virtual void StartLayer()
 	{
