@@ -48,6 +48,7 @@ public class Popup_Buy_Date : BCLayer
         // filled.
         mItem_Price = int.Parse( mListSum[mCh_Index].look_price);
         mItem_Look_Sprite = mListSum[mCh_Index].look_look_img;
+        mItem_Name = mListSum[mCh_Index].look_name;
 
         //보석
         Label_Price.text = mItem_Price.ToString();

@@ -50,8 +50,8 @@ public class Scene_DownLoad : Scene_Base {
 	
 		
 		Label_Name.text = mListProfile[0].profile_name;
-		Label_Tall.text = mListProfile[0].profile_hobby;
-		Label_Hobby.text = mListProfile[0].profile_tall;
+		Label_Tall.text = mListProfile[0].profile_tall;
+		Label_Hobby.text = mListProfile[0].profile_hobby;
 		Label_Ablilty.text = mListProfile[0].profile_ablilty;
 		Label_Like.text = mListProfile[0].profile_like;
 		Label_Hate.text = mListProfile[0].profile_hate;
@@ -104,8 +104,8 @@ public class Scene_DownLoad : Scene_Base {
 	void SetProfileSetting(int boy_index)
 	{
 		Label_Name.text = mListProfile[boy_index].profile_name;
-		Label_Tall.text = mListProfile[boy_index].profile_hobby;
-		Label_Hobby.text = mListProfile[boy_index].profile_tall;
+		Label_Tall.text = mListProfile[boy_index].profile_tall;
+		Label_Hobby.text = mListProfile[boy_index].profile_hobby;
 		Label_Ablilty.text = mListProfile[boy_index].profile_ablilty;
 		Label_Like.text = mListProfile[boy_index].profile_like;
 		Label_Hate.text = mListProfile[boy_index].profile_hate;
