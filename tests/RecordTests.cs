@@ -1,0 +1,211 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+/// <summary>Scene_Record: the tiles, the clear illustration, replays, buying a couple ending, the profiles; and Scene_DownLoad.</summary>
+public class RecordTests : GameTest
+{
+	static UserInfoManager Save { get { return UserInfoManager.instance(); } }
+
+	static T Active<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).FirstOrDefault(); }
+
+	static string LastToast() { return ((Popup_Toast)Host.ActiveComponents(typeof(Popup_Toast)).Last()).Label_Toast_Message.text; }
+
+	static bool Locked(GameObject tile) { return tile.transform.Find("Lock").gameObject.activeSelf; }
+
+	/// <summary>
+	/// The record scene holds 6 common tiles and 10 per boy (8 episodes, the couple and the friend ending); the
+	/// placeholder arrays have 5. This gives a freshly loaded Scene_Record those tiles before its Start runs.
+	/// </summary>
+	class RecordContent : MonoBehaviour
+	{
+		void LateUpdate()
+		{
+			foreach (Scene_Record r in Host.ActiveComponents(typeof(Scene_Record)))
+				if (r.Object_EP_Common.Length == Placeholders.ArrayLength)
+				{
+					r.Object_EP_Common = Tiles(r, "Object_EP_Common", 6);
+					r.Object_0_EP = Tiles(r, "Object_0_EP", 10);
+					r.Object_1_EP = Tiles(r, "Object_1_EP", 10);
+					r.Object_2_EP = Tiles(r, "Object_2_EP", 10);
+					r.Object_3_EP = Tiles(r, "Object_3_EP", 10);
+				}
+		}
+
+		static GameObject[] Tiles(Scene_Record r, string field, int count)
+		{
+			return Enumerable.Range(0, count).Select(i => Host.PlaceBlank(r.gameObject, field + "_" + i)).ToArray();
+		}
+	}
+
+	static void ToMain()
+	{
+		Boot();
+		new GameObject("RecordContent").AddComponent<RecordContent>();
+		Host.Run(1f);
+		Do("Scene_Permission.onClickPermission Btn_Permission");
+		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
+		Host.Run(14f);
+		Assert.Equal("Scene_Main", Scene);
+	}
+
+	static Scene_Record ToRecord()
+	{
+		Do("Scene_Main.onClickMain Btn_Record");
+		Assert.Equal("Scene_Record", Scene);
+		return Active<Scene_Record>();
+	}
+
+	[Fact]
+	public void TheRecordUnlocksFinishedEpisodesAndSeenEndingsAndKeepsTheClearIllustrationLocked()
+	{
+		ToMain();
+		Save.setSaveItem("episode001", true);
+		Save.setSaveItem("episode004", true);
+		Save.setSaveItem("episode303", true);
+		Save.setSaveHappyEnding(2, true);
+		Save.setSaveNormalEnding(1, true);
+		var record = ToRecord();
+
+		Assert.Equal(new[] { false, true, true, false, true, true }, record.Object_EP_Common.Select(Locked));
+		Assert.Equal("6", record.Object_EP_Common[5].transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.False(Locked(record.Object_2_EP[2]));
+		Assert.True(Locked(record.Object_2_EP[3]));
+		Assert.True(Locked(record.Object_0_EP[2]));
+		// 커플 엔딩을 본 남주는 친구 엔딩도 본 것이 된다
+		Assert.False(Locked(record.Object_2_EP[8]));
+		Assert.True(record.Object_2_EP[8].transform.Find("Puzzle").gameObject.activeSelf);
+		Assert.False(Locked(record.Object_2_EP[9]));
+		Assert.True(Save.getSaveNormalEnding(2));
+		Assert.True(Locked(record.Object_1_EP[8]));
+		Assert.False(Locked(record.Object_1_EP[9]));
+		Assert.True(Locked(record.Object_0_EP[9]));
+		Assert.Equal(new[] { false, true, false, false }, record.Btn_ED_Buy.Take(4).Select(b => b.activeSelf));
+		Assert.Equal("200", record.Label_Price[0].text);
+
+		Do("Scene_Record.onClickClearIll");
+		Assert.Equal("모든 커플 엔딩을 보면 열립니다.", LastToast());
+		Assert.Null(Active<Popup_Illust>());
+	}
+
+	[Fact]
+	public void ACoupleEndingBoughtAfterTheFriendEndingUnlocksItAndTheLastOneEarnsTheClearIllustration()
+	{
+		ToMain();
+		Save.setSaveHappyEnding(0, true);
+		Save.setSaveHappyEnding(1, true);
+		Save.setSaveHappyEnding(2, true);
+		Save.setSaveNormalEnding(3, true);
+		Do("Scene_Main.onClickTest Btn_Test");
+		Do("Popup_Test.onClickTest Btn_Gold_Plus");
+		Do("Popup_Test.onClickTest Btn_Record");
+		var record = Active<Scene_Record>();
+		Assert.True(record.Btn_ED_Buy[3].activeSelf);
+
+		Do("Scene_Record.onClickBuyEnding 3/Ending/Buy/Btn_Buy_ED");
+		var buy = Active<Popup_Buy_Ending>();
+		Assert.Equal("오용운 커플 엔딩", buy.Label_Item_Name.text);
+		Assert.Equal("오용운 커플 엔딩을(를) 구매하시겠습니까?", buy.Label_Item_Ment.text);
+		Assert.Equal("200", buy.Label_Item_Price.text);
+		Do("Popup_Buy_Ending.onClickBuy Btn_Yes");
+		Assert.Equal(10000 - 200, Save.getGem());
+		Assert.True(Save.getSaveHappyEnding(3));
+		Assert.Equal("오용운 커플 엔딩", Active<Popup_Get_Item>().Label_Item_Name.text);
+		Assert.False(Locked(record.Btn_ED_Couple[3]));
+		Assert.False(record.Btn_ED_Buy[3].activeSelf);
+		Assert.True(Save.getSaveRewardIllust());
+
+		Do("Scene_Record.onClickClearIll");
+		Assert.NotNull(Active<Popup_Illust>());
+		Assert.Null(Host.ActiveComponents(typeof(Popup_Toast)).FirstOrDefault());
+	}
+
+	[Fact]
+	public void ACoupleEndingCannotBeBoughtBeforeTheFriendEndingNorWithTooFewGems()
+	{
+		ToMain();
+		Save.setSaveNormalEnding(1, true);
+		ToRecord();
+		Do("Scene_Record.onClickBuyEnding 0/Ending/Buy/Btn_Buy_ED");
+		Assert.Equal("친구 엔딩을 먼저 봐 주시기 바랍니다.", LastToast());
+		Assert.Null(Active<Popup_Buy_Ending>());
+
+		Do("Scene_Record.onClickBuyEnding 1/Ending/Buy/Btn_Buy_ED");
+		Do("Popup_Buy_Ending.onClickBuy Btn_Yes");
+		Assert.NotNull(Active<Popup_Empty_Gold>());
+		Assert.False(Save.getSaveHappyEnding(1));
+	}
+
+	[Fact]
+	public void AProfileShowsTheTappedBoyAndSwitchesBoys()
+	{
+		ToMain();
+		Save.setSaveNormalEnding(0, true);
+		ToRecord();
+		Do("Scene_Record.onClickProfile Btn_Profile_2");
+		var profile = Active<Popup_Profile>();
+		Assert.Equal("- 여민제 Profile -", profile.Label_Profile_Title.text);
+		Assert.Equal(new[] { "여민제", "185cm", "사진", "수영", "바다", "추위" },
+			new[] { profile.Label_Name, profile.Label_Tall, profile.Label_Hobby, profile.Label_Ablilty, profile.Label_Like, profile.Label_Hate }.Select(l => l.text));
+		Assert.True(profile.Btn_Boy_On[2].activeSelf);
+		Assert.False(profile.Btn_Boy_Off[2].activeSelf);
+		Assert.False(profile.Btn_Boy_On[0].activeSelf);
+		Assert.True(Locked(profile.Btn_FridendED));
+		Assert.False(profile.Btn_Buy_ED.activeSelf);
+
+		Do("Popup_Profile.onClickBoy Boy_0/Btn_Boy");
+		Assert.Equal("- 나영웅 Profile -", profile.Label_Profile_Title.text);
+		Assert.Equal("182cm", profile.Label_Tall.text);
+		Assert.Equal("농구", profile.Label_Hobby.text);
+		Assert.True(profile.Btn_Boy_On[0].activeSelf);
+		Assert.False(profile.Btn_Boy_On[2].activeSelf);
+		Assert.False(Locked(profile.Btn_FridendED));
+		Assert.True(Locked(profile.Btn_CoupleED));
+		Assert.True(profile.Btn_Buy_ED.activeSelf);
+	}
+
+	[Fact]
+	public void AProfileEndingNotSeenGivesAToastAndACoupleEndingAfterTheFriendOneOffersToBuyIt()
+	{
+		ToMain();
+		Save.setSaveNormalEnding(0, true);
+		ToRecord();
+		Do("Scene_Record.onClickProfile Btn_Profile_1");
+		Do("Popup_Profile.onClickEnding Btn_FriendED");
+		Assert.Equal("엔딩을 보시면 다시 보실 수 있습니다.", LastToast());
+		Do("Popup_Profile.onClickEnding Btn_CoupleED");
+		Assert.Equal("친구 엔딩을 먼저 봐 주시기 바랍니다.", LastToast());
+		Assert.Equal("Scene_Record", Scene);
+
+		Do("Popup_Profile.onClickBoy Boy_0/Btn_Boy");
+		Do("Popup_Profile.onClickEnding Btn_CoupleED");
+		Assert.Equal("나영웅 커플 엔딩", Active<Popup_Buy_Ending>().Label_Item_Name.text);
+	}
+
+	[Fact]
+	public void TheTestMenuDownloadFetchesEveryBundleShowsTheProfilesAndSavesTheFlagAndVersion()
+	{
+		ToMain();
+		Save.setSaveAssetbundleVersion(2);
+		Do("Scene_Main.onClickTest Btn_Test");
+		Do("Popup_Test.onClickTest Btn_Download");
+		Assert.Equal("Scene_DownLoad", Scene);
+		var download = Active<Scene_DownLoad>();
+		Assert.Equal("나영웅 Profile", download.Label_Title.text);
+		Assert.Equal("182cm", download.Label_Tall.text);
+		Assert.Equal("농구", download.Label_Hobby.text);
+		Do("Scene_DownLoad.onClickProfile 3/Btn_Profile");
+		Assert.Equal("오용운", download.Label_Name.text);
+		Assert.Equal("176cm", download.Label_Tall.text);
+		Assert.Equal("게임", download.Label_Hobby.text);
+
+		Host.Run(2f);
+		Assert.Equal("Scene_Main", Scene);
+		Assert.True(Save.getSaveDownload());
+		Assert.Equal(1, Save.getSaveAssetbundleVersion());
+		Assert.Equal(41, Strings.FILE_LIST.Length);
+		foreach (string file in Strings.FILE_LIST)
+			Assert.NotNull(AssetBundleManager.Instance.getAssetBundle("http://cdn.example/Game/Android/" + file));
+	}
+}
