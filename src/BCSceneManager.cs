@@ -129,7 +129,8 @@ public class BCSceneManager : Ray_Singleton<BCSceneManager>
 		current.scene = null;
 	}
 
-	private void Update()
+	// 씬 스크립트의 Update 가 먼저 뒤로 키를 본다(Scene_Main 은 열린 레이어가 있는지로 아이콘 광고와 종료 광고를 가른다)
+	private void LateUpdate()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape) && !isAction && mStack.Count > 0)
 		{

@@ -13,6 +13,12 @@ public class TimeEventManager : Ray_Singleton<TimeEventManager>
 
 	public void CheckEvent()
 	{
+		// 유저 아이디가 아직 없으면(첫 실행) 받은 뒤에 묻는다. 빈 아이디는 아래에서 이미 지급된 것으로 보인다.
+		if (Ray_Singleton<CouponID>.Instance.UserID == string.Empty)
+		{
+			Ray_Singleton<CouponID>.Instance.getUserID(CheckEvent);
+			return;
+		}
 		StartCoroutine(CheckEvent_process(Ray_Singleton<CouponID>.Instance.UserID));
 	}
 
