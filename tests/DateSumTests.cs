@@ -46,8 +46,9 @@ public class DateSumTests : GameTest
 
 		Do("Scene_Date.onClickBuyItem Btn_Item_1");
 		Assert.Equal("기재우 데이트 이용권", Active<Popup_Buy_Look>().Label_Item_Name.text);
+		int gems = Save.getGem();
 		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
-		Assert.Equal(10000 - 150, Save.getGem());
+		Assert.Equal(gems - 150, Save.getGem());
 		Assert.True(Save.getSaveItem("16002"));
 		Assert.Equal("item_boy2_2", Save.getSaveEquipItem_BOY(1));
 		Assert.Equal(5, Save.getSaveLovePoint_Item("save_item_type_boy", 1));
@@ -74,13 +75,14 @@ public class DateSumTests : GameTest
 	{
 		ToMain();
 		FromTestMenu("Btn_DateSelect", false);
+		int gems = Save.getGem();
 		Do("Scene_Date.onClickBuyItem_Tag Price_3");
 		Assert.Equal("오용운 데이트 이용권", Active<Popup_Buy_Look>().Label_Item_Name.text);
 		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
 		Assert.NotNull(Active<Popup_Empty_Gold>());
 		Assert.Null(Active<Popup_Buy_Look>());
 		Assert.False(Save.getSaveItem("16004"));
-		Assert.Equal(0, Save.getGem());
+		Assert.Equal(gems, Save.getGem());
 		Assert.True(Active<Scene_Date>().mBtn_Date_Buy[3].activeSelf);
 	}
 
@@ -142,8 +144,9 @@ public class DateSumTests : GameTest
 
 		Do("Scene_Sum.onClickBuyItem Btn_Item_2");
 		Assert.Equal("캠퍼스 배경 벽지", Active<Popup_Buy_Sum>().Label_Name.text);
+		int gems = Save.getGem();
 		Do("Popup_Buy_Sum.onClickYesNo Btn_Yes");
-		Assert.Equal(10000 - 300, Save.getGem());
+		Assert.Equal(gems - 300, Save.getGem());
 		Assert.True(Save.getSaveItem("18003"));
 		Assert.True(sum.mBtn_Sum_Go[2].activeSelf);
 		Assert.False(sum.mBtn_Sum_Buy[2].activeSelf);

@@ -108,8 +108,9 @@ public class RecordTests : GameTest
 		Assert.Equal("오용운 커플 엔딩", buy.Label_Item_Name.text);
 		Assert.Equal("오용운 커플 엔딩을(를) 구매하시겠습니까?", buy.Label_Item_Ment.text);
 		Assert.Equal("200", buy.Label_Item_Price.text);
+		int gems = Save.getGem();
 		Do("Popup_Buy_Ending.onClickBuy Btn_Yes");
-		Assert.Equal(10000 - 200, Save.getGem());
+		Assert.Equal(gems - 200, Save.getGem());
 		Assert.True(Save.getSaveHappyEnding(3));
 		Assert.Equal("오용운 커플 엔딩", Active<Popup_Get_Item>().Label_Item_Name.text);
 		Assert.False(Locked(record.Btn_ED_Couple[3]));
