@@ -141,7 +141,7 @@ public class Popup_SumCheck : BCLayer
 		}
 		//------------------------------------------------------------------
 		//대화창 멘트 셋팅
-		Label_Talk_Ment.SetText(mBoy_Ment.Replace("@@@", UserInfoManager.instance().getSaveNameSecund().Replace("##@@@", UserInfoManager.instance().getSaveUserFullName())));
+		Label_Talk_Ment.SetText(mBoy_Ment.Replace("##@@@", UserInfoManager.instance().getSaveUserFullName()).Replace("@@@", UserInfoManager.instance().getSaveNameSecund()));
 		//------------------------------------------------------------------
 
 		Debug.Log("girl_item : " + heroine_item + "/ boy_item : " + character_item + "/ choice_sum : " + sum_choice);

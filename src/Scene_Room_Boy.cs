@@ -111,9 +111,6 @@ public class Scene_Room_Boy : Scene_Base
     IEnumerator Start()
     {
         Scene_Base.Instance.PlayBgm("BGM", "ingame_room");
-        // This runs before mBoy_index is read from the save, so it uses the field's current value,
-        // which is 0 on a fresh scene.
-        Object_Ch.transform.localPosition = CH_BOY_POS[mBoy_index];
         isActionSelectItem = true;
         if (!UserInfoManager.instance().getSaveSum_Quter())
         {
@@ -144,6 +141,7 @@ public class Scene_Room_Boy : Scene_Base
             BOY_[UserInfoManager.instance().getSaveSum_Boy()].SetBoyChracterUI(mBoy_index, 1, string.Empty);
             SetBoyOnOffUI(mBoy_index);
         }
+        Object_Ch.transform.localPosition = CH_BOY_POS[mBoy_index];
         // The loading flag clears only after the first frame has been drawn, so onClickItem
         // ignores taps made during scene setup.
         yield return new WaitForEndOfFrame();
