@@ -50,9 +50,13 @@ public static class Program
 			case "show": Show(); return;
 			case "type":
 				string[] typed = rest.Split(' ', 2);
-				UIInput input = Find(typed[0], null).GetComponent<UIInput>();
+				GameObject typedOn = Find(typed[0], null);
+				UIInput input = typedOn.GetComponent<UIInput>();
 				input.value = typed.Length > 1 ? typed[1] : "";
 				if (input.label != null) input.label.text = input.value;
+				// the object's own label too: a script may read the typed text there (Popup_Coupon's Lable_Coupon)
+				UILabel own = typedOn.GetComponent<UILabel>();
+				if (own != null) own.text = input.value;
 				return;
 		}
 		int dot = parts[0].IndexOf('.');
