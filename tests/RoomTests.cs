@@ -48,6 +48,9 @@ public class RoomTests : GameTest
 
 	static UserInfoManager Save { get { return UserInfoManager.instance(); } }
 
+	/// <summary>보석을 정확히 n 개로(메인의 접속 보상 등을 지운다).</summary>
+	static void Gems(int n) { Save.setMinusGem(Save.getGem()); Save.setAddGem(n); }
+
 	static T One<T>() where T : Component { return Host.ActiveComponents(typeof(T)).Cast<T>().SingleOrDefault(); }
 
 	static int Count<T>() { return Host.ActiveComponents(typeof(T)).Count(); }
@@ -159,7 +162,7 @@ public class RoomTests : GameTest
 	public void BuyingAnOutfitTakesTheGemsSavesWearsAndAddsItsLoveAndOpensTheShare()
 	{
 		EnterRoom(1);
-		Save.setAddGem(100);
+		Gems(100);
 		Do("Item_Girl.onClickItem Object_Item_1/Btn_Buy");
 		Assert.Equal("봄 원피스을(를) 구입하시겠어요?", One<Popup_Buy_Look>().Label_Item_Ment.text);
 		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
@@ -189,7 +192,7 @@ public class RoomTests : GameTest
 	{
 		EnterRoom(1);
 		foreach (string id in new[] { "11002", "11003", "11004" }) Save.setSaveItem(id, true);
-		Save.setAddGem(120);
+		Gems(120);
 		Do("Item_Girl.onClickItem Object_Item_4/Btn_Buy");
 		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
 		Assert.True(Save.getSaveBonusStory());
@@ -299,7 +302,7 @@ public class RoomTests : GameTest
 	public void TheIdolPopupBuysABoysIdolLookThenPlaysHisIdolStory()
 	{
 		EnterRoom(5);
-		Save.setAddGem(200);
+		Gems(200);
 		Do("Scene_Room_Girl.onClickRobby Btn_Idol");
 		Popup_Idol idol = One<Popup_Idol>();
 		Assert.Equal("150", idol.Label_Price[2].text);
@@ -388,7 +391,7 @@ public class RoomTests : GameTest
 		EnterRoom(1);
 		// 열려 있는 패키지 팝업도 트윗 보상을 듣는다: 먼저 닫는다
 		Do("Popup_Gold_Event.onClickClose");
-		Save.setAddGem(60);
+		Gems(60);
 		Do("Item_Girl.onClickItem Object_Item_1/Btn_Buy");
 		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
 		Assert.Equal(0, Save.getGem());
@@ -402,7 +405,7 @@ public class RoomTests : GameTest
 		Assert.Equal(10, Save.getGem());
 		Assert.True(Save.getSaveEvent("11002"));
 		Assert.False(share.Object_Twitter.activeSelf);
-		Assert.Equal("10 보석", One<Popup_Get_Item>().Label_Item_Name.text);
+		Assert.Equal("10 큐빅", One<Popup_Get_Item>().Label_Item_Name.text);
 		Do("wait 1");
 		Do("Popup_Look_Share.onClickSns Btn_Twitter");
 		Assert.Single(AndroidTwitterManager.Posts);
@@ -439,7 +442,7 @@ public class RoomTests : GameTest
 	public void TheBoyRoomSwitchesTheBoyDressesHimAndReturnsToTheHeroinesRoom()
 	{
 		EnterRoom(5);
-		Save.setAddGem(100);
+		Gems(100);
 		Do("Scene_Room_Girl.onClickRobby Btn_Room_Boy");
 		Host.Run(1f);
 		Scene_Room_Boy room = One<Scene_Room_Boy>();
