@@ -306,13 +306,13 @@ public class Choice_Panel : BCLayer
 			}
 		}
 
-		// Searches forward from this step for the first entry whose tag equals the chosen index.
-		// If none matches, index stays 0.
+		// Searches forward from this step for the first row of the chosen option's branch, which
+		// is tagged with the option index + 1. If none matches, index stays 0.
 		int index = 0;
 
 		for (int a = 0; a < mIngameList.Count; a++) {
 			// mIngameIndex + a can run past the list end before a reaches Count.
-			if (mIngameList [mIngameIndex + a].tag == chice_index) {
+			if (mIngameList [mIngameIndex + a].tag == chice_index + 1) {
 				Debug.LogError("tag 인덱스 : " + mIngameList [mIngameIndex + a].tag + "/ 선택지 인덱스 : " + chice_index
 					+ "/ 여서시작 : " + (mIngameIndex + (a + 1)));
 

@@ -533,9 +533,9 @@ public class Scene_Ingame : Scene_Base
 	{
 		yield return new WaitForEndOfFrame();
 
-		// Written with ||, this check is always true, so every row's anim runs through here; the
-		// background, bgm and message checks below are always true for the same reason.
-		if(!data.anim.Equals("-1") || !data.anim.Equals(string.Empty))
+		// "-1" or an empty anim plays nothing; "-1" or "0" in background and bgm keeps the saved
+		// one, and a "-1" or empty message leaves the text as it is.
+		if(!data.anim.Equals("-1") && !data.anim.Equals(string.Empty))
 		{
 			// The fade covers the screen for 0.7 s before the illustrations and the prologue
 			// character are cleared, so the swap happens while the screen is hidden.
@@ -555,7 +555,7 @@ public class Scene_Ingame : Scene_Base
 			}
 		}
 
-		if(!data.background.Equals("-1") || !data.background.Equals("0"))
+		if(!data.background.Equals("-1") && !data.background.Equals("0"))
 		{
 			if(!data.background.Equals(string.Empty))
 			{
@@ -586,7 +586,7 @@ public class Scene_Ingame : Scene_Base
 			}
 		}
 
-		if(!data.bgm.Equals("-1") || !data.bgm.Equals("0"))
+		if(!data.bgm.Equals("-1") && !data.bgm.Equals("0"))
 		{
 			if(!data.bgm.Equals(string.Empty))
 			{
@@ -693,7 +693,7 @@ public class Scene_Ingame : Scene_Base
 			CreateCh(2, data.ch_R, data.ch_face_R);
 		}
 
-		if(!data.message.Equals("-1") || !data.message.Equals(string.Empty))
+		if(!data.message.Equals("-1") && !data.message.Equals(string.Empty))
 		{
 			if(!data.anim_talk.Equals(string.Empty))
 			{
