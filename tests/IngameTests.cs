@@ -185,6 +185,7 @@ public class IngameTests : GameTest
 		ToRoom(6);
 		U.setSaveSum_Quter(true);
 		U.setSaveSum_Boy(0);
+		U.setMinusGem(U.getGem());
 		U.setAddGem(20);
 		Read("INGAME_TYPE_SUM_PLAY", "INGAME_TYPE_SUM_PLAY");
 		Assert.Equal("나영웅", Top<Cover_Sum>().Label_Nema.text);
@@ -226,6 +227,7 @@ public class IngameTests : GameTest
 	public void TheHintIsBoughtForItsGemsOrAskedForMoreAndThenShowsEachOptionsPoints()
 	{
 		ToRoom(1);
+		U.setMinusGem(U.getGem());
 		U.setAddGem(100);
 		Read("INGAME_TYPE_STORY", "INGAME_TYPE_STORY");
 		Host.Run(6f);
@@ -246,7 +248,7 @@ public class IngameTests : GameTest
 		Do("Popup_Buy_Hint.onClickHint Btn_Yes");
 		Assert.Equal(80, U.getGem());
 		Assert.True(U.getSaveItem("17001"));
-		Assert.Equal("선택지 힌트을(를) 받았어요!", Top<Popup_Get_Item>().Label_Item_Ment.text);
+		Assert.Equal("선택지 힌트을(를) 받았습니다!", Top<Popup_Get_Item>().Label_Item_Ment.text);
 		Do("Popup_Get_Item.onClickClose");
 		Assert.NotEqual("10", panel.Label_Point_Love[1].text);
 
@@ -363,15 +365,16 @@ public class IngameTests : GameTest
 		Assert.Equal("Images/Illust/ending_illust_02", illust.Sprite_Illust.sprite2D.name);
 		Assert.Equal(-1, U.getSaveStoryIndex());
 
+		int gem = U.getGem();
 		Do("Popup_Illust.onClickSNS Btn_Twitter");
-		Assert.Equal(0, U.getGem());
+		Assert.Equal(gem, U.getGem());
 		Do("Popup_Illust.onClickSNS Btn_Twitter");
-		Assert.Equal(10, U.getGem());
+		Assert.Equal(gem + 10, U.getGem());
 		Assert.False(illust.Btn_Twitter.activeSelf);
 		Do("Popup_Illust.onClickSNS Btn_Twitter");
 		Do("Popup_Illust.onClickSNS Btn_Insta");
 		Do("Popup_Illust.onClickSNS Btn_Insta");
-		Assert.Equal(20, U.getGem());
+		Assert.Equal(gem + 20, U.getGem());
 		Assert.Single(AndroidTwitterManager.Posts);
 		Assert.Single(SPInstagram.Posts);
 
