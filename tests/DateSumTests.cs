@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Headless;
@@ -11,10 +10,24 @@ public class DateSumTests : GameTest
 
 	static T Active<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).FirstOrDefault(); }
 
-	/// <summary>From a clean save to the main menu, then the test menu's gems and scene button.</summary>
+	/// <summary>
+	/// 여주 방의 옷 카드 이름은 씬이 가진 것(12글자 접두어 + 번호)이고 씬은 쓰여 있지 않다: 방의 Start 가 카드에
+	/// 닿기 전 프레임(LateUpdate)에 그 이름을 준다.
+	/// </summary>
+	class RoomContent : MonoBehaviour
+	{
+		void LateUpdate()
+		{
+			foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
+				for (int i = 0; i < room.Girl_Item.Length; i++) room.Girl_Item[i].name = "Object_Item_" + i;
+		}
+	}
+
+	/// <summary>From a clean save to the main menu.</summary>
 	static void ToMain()
 	{
 		Boot();
+		new GameObject("RoomContent").AddComponent<RoomContent>();
 		Host.Run(1f);
 		Do("Scene_Permission.onClickPermission Btn_Permission");
 		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
@@ -22,20 +35,34 @@ public class DateSumTests : GameTest
 		Assert.Equal("Scene_Main", Scene);
 	}
 
-	static void FromTestMenu(string button, bool gems)
+	/// <summary>The test menu's 10000 gems.</summary>
+	static void Gems()
 	{
 		Do("Scene_Main.onClickTest Btn_Test");
-		if (gems) Do("Popup_Test.onClickTest Btn_Gold_Plus");
-		Do("Popup_Test.onClickTest " + button);
+		Do("Popup_Test.onClickTest Btn_Gold_Plus");
+		Do("Popup_Test.onClickClose");
+	}
+
+	/// <summary>Into the room with Start, then its story button, which the saved play type sends to Scene_Date or Scene_Sum.</summary>
+	static void ThroughTheRoom(int storyIndex, string playGame, string scene)
+	{
+		Save.setSaveStoryIndex(storyIndex);
+		Save.setSavePlayGame(playGame);
+		Do("Scene_Main.onClickMain Btn_Start");
+		Host.Run(1.5f);
+		Assert.Equal("Scene_Room_Girl", Scene);
+		Do("Scene_Room_Girl.onClickRobby Btn_Story");
 		Host.Run(2f);
+		Assert.Equal(scene, Scene);
 	}
 
 	[Fact]
-	public void ADatePassIsBoughtForGemsThenTheDateWithHimSavesHisDateAndPlaysHisEpisode()
+	public void ADatePassIsBoughtForGemsThenTheDateWithHimSavesHisDatePlaysHisEpisodeAndGoesBackToTheRoom()
 	{
 		ToMain();
-		FromTestMenu("Btn_DateSelect", true);
-		Assert.Equal("Scene_Date", Scene);
+		Gems();
+		// 에피소드 004_1 이 202 로 끝난 뒤의 저장
+		ThroughTheRoom(3, "INGAME_TYPE_DATE", "Scene_Date");
 		var date = Active<Scene_Date>();
 		for (int i = 0; i < 4; i++)
 		{
@@ -58,8 +85,7 @@ public class DateSumTests : GameTest
 		Do("Popup_Look_Share.onClickClose");
 
 		Do("Scene_Date.onClickDate Btn_Date1");
-		var select = Active<Popup_Date_Select>();
-		Assert.Equal("기재우와(과) 데이트하시겠습니까?", select.Label_Date_Ment.text);
+		Assert.Equal("기재우와(과) 데이트하시겠습니까?", Active<Popup_Date_Select>().Label_Date_Ment.text);
 		Do("Popup_Date_Select.onClickDateYesNo Btn_Yes");
 		Host.Run(1f);
 		Assert.Equal("Scene_Ingame", Scene);
@@ -67,14 +93,23 @@ public class DateSumTests : GameTest
 		Assert.Equal("item_boy2_2", Save.getSaveEquipItem_BOY(1));
 		Assert.Equal(20, Save.getSaveLovePoint_DateCommon(1));
 		Assert.Equal("INGAME_TYPE_DATE_PLAY", Save.getSavePlayGame());
-		Assert.DoesNotContain(Host.Log, l => l.Contains("no file Data/Xml/Story/Date/episode212"));
+		Assert.NotNull(Active<Cover_Sum>());
+
+		Host.Run(6f);
+		for (int i = 0; i < 5 && Scene == "Scene_Ingame"; i++) Do("Scene_Ingame.onClickNext");
+		Host.Run(1f);
+		Assert.Equal("Scene_Room_Girl", Scene);
+		Assert.True(Save.getSaveItem("episode212"));
+		Assert.Equal(4, Save.getSaveStoryIndex());
 	}
 
 	[Fact]
 	public void APassTagWithTooFewGemsOpensTheEmptyGoldPopupAndSavesNothing()
 	{
 		ToMain();
-		FromTestMenu("Btn_DateSelect", false);
+		Do("Scene_Main.onClickTest Btn_Test");
+		Do("Popup_Test.onClickTest Btn_DateSelect");
+		Host.Run(2f);
 		int gems = Save.getGem();
 		Do("Scene_Date.onClickBuyItem_Tag Price_3");
 		Assert.Equal("오용운 데이트 이용권", Active<Popup_Buy_Look>().Label_Item_Name.text);
@@ -90,11 +125,7 @@ public class DateSumTests : GameTest
 	public void GivingUpTheDateStaysOnYesAndMovesTheStoryOnWithoutADateOnNo()
 	{
 		ToMain();
-		// 에피소드 004_1 이 202 로 끝난 뒤의 저장
-		Save.setSaveStoryIndex(3);
-		Save.setSavePlayGame("INGAME_TYPE_DATE");
-		FromTestMenu("Btn_DateSelect", false);
-
+		ThroughTheRoom(3, "INGAME_TYPE_DATE", "Scene_Date");
 		Do("Scene_Date.onClickGiveup");
 		Assert.Equal("정말 아무하고도 데이트 안 할 거야? 다시 골라 볼래?", Active<Popup_Date_Giveup>().Label_Ch_Ment.text);
 		Do("Popup_Date_Giveup.onClickDateYesNo Btn_Yes");
@@ -104,37 +135,21 @@ public class DateSumTests : GameTest
 
 		Do("Scene_Date.onClickGiveup");
 		Do("Popup_Date_Giveup.onClickDateYesNo Btn_No");
-		Assert.Equal("Scene_Main", Scene);
+		Assert.Equal("Scene_Room_Girl", Scene);
 		Assert.Equal(4, Save.getSaveStoryIndex());
 		Assert.Equal("", Save.getSavePlayGame());
 		Assert.Equal(-1, Save.getSaveDate_Boy_Index());
-	}
-
-	/// <summary>The room as it is when episode 006 has ended with 203: the router pushes Scene_Sum over it.</summary>
-	static void ToSummerOverTheRoom()
-	{
-		Save.setSaveNameFirst("김");
-		Save.setSaveNameSecund("하나");
-		Save.setSaveStoryIndex(5);
-		Save.setSavePlayGame("INGAME_TYPE_SUM_SELECT");
-		Do("Scene_Main.onClickMain Btn_Start");
-		Assert.Equal("Scene_Room_Girl", Scene);
-		// 방의 카드(씬 내용)는 이 스탠드인에 없어 방의 Start 가 라우터를 열지 못한다: 라우터가 하듯 Scene_Sum 을 push 한다
-		BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Sum", null);
-		Host.Run(2f);
-		Assert.Equal("Scene_Sum", Scene);
 	}
 
 	[Fact]
 	public void ASummerItemIsBoughtForGemsThenChoosingHimSavesTheBranchAndGoesBackToTheRoom()
 	{
 		ToMain();
-		Do("Scene_Main.onClickTest Btn_Test");
-		Do("Popup_Test.onClickTest Btn_Gold_Plus");
-		// 선택지와 데이트 공통으로 나영웅의 호감도가 가득 찼다
+		Gems();
+		// 선택지와 데이트 공통으로 나영웅의 호감도가 가득 찼다; 에피소드 006 이 203 으로 끝난 뒤의 저장
 		Save.setSaveLovePoint_Choice(0, 30);
 		Save.setSaveLovePoint_DateCommon(0, 20);
-		ToSummerOverTheRoom();
+		ThroughTheRoom(5, "INGAME_TYPE_SUM_SELECT", "Scene_Sum");
 		var sum = Active<Scene_Sum>();
 		for (int i = 0; i < 4; i++) Assert.Equal("300", sum.Label_Price[i].text);
 		Assert.True(sum.mBtn_Sum_Go[0].activeSelf);
@@ -166,7 +181,7 @@ public class DateSumTests : GameTest
 	public void ASummerItemWithTooFewGemsOpensTheEmptyGoldPopupAndGivingUpMovesTheStoryOn()
 	{
 		ToMain();
-		ToSummerOverTheRoom();
+		ThroughTheRoom(5, "INGAME_TYPE_SUM_SELECT", "Scene_Sum");
 		Do("Scene_Sum.onClickBuyItem Btn_Item_1");
 		Do("Popup_Buy_Sum.onClickYesNo Btn_Yes");
 		Assert.NotNull(Active<Popup_Empty_Gold>());
@@ -185,10 +200,9 @@ public class DateSumTests : GameTest
 	public void TheChoicePassPopupShowsThePassName()
 	{
 		ToMain();
-		var list = new List<xmlItemData> { new xmlItemData(), new xmlItemData { look_id = "p", look_name = "기재우 선택지 이용권", look_price = "120", look_sum_point = "3" } };
-		PopupManager.Instance.openPopup_Buy_Date(list, 1);
+		PopupManager.Instance.openPopup_Buy_Date(XmlParser.Read<xmlItemData>("Data/Xml/Choice/Item_Choice", false, false), 1);
 		var popup = Active<Popup_Buy_Date>();
-		Assert.Equal("기재우 선택지 이용권", popup.Label_Name.text);
-		Assert.Equal("120", popup.Label_Price.text);
+		Assert.Equal("기재우 여름 프리패스", popup.Label_Name.text);
+		Assert.Equal("30", popup.Label_Price.text);
 	}
 }

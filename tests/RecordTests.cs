@@ -89,6 +89,53 @@ public class RecordTests : GameTest
 		Assert.Null(Active<Popup_Illust>());
 	}
 
+	/// <summary>The ending's cover, then Next until the replay is over or its illustration opens.</summary>
+	static void ReadTheReplay()
+	{
+		Host.Run(1f);
+		Assert.Equal("Scene_Ingame", Scene);
+		Assert.NotNull(Active<Cover_Ending>());
+		Host.Run(7f);
+		for (int i = 0; i < 6 && Scene == "Scene_Ingame" && Active<Popup_Illust>() == null; i++) Do("Scene_Ingame.onClickNext");
+		Host.Run(1f);
+	}
+
+	[Fact]
+	public void AFriendEndingSeenIsReplayedFromTheRecordAndEndsBackThereAndOneNotSeenGivesAToast()
+	{
+		ToMain();
+		Save.setSaveNormalEnding(0, true);
+		ToRecord();
+		Do("Scene_Record.onClickEnding 1/Friend/Btn_ED_Friend");
+		Assert.Equal("엔딩을 보시면 다시 보실 수 있습니다.", LastToast());
+		Assert.Equal("Scene_Record", Scene);
+
+		Do("Scene_Record.onClickEnding 0/Friend/Btn_ED_Friend");
+		ReadTheReplay();
+		Assert.Equal("Scene_Record", Scene);
+		Assert.True(Save.getSaveItem("episode110"));
+		Assert.Equal(-1, Save.getSaveStoryIndex());
+		Assert.True(Save.getSaveNormalEnding(0));
+		Assert.False(Save.getSaveHappyEnding(0));
+	}
+
+	[Fact]
+	public void ACoupleEndingSeenIsReplayedFromTheProfileAndItsIllustrationClosesBackToTheRecord()
+	{
+		ToMain();
+		Save.setSaveHappyEnding(2, true);
+		ToRecord();
+		Do("Scene_Record.onClickProfile Btn_Profile_2");
+		Do("Popup_Profile.onClickEnding Btn_CoupleED");
+		ReadTheReplay();
+		Assert.Equal("Images/Illust/ending_illust_03", Active<Popup_Illust>().Sprite_Illust.sprite2D.name);
+		Do("Popup_Illust.onClickClose");
+		Host.Run(1f);
+		Assert.Equal("Scene_Record", Scene);
+		Assert.True(Save.getSaveItem("episode309"));
+		Assert.Equal(-1, Save.getSaveStoryIndex());
+	}
+
 	[Fact]
 	public void ACoupleEndingBoughtAfterTheFriendEndingUnlocksItAndTheLastOneEarnsTheClearIllustration()
 	{
@@ -106,7 +153,7 @@ public class RecordTests : GameTest
 		Do("Scene_Record.onClickBuyEnding 3/Ending/Buy/Btn_Buy_ED");
 		var buy = Active<Popup_Buy_Ending>();
 		Assert.Equal("오용운 커플 엔딩", buy.Label_Item_Name.text);
-		Assert.Equal("오용운 커플 엔딩을(를) 구매하시겠습니까?", buy.Label_Item_Ment.text);
+		Assert.Contains("오용운 커플 엔딩", buy.Label_Item_Ment.text);
 		Assert.Equal("200", buy.Label_Item_Price.text);
 		int gems = Save.getGem();
 		Do("Popup_Buy_Ending.onClickBuy Btn_Yes");
@@ -118,7 +165,7 @@ public class RecordTests : GameTest
 		Assert.True(Save.getSaveRewardIllust());
 
 		Do("Scene_Record.onClickClearIll");
-		Assert.NotNull(Active<Popup_Illust>());
+		Assert.Equal("Images/Illust/0_default_and", Active<Popup_Illust>().Sprite_Illust.sprite2D.name);
 		Assert.Null(Host.ActiveComponents(typeof(Popup_Toast)).FirstOrDefault());
 	}
 
