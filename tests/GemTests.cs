@@ -1,0 +1,353 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using IgaworksUnityAOS;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+/// <summary>보석: 상점, 인앱, 오퍼월, 일일 동영상, SNS 이벤트, 보석 부족, 탑바, 패키지 오늘 체크, 통계.</summary>
+public class GemTests : GameTest
+{
+	static UserInfoManager Save { get { return UserInfoManager.instance(); } }
+
+	static T Active<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).FirstOrDefault(); }
+
+	/// <summary>깨끗한 저장에서 권한을 주고 메인까지 (약 15 초).</summary>
+	static void ToMain()
+	{
+		Boot();
+		// 부트 씬이 들고 있을 통계 매니저: 씬이 쓰여 있지 않으므로 부트 때 만들어 Start 가 표를 읽게 한다
+		Ray_Singleton<Ray_StatisticsManager>.Instance.ToString();
+		Host.Run(1f);
+		Do("Scene_Permission.onClickPermission Btn_Permission");
+		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
+		Host.Run(14f);
+		Assert.Equal("Scene_Main", Scene);
+	}
+
+	static Popup_Gold_Event OpenShopFromMain()
+	{
+		Do("Scene_Main.onClickMain Btn_Offerwall");
+		Popup_Gold_Event shop = Active<Popup_Gold_Event>();
+		Assert.NotNull(shop);
+		return shop;
+	}
+
+	static void ServerDate(string value)
+	{
+		using (var http = new HttpClient())
+			http.GetStringAsync("http://" + Host.ServerAddress + "/stub/date?value=" + value).Wait();
+	}
+
+	[Fact]
+	public void TheShopOpensOnItsFreeTabShowsPricesSharesAndPackagesFromTheSaveAndSwitchesTabs()
+	{
+		ToMain();
+		Save.setSaveEvent("Share_2", true);
+		Save.setSaveItem("sideeffectboy_pck_7700", true);
+		Save.setSavePackageTodayCheck(true);
+		Popup_Gold_Event shop = OpenShopFromMain();
+
+		Assert.Equal(new[] { "10", "5", "5", "5", "5" }, shop.Label_Price_Share.Select(l => l.text));
+		Assert.Equal(new[] { true, true, false, true, true }, shop.Btn_Share.Select(b => b.activeSelf));
+		Assert.False(shop.Btn_Package_0.activeSelf);
+		Assert.True(shop.Btn_Package_1.activeSelf);
+		Assert.True(shop.Sprite_ToDay_Check.activeSelf);
+		Assert.Equal("오늘 본 동영상 0/5", shop.Label_Video_Cnt.text);
+		Assert.True(shop.Btn_Event_Off.GetComponent<UIToggle>().startsActive);
+		Assert.True(shop.Object_Video_Offerwall.activeSelf);
+
+		Do("Popup_Gold_Event.onClickToggle Btn_Pri_Off");
+		Assert.False(shop.Object_Video_Offerwall.activeSelf);
+		Do("Popup_Gold_Event.onClickToggle Btn_Gem_Off");
+		Assert.True(shop.Object_Video_Offerwall.activeSelf);
+	}
+
+	[Fact]
+	public void ClosingTheShopUnusedNagsWithTheOfferwallPopupWhoseOfferwallButtonOpensTheOfferwallAndCloses()
+	{
+		ToMain();
+		OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickClose");
+		Assert.Null(Active<Popup_Gold_Event>());
+		Assert.NotNull(Active<Popup_Move_Offerwall>());
+		Do("Popup_Move_Offerwall.onClickYesNo Btn_Offerwall");
+		Assert.Equal(new[] { "ShowOfferwall1" }, BecomeOfferwallAds.Requests.Where(r => r.StartsWith("ShowOfferwall")));
+		Assert.Null(Active<Popup_Move_Offerwall>());
+
+		// 닫기는 그냥 닫는다
+		OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickClose");
+		Do("Popup_Move_Offerwall.onClickClose");
+		Assert.Null(Active<Popup_Move_Offerwall>());
+		Assert.Null(Active<Popup_Gold_Event>());
+
+		// 상점에서 무엇이든 했으면 닫아도 조르지 않는다
+		OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickFree Offerwall_2");
+		Do("Popup_Gold_Event.onClickClose");
+		Assert.Null(Active<Popup_Move_Offerwall>());
+	}
+
+	[Fact]
+	public void AnInappButtonAsksBillingWhichPaysNothingAndARaisedPurchaseGrantsGemsAdRemovalStatisticsAndToast()
+	{
+		ToMain();
+		OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickInapp Inapp_1");
+		Assert.Equal(new[] { "sideeffectboy_5500" }, BecomeInappManager.Requests);
+		Host.Run(2f);
+		Assert.Equal(0, Save.getGem());
+		Assert.Empty(IgaworksUnityPluginAOS.Adbrix.Requests);
+
+		BecomeInappManager.RaisePurchaseSucceed(new BecomeInappManager.Product("sideeffectboy_5500", 60, 5500));
+		Host.Run(0.5f);
+		Assert.Equal(60, Save.getGem());
+		Assert.True(Save.getSaveADHide());
+		Assert.True(BecomeAdPlugin.Instance.getAdFree());
+		Assert.Equal(new[] { "purchase 큐빅_5500 5500 1" }, IgaworksUnityPluginAOS.Adbrix.Requests);
+		Assert.Contains("showToast 60 큐빅이 지급되었습니다.\n지급까지는 몇분정도 소요될 수 있습니다.", BecomeAdPlugin.Requests);
+	}
+
+	[Fact]
+	public void GemPacksRemoveAdsOnlyFromFiftyFiveHundredUpAndPackagesGrantTheirContentsOnce()
+	{
+		ToMain();
+		Popup_Gold_Event shop = OpenShopFromMain();
+		BecomeInappManager.RaisePurchaseSucceed(new BecomeInappManager.Product("sideeffectboy_3300", 30, 3300));
+		Host.Run(0.5f);
+		Assert.Equal(30, Save.getGem());
+		Assert.False(Save.getSaveADHide());
+
+		// 의상 패키지: 의상과 호감도 한 번, 광고 숨김(광고 제거 호출 없음)
+		for (int i = 0; i < 2; i++)
+		{
+			BecomeInappManager.RaisePurchaseSucceed(new BecomeInappManager.Product("sideeffectboy_pck_7700", 100, 7700));
+			Host.Run(0.5f);
+		}
+		Assert.Equal(230, Save.getGem());
+		Assert.All(new[] { "sideeffectboy_pck_7700", "11002", "11005", "12002", "12004", "15004" }, id => Assert.True(Save.getSaveItem(id), id));
+		Assert.False(Save.getSaveItem("12003"));
+		Assert.Equal(40, Save.getSaveLovePoint_Item("save_item_type_hero", -1));
+		Assert.Equal(25, Save.getSaveLovePoint_Item("save_item_type_boy", 3));
+		Assert.True(Save.getSaveADHide());
+		Assert.False(BecomeAdPlugin.Instance.getAdFree());
+		Assert.False(shop.Btn_Package_0.activeSelf);
+		Assert.Contains("showToast 의상이 지급되었습니다.\n지급까지는 몇분정도 소요될 수 있습니다.", BecomeAdPlugin.Requests);
+
+		BecomeInappManager.RaisePurchaseSucceed(new BecomeInappManager.Product("sideeffectboy_pck_5500", 50, 5500));
+		Host.Run(0.5f);
+		Assert.True(Save.getSaveItem("sideeffectboy_pck_5500"));
+		Assert.True(BecomeAdPlugin.Instance.getAdFree());
+		Assert.False(shop.Btn_Package_1.activeSelf);
+		Assert.Equal(new[] { "purchase 큐빅_3300 3300 1", "purchase 패키지_의상 7700 1", "purchase 패키지_광고제거 5500 1" }, IgaworksUnityPluginAOS.Adbrix.Requests);
+	}
+
+	[Fact]
+	public void TheFourOfferwallsOpenAndARaisedOfferwallPaymentAddsItsPointsAndShowsThem()
+	{
+		ToMain();
+		OpenShopFromMain();
+		for (int i = 1; i <= 4; i++) Do("Popup_Gold_Event.onClickFree Offerwall_" + i);
+		Assert.Equal(new[] { "ShowOfferwall1", "ShowOfferwall2", "ShowOfferwall3", "ShowOfferwall4" }, BecomeOfferwallAds.Requests.Where(r => r.StartsWith("ShowOfferwall")));
+		Assert.Equal(0, Save.getGem());
+
+		BecomeOfferwallAds.RaiseOfferwallSuccess(30);
+		Host.Run(0.5f);
+		Assert.Equal(30, Save.getGem());
+		Assert.Equal("30 큐빅", Active<Popup_Get_Item>().Label_Item_Name.text);
+	}
+
+	[Fact]
+	public void FiveDailyVideosPayFiveFiveFiveFiveFifteenThenTheToastUntilTheServerDateChanges()
+	{
+		ToMain();
+		Popup_Gold_Event shop = OpenShopFromMain();
+		var paid = new List<int>();
+		for (int i = 0; i < 5; i++)
+		{
+			int before = Save.getGem();
+			Do("Popup_Gold_Event.onClickEventVideo");
+			Host.Run(0.5f);
+			paid.Add(Save.getGem() - before);
+		}
+		Assert.Equal(new[] { 5, 5, 5, 5, 15 }, paid);
+		Assert.Equal("오늘 본 동영상 5/5", shop.Label_Video_Cnt.text);
+		int shows = GoogleMobileAds.Api.RewardBasedVideoAd.Requests.Count(r => r == "Show");
+
+		Do("Popup_Gold_Event.onClickEventVideo");
+		Host.Run(0.5f);
+		Assert.Equal(35, Save.getGem());
+		Assert.Equal(shows, GoogleMobileAds.Api.RewardBasedVideoAd.Requests.Count(r => r == "Show"));
+		Assert.Equal(Localization.Get("TOAST_LABEL_3"), Active<Popup_Toast>().Label_Toast_Message.text);
+
+		// 같은 날 메인으로 돌아와도 그대로, 서버 날짜가 바뀐 뒤 메인의 날짜 확인이 횟수를 되돌린다
+		Do("key Escape");
+		Do("Scene_Main.onClickMain Btn_Record");
+		Host.Run(1f);
+		Do("key Escape");
+		Host.Run(2f);
+		Assert.Equal("Scene_Main", Scene);
+		Assert.Equal(5, Save.getSaveVideoCnt());
+		try
+		{
+			ServerDate(DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
+			Do("Scene_Main.onClickMain Btn_Record");
+			Host.Run(1f);
+			Do("key Escape");
+			Host.Run(2f);
+		}
+		finally { ServerDate(""); }
+		Assert.Equal(0, Save.getSaveVideoCnt());
+		OpenShopFromMain();
+		int gems = Save.getGem();
+		Do("Popup_Gold_Event.onClickEventVideo");
+		Host.Run(0.5f);
+		Assert.Equal(gems + 5, Save.getGem());
+	}
+
+	[Fact]
+	public void TheNagsVideoButtonPaysAndCountsLikeTheShops()
+	{
+		ToMain();
+		Save.setSaveVideoCnt(4);
+		OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickClose");
+		Do("Popup_Move_Offerwall.onClickYesNo Btn_Video");
+		Host.Run(0.5f);
+		Assert.Equal(15, Save.getGem());
+		Assert.Equal("오늘 본 동영상 5/5", Active<Popup_Move_Offerwall>().Label_Video_Cnt.text);
+		Do("Popup_Move_Offerwall.onClickYesNo Btn_Video");
+		Assert.NotNull(Active<Popup_Toast>());
+		Assert.Equal(15, Save.getGem());
+	}
+
+	[Fact]
+	public void TheTwitterShareLogsInPostsAndPaysTenOnceAndALinkOutPaysFiveOnceOnResume()
+	{
+		ToMain();
+		Popup_Gold_Event shop = OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickShare Btn_Share_0");
+		Assert.Empty(AndroidTwitterManager.Posts);
+		Assert.Contains("showToast " + Localization.Get("TOAST_LABEL_4"), BecomeAdPlugin.Requests);
+		Do("Popup_Gold_Event.onClickShare Btn_Share_0");
+		Assert.Single(AndroidTwitterManager.Posts);
+		Assert.Equal(Strings.TWITTER_MENT + " " + Strings.TWITTER_HASH, AndroidTwitterManager.Posts[0].message);
+		Assert.Equal(10, Save.getGem());
+		Assert.False(shop.Btn_Share[0].activeSelf);
+		Do("Popup_Gold_Event.onClickShare Btn_Share_0");
+		Assert.Single(AndroidTwitterManager.Posts);
+
+		int opened = Application.OpenedURLs.Count;	// 엔진 대역은 이 목록을 재시작 때 비우지 않는다
+		Do("Popup_Gold_Event.onClickShare Btn_Share_1");
+		Assert.Equal(new[] { "https://twitter.example/studio" }, Application.OpenedURLs.Skip(opened));
+		Assert.Equal(10, Save.getGem());
+		Do("pause");
+		Do("resume");
+		Assert.Equal(15, Save.getGem());
+		Assert.True(Save.getSaveEvent("Share_1"));
+		Assert.False(shop.Btn_Share[1].activeSelf);
+		Do("Popup_Gold_Event.onClickShare Btn_Share_1");
+		Do("pause");
+		Do("resume");
+		Assert.Equal(15, Save.getGem());
+
+		for (int i = 2; i <= 4; i++) Do("Popup_Gold_Event.onClickShare Btn_Share_" + i);
+		Assert.Equal(new[] { "http://plus.kakao.example/home/@studio", "https://www.facebook.example/studio/", "https://story.kakao.example/ch/studio" }, Application.OpenedURLs.Skip(opened + 2));
+	}
+
+	[Fact]
+	public void EveryBuyPopupShortOfGemsOpensTheEmptyGoldPopupWhoseYesOpensThePremiumShop()
+	{
+		ToMain();
+		Save.setAddGem(30);
+		// 각 씬이 넘기는 목록 대신 값 하나짜리 행들 (가격 100, 엔딩 200, 힌트 120)
+		var list = Enumerable.Range(0, 9).Select(i => new xmlItemData { look_id = "12002", look_price = "100", look_sum_point = "10", look_name = "의상" }).ToList();
+		var popups = new (Action open, string yes)[]
+		{
+			(() => PopupManager.Instance.openPopup_Buy_Look(0, 0, list), "Popup_Buy_Look.onClickBuy Btn_Yes"),
+			(() => PopupManager.Instance.openPopup_Buy_Date(list, 0), "Popup_Buy_Date.onClickYesNo Btn_Yes"),
+			(() => PopupManager.Instance.openPopup_Buy_Hint(), "Popup_Buy_Hint.onClickHint Btn_Yes"),
+			(() => PopupManager.Instance.openPopup_Sum_Buy(list, 0), "Popup_Buy_Sum.onClickYesNo Btn_Yes"),
+			(() => PopupManager.Instance.openPopup_Buy_Ending(0, list), "Popup_Buy_Ending.onClickBuy Btn_Yes"),
+		};
+		foreach (var popup in popups)
+		{
+			popup.open();
+			Host.Run(0.5f);
+			Do(popup.yes);
+			Assert.NotNull(Active<Popup_Empty_Gold>());
+			Assert.Single(Host.ActiveComponents(typeof(BCLayer)));
+			Do("Popup_Empty_Gold.onClickYesNo Btn_No");
+			Assert.Null(Active<Popup_Empty_Gold>());
+		}
+		Assert.Equal(30, Save.getGem());
+		Assert.False(Save.getSaveItem("12002") || Save.getSaveItem("17001") || Save.getSaveHappyEnding(0));
+
+		PopupManager.Instance.openPopup_Buy_Hint();
+		Do("Popup_Buy_Hint.onClickHint Btn_Yes");
+		Do("Popup_Empty_Gold.onClickYesNo Btn_Yes");
+		Assert.Null(Active<Popup_Empty_Gold>());
+		Assert.False(Active<Popup_Gold_Event>().Object_Video_Offerwall.activeSelf);
+	}
+
+	[Fact]
+	public void TheTopBarShowsTheSavedBalanceFollowsRefreshOpensTheShopAndGoesBack()
+	{
+		ToMain();
+		Save.setAddGem(1234);
+		// 쓰여 있지 않은 탑바가 들고 있을 스크립트들
+		GameObject topBar = Scene_Base.Instance.Object_TopBar;
+		UILabel label = topBar.GetComponent<Label_Gold>().Label_Gold_;
+		topBar.GetComponent<TopbarScript>();
+		Do("Scene_Main.onClickMain Btn_Record");
+		Host.Run(1f);
+		Assert.Equal("Scene_Record", Scene);
+		Assert.Equal("1,234", label.text);
+
+		BecomeOfferwallAds.RaiseOfferwallSuccess(1000);
+		Assert.Equal("2,234", label.text);
+
+		Do("TopbarScript.onClickGold");
+		Popup_Gold_Event shop = Active<Popup_Gold_Event>();
+		Assert.True(shop.Btn_Primium_Off.GetComponent<UIToggle>().startsActive);
+		Assert.False(shop.Object_Video_Offerwall.activeSelf);
+		Do("Popup_Gold_Event.onClickInapp Inapp_0");
+		Do("Popup_Gold_Event.onClickClose");
+
+		Do("TopbarScript.onClickBack");
+		Host.Run(1f);
+		Assert.Equal("Scene_Main", Scene);
+	}
+
+	[Fact]
+	public void ThePackageDayCheckTogglesTodaysSavedCheck()
+	{
+		ToMain();
+		Popup_Gold_Event shop = OpenShopFromMain();
+		Do("Popup_Gold_Event.onClickPackageDayCheck");
+		Assert.True(Save.getSavePackageTodayCheck());
+		Assert.True(shop.Sprite_ToDay_Check.activeSelf);
+		Do("Popup_Gold_Event.onClickPackageDayCheck");
+		Assert.False(Save.getSavePackageTodayCheck());
+		Assert.False(shop.Sprite_ToDay_Check.activeSelf);
+	}
+
+	[Fact]
+	public void ItemAndStoryStatisticsSendTheNameLookedUpInAdbrixItem()
+	{
+		ToMain();
+		Save.setAddGem(120);
+		PopupManager.Instance.openPopup_Buy_Hint();
+		Do("Popup_Buy_Hint.onClickHint Btn_Yes");
+		Assert.True(Save.getSaveItem("17001"));
+		Assert.Contains("SendRetention 선택지힌트", BecomeOfferwallAds.Requests);
+
+		Ray_Singleton<Ray_StatisticsManager>.Instance.SendRetention_Adbrix("episode004_1");
+		Ray_Singleton<Ray_StatisticsManager>.Instance.SendRetention_Adbrix("episode409");
+		Assert.Equal(new[] { "SendFirstTimeExperience 스토리_공통데이트", "SendFirstTimeExperience 스토리_커플엔딩_오용운" }, BecomeOfferwallAds.Requests.Where(r => r.StartsWith("SendFirst")));
+		Assert.DoesNotContain(Host.Log, l => l.Contains("TableAdbrixDic Error") || l.Contains("TableInapp Error"));
+	}
+}
