@@ -157,7 +157,7 @@ public class GemTests : GameTest
 		BecomeOfferwallAds.RaiseOfferwallSuccess(30);
 		Host.Run(0.5f);
 		Assert.Equal(30, Save.getGem());
-		Assert.Equal("30 큐빅", Active<Popup_Get_Item>().Label_Item_Name.text);
+		Assert.Equal("30 " + Localization.Get("STRING_GEM"), Active<Popup_Get_Item>().Label_Item_Name.text);
 	}
 
 	[Fact]
