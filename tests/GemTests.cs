@@ -96,8 +96,12 @@ public class GemTests : GameTest
 	{
 		ToMain();
 		OpenShopFromMain();
-		Do("Popup_Gold_Event.onClickInapp Inapp_1");
-		Assert.Equal(new[] { "sideeffectboy_5500" }, BecomeInappManager.Requests);
+		foreach (string button in new[] { "Inapp_0", "Inapp_1", "Inapp_2", "Inapp_3", "Package_1", "Package_0" })
+		{
+			Do("Popup_Gold_Event.onClickInapp " + button);
+			Host.Run(0.1f);
+		}
+		Assert.Equal(new[] { "sideeffectboy_3300", "sideeffectboy_5500", "sideeffectboy_9900", "sideeffectboy_16500", "sideeffectboy_pck_5500", "sideeffectboy_pck_7700" }, BecomeInappManager.Requests);
 		Host.Run(2f);
 		Assert.Equal(0, Save.getGem());
 		Assert.Empty(IgaworksUnityPluginAOS.Adbrix.Requests);
