@@ -25,6 +25,10 @@ public class GemTests : GameTest
 		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
 		Host.Run(14f);
 		Assert.Equal("Scene_Main", Scene);
+		// 첫 방문의 접속 이벤트 보상(메인 메뉴의 일)은 닫고 치워 두어, 잔액을 0 에서 센다
+		Do("Popup_Get_Item.onClickClose");
+		Save.setMinusGem(Save.getGem());
+		Assert.Empty(Host.ActiveComponents(typeof(BCLayer)));
 	}
 
 	static Popup_Gold_Event OpenShopFromMain()
