@@ -19,7 +19,7 @@ public class GemTests : GameTest
 	{
 		Boot();
 		// 부트 씬이 들고 있을 통계 매니저: 씬이 쓰여 있지 않으므로 부트 때 만들어 Start 가 표를 읽게 한다
-		Ray_Singleton<Ray_StatisticsManager>.Instance.ToString();
+		_ = Ray_Singleton<Ray_StatisticsManager>.Instance;
 		Host.Run(1f);
 		Do("Scene_Permission.onClickPermission Btn_Permission");
 		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
@@ -267,15 +267,41 @@ public class GemTests : GameTest
 	}
 
 	[Fact]
-	public void EveryBuyPopupShortOfGemsOpensTheEmptyGoldPopupWhoseYesOpensThePremiumShop()
+	public void AnOutfitShortOfGemsOpensTheEmptyGoldPopupWhoseYesOpensThePremiumShopAndWithEnoughItIsBoughtAndReported()
 	{
 		ToMain();
-		Save.setAddGem(30);
-		// 각 씬이 넘기는 목록 대신 값 하나짜리 행들 (가격 100, 엔딩 200, 힌트 120)
-		var list = Enumerable.Range(0, 9).Select(i => new xmlItemData { look_id = "12002", look_price = "100", look_sum_point = "10", look_name = "의상" }).ToList();
+		new GameObject("RoomCards").AddComponent<RoomCards>();
+		Save.setSaveStoryIndex(0);
+		Save.setSavePackageTodayCheck(true);
+		Save.setAddGem(59);
+		EnterRoom();
+		Do("Item_Girl.onClickItem Object_Item_1/Btn_Buy");
+		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
+		Assert.Null(Active<Popup_Buy_Look>());
+		Assert.NotNull(Active<Popup_Empty_Gold>());
+		Assert.Equal(59, Save.getGem());
+		Assert.False(Save.getSaveItem("11002"));
+		Do("Popup_Empty_Gold.onClickYesNo Btn_Yes");
+		Assert.Null(Active<Popup_Empty_Gold>());
+		Assert.False(Active<Popup_Gold_Event>().Object_Video_Offerwall.activeSelf);
+
+		BecomeOfferwallAds.RaiseOfferwallSuccess(1);
+		Do("Item_Girl.onClickItem Object_Item_1/Btn_Buy");
+		Do("Popup_Buy_Look.onClickBuy Btn_Yes");
+		Assert.True(Save.getSaveItem("11002"));
+		Assert.Equal(0, Save.getGem());
+		Assert.Contains("SendRetention 여주의상_2", BecomeOfferwallAds.Requests);
+	}
+
+	[Fact]
+	public void TheOtherBuyPopupsShortOfGemsGiveWayToTheEmptyGoldPopupWhoseNoCloses()
+	{
+		ToMain();
+		Save.setAddGem(99);
+		// 각 씬이 넘기는 목록 대신 같은 행들 (가격 100, 엔딩 200, 힌트 120)
+		var list = Enumerable.Range(0, 9).Select(i => new xmlItemData { look_id = "18001", look_price = "100", look_sum_point = "10", look_name = "이용권" }).ToList();
 		var popups = new (Action open, string yes)[]
 		{
-			(() => PopupManager.Instance.openPopup_Buy_Look(0, 0, list), "Popup_Buy_Look.onClickBuy Btn_Yes"),
 			(() => PopupManager.Instance.openPopup_Buy_Date(list, 0), "Popup_Buy_Date.onClickYesNo Btn_Yes"),
 			(() => PopupManager.Instance.openPopup_Buy_Hint(), "Popup_Buy_Hint.onClickHint Btn_Yes"),
 			(() => PopupManager.Instance.openPopup_Sum_Buy(list, 0), "Popup_Buy_Sum.onClickYesNo Btn_Yes"),
@@ -289,16 +315,10 @@ public class GemTests : GameTest
 			Assert.NotNull(Active<Popup_Empty_Gold>());
 			Assert.Single(Host.ActiveComponents(typeof(BCLayer)));
 			Do("Popup_Empty_Gold.onClickYesNo Btn_No");
-			Assert.Null(Active<Popup_Empty_Gold>());
+			Assert.Empty(Host.ActiveComponents(typeof(BCLayer)));
 		}
-		Assert.Equal(30, Save.getGem());
-		Assert.False(Save.getSaveItem("12002") || Save.getSaveItem("17001") || Save.getSaveHappyEnding(0));
-
-		PopupManager.Instance.openPopup_Buy_Hint();
-		Do("Popup_Buy_Hint.onClickHint Btn_Yes");
-		Do("Popup_Empty_Gold.onClickYesNo Btn_Yes");
-		Assert.Null(Active<Popup_Empty_Gold>());
-		Assert.False(Active<Popup_Gold_Event>().Object_Video_Offerwall.activeSelf);
+		Assert.Equal(99, Save.getGem());
+		Assert.False(Save.getSaveItem("18001") || Save.getSaveItem("17001") || Save.getSaveHappyEnding(0));
 	}
 
 	[Fact]
@@ -330,29 +350,56 @@ public class GemTests : GameTest
 		Assert.Equal("Scene_Main", Scene);
 	}
 
-	[Fact]
-	public void ThePackageDayCheckTogglesTodaysSavedCheck()
+	/// <summary>쓰여 있지 않은 여주 방이 가졌을 옷 카드 이름(12글자 접두어 + 번호): 방의 Start 가 카드에 닿기 전 프레임에 붙인다.</summary>
+	class RoomCards : MonoBehaviour
 	{
-		ToMain();
-		Popup_Gold_Event shop = OpenShopFromMain();
-		Do("Popup_Gold_Event.onClickPackageDayCheck");
-		Assert.True(Save.getSavePackageTodayCheck());
-		Assert.True(shop.Sprite_ToDay_Check.activeSelf);
-		Do("Popup_Gold_Event.onClickPackageDayCheck");
-		Assert.False(Save.getSavePackageTodayCheck());
-		Assert.False(shop.Sprite_ToDay_Check.activeSelf);
+		void LateUpdate()
+		{
+			foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
+				for (int i = 0; i < room.Girl_Item.Length; i++) room.Girl_Item[i].name = "Object_Item_" + i;
+		}
+	}
+
+	static void EnterRoom()
+	{
+		Do("Scene_Main.onClickMain Btn_Start");
+		Host.Run(1.5f);
+		Assert.Equal("Scene_Room_Girl", Scene);
 	}
 
 	[Fact]
-	public void ItemAndStoryStatisticsSendTheNameLookedUpInAdbrixItem()
+	public void TheRoomOpensThePremiumShopByItselfUntilTodaysPackageCheckIsSavedAndItsPackageButtonStillOpensIt()
 	{
 		ToMain();
-		Save.setAddGem(120);
-		PopupManager.Instance.openPopup_Buy_Hint();
-		Do("Popup_Buy_Hint.onClickHint Btn_Yes");
-		Assert.True(Save.getSaveItem("17001"));
-		Assert.Contains("SendRetention 선택지힌트", BecomeOfferwallAds.Requests);
+		new GameObject("RoomCards").AddComponent<RoomCards>();
+		Save.setSaveStoryIndex(0);
+		EnterRoom();
+		Popup_Gold_Event shop = Active<Popup_Gold_Event>();
+		Assert.False(shop.Object_Video_Offerwall.activeSelf);
+		Assert.False(shop.Sprite_ToDay_Check.activeSelf);
 
+		Do("Popup_Gold_Event.onClickPackageDayCheck");
+		Assert.True(Save.getSavePackageTodayCheck());
+		Assert.True(shop.Sprite_ToDay_Check.activeSelf);
+		Do("Popup_Gold_Event.onClickClose");
+		Do("Popup_Move_Offerwall.onClickClose");
+		Do("key Escape");
+		Host.Run(2f);
+		Assert.Equal("Scene_Main", Scene);
+		EnterRoom();
+		Assert.Null(Active<Popup_Gold_Event>());
+
+		Do("Scene_Room_Girl.onCikckPackage");
+		Assert.True(Active<Popup_Gold_Event>().Sprite_ToDay_Check.activeSelf);
+		// 체크를 다시 풀면 다음 방문에 또 열린다
+		Do("Popup_Gold_Event.onClickPackageDayCheck");
+		Assert.False(Save.getSavePackageTodayCheck());
+	}
+
+	[Fact]
+	public void StoryStatisticsSendTheNameLookedUpInAdbrixItemAndBothTablesLoadWhole()
+	{
+		ToMain();
 		Ray_Singleton<Ray_StatisticsManager>.Instance.SendRetention_Adbrix("episode004_1");
 		Ray_Singleton<Ray_StatisticsManager>.Instance.SendRetention_Adbrix("episode409");
 		Assert.Equal(new[] { "SendFirstTimeExperience 스토리_공통데이트", "SendFirstTimeExperience 스토리_커플엔딩_오용운" }, BecomeOfferwallAds.Requests.Where(r => r.StartsWith("SendFirst")));
