@@ -248,9 +248,8 @@ public class GemTests : GameTest
 		Do("Popup_Gold_Event.onClickShare Btn_Share_0");
 		Assert.Single(AndroidTwitterManager.Posts);
 
-		int opened = Application.OpenedURLs.Count;	// 엔진 대역은 이 목록을 재시작 때 비우지 않는다
 		Do("Popup_Gold_Event.onClickShare Btn_Share_1");
-		Assert.Equal(new[] { "https://twitter.example/studio" }, Application.OpenedURLs.Skip(opened));
+		Assert.Equal(new[] { "https://twitter.example/studio" }, Application.OpenedURLs);
 		Assert.Equal(10, Save.getGem());
 		Do("pause");
 		Do("resume");
@@ -263,7 +262,7 @@ public class GemTests : GameTest
 		Assert.Equal(15, Save.getGem());
 
 		for (int i = 2; i <= 4; i++) Do("Popup_Gold_Event.onClickShare Btn_Share_" + i);
-		Assert.Equal(new[] { "http://plus.kakao.example/home/@studio", "https://www.facebook.example/studio/", "https://story.kakao.example/ch/studio" }, Application.OpenedURLs.Skip(opened + 2));
+		Assert.Equal(new[] { "http://plus.kakao.example/home/@studio", "https://www.facebook.example/studio/", "https://story.kakao.example/ch/studio" }, Application.OpenedURLs.Skip(2));
 	}
 
 	[Fact]

@@ -39,6 +39,7 @@ namespace UnityEngine
 	{
 		/// <summary>The URLs that OpenURL was given, in order (a page opened outside the game).</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
+		static Application() { Host.OnReset += () => OpenedURLs.Clear(); }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string persistentDataPath { get { return Host.SaveFolder; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
