@@ -67,14 +67,14 @@ public static class Program
 			?? throw new ArgumentException("no public method " + parts[0]);
 		var instances = Host.ActiveComponents(type).ToList();
 		if (instances.Count == 0) throw new ArgumentException("no active " + type.Name);
-		Component target = instances[0];
+		Component target = instances[instances.Count - 1]; // the newest: what the player sees on top
 		object[] arguments = new object[method.GetParameters().Length];
 		if (arguments.Length > 0)
 		{
 			Type p = method.GetParameters()[0].ParameterType;
 			if (p == typeof(GameObject))
 			{
-				var owner = instances.FirstOrDefault(c => Host.FindInScene(c.gameObject, rest) != null);
+				var owner = instances.LastOrDefault(c => Host.FindInScene(c.gameObject, rest) != null);
 				target = owner ?? target;
 				arguments[0] = Find(rest, target.gameObject);
 			}
