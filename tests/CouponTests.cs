@@ -15,12 +15,7 @@ public class CouponTests : GameTest
 	/// <summary>깨끗한 저장에서 메인까지. CouponID.packageName 은 씬의 인스펙터 값이고 씬은 쓰여 있지 않으므로, 씬이 가질 값을 테스트가 넣는다.</summary>
 	static void ToMain()
 	{
-		Boot();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
+		ToMainMenu();
 		Ray_Singleton<CouponID>.Instance.packageName = "com.example.heroine";
 	}
 

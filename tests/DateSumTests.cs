@@ -26,13 +26,7 @@ public class DateSumTests : GameTest
 	/// <summary>From a clean save to the main menu.</summary>
 	static void ToMain()
 	{
-		Boot();
-		new GameObject("RoomContent").AddComponent<RoomContent>();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
+		ToMainMenu(() => new GameObject("RoomContent").AddComponent<RoomContent>());
 	}
 
 	/// <summary>The test menu's 10000 gems.</summary>

@@ -30,6 +30,19 @@ public abstract class GameTest : IDisposable
 		Host.Run(1f);
 	}
 
+	/// <summary>From a clean save to the main menu as a player goes: the permission, the splash and the intro (about 15 s).
+	/// atBoot gives the boot scene what it would hold, before its first frame.</summary>
+	protected static void ToMainMenu(System.Action atBoot = null)
+	{
+		Boot();
+		if (atBoot != null) atBoot();
+		Host.Run(1f);
+		Do("Scene_Permission.onClickPermission Btn_Permission");
+		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
+		Host.Run(14f);
+		Assert.Equal("Scene_Main", Scene);
+	}
+
 	/// <summary>One line of the player's input, as the start reads it.</summary>
 	protected static void Do(string line) { Program.Do(line); }
 

@@ -17,14 +17,11 @@ public class GemTests : GameTest
 	/// <summary>깨끗한 저장에서 권한을 주고 메인까지 (약 15 초).</summary>
 	static void ToMain()
 	{
-		Boot();
-		// 부트 씬이 들고 있을 통계 매니저: 씬이 쓰여 있지 않으므로 부트 때 만들어 Start 가 표를 읽게 한다
-		_ = Ray_Singleton<Ray_StatisticsManager>.Instance;
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
+		ToMainMenu(() =>
+		{
+			// 부트 씬이 들고 있을 통계 매니저: 씬이 쓰여 있지 않으므로 부트 때 만들어 Start 가 표를 읽게 한다
+			_ = Ray_Singleton<Ray_StatisticsManager>.Instance;
+		});
 		// 첫 방문의 접속 이벤트 보상(메인 메뉴의 일)은 닫고 치워 두어, 잔액을 0 에서 센다
 		Do("Popup_Get_Item.onClickClose");
 		Save.setMinusGem(Save.getGem());

@@ -16,11 +16,7 @@ public class IngameTests : GameTest
 	/// <summary>깨끗한 저장에서 메인까지, 그리고 메인의 시작 버튼으로 방에 들어간다 (이름과 진행은 그 전에 저장된 것으로)</summary>
 	static void ToRoom(int storyIndex)
 	{
-		Boot();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
+		ToMainMenu();
 		U.setSaveNameFirst("김");
 		U.setSaveNameSecund("하나");
 		U.setSaveStoryIndex(storyIndex);
@@ -54,11 +50,7 @@ public class IngameTests : GameTest
 	[Fact]
 	public void TheProloguePassesItsCoverShowsTheNamedHeroineAndReplacesItselfWithTheRoom()
 	{
-		Boot();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
+		ToMainMenu();
 		Do("Scene_Main.onClickMain Btn_Start");
 		Do("Popup_Input_Name.First_Name 김");
 		Do("Popup_Input_Name.Snd_Name 하나");

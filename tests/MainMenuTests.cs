@@ -17,16 +17,6 @@ public class MainMenuTests : GameTest
 			http.GetStringAsync("http://" + Host.ServerAddress + pathAndQuery).GetAwaiter().GetResult();
 	}
 
-	static void ToMainMenu()
-	{
-		Boot();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
-	}
-
 	/// <summary>Leaves the main menu for the record and comes back with the back key: a new visit.</summary>
 	static void Revisit()
 	{

@@ -41,13 +41,7 @@ public class RecordTests : GameTest
 
 	static void ToMain()
 	{
-		Boot();
-		new GameObject("RecordContent").AddComponent<RecordContent>();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
+		ToMainMenu(() => new GameObject("RecordContent").AddComponent<RecordContent>());
 	}
 
 	static Scene_Record ToRecord()

@@ -64,12 +64,7 @@ public class RoomTests : GameTest
 	/// <summary>깨끗한 저장에서 메인 메뉴까지(권한, 스플래시, 인트로), 그리고 씬이 가졌을 것.</summary>
 	static void ToMain()
 	{
-		Boot();
-		Host.Run(1f);
-		Do("Scene_Permission.onClickPermission Btn_Permission");
-		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
-		Host.Run(14f);
-		Assert.Equal("Scene_Main", Scene);
+		ToMainMenu();
 		new GameObject("SceneContent").AddComponent<SceneContent>();
 	}
 
