@@ -207,12 +207,12 @@ namespace UnityEngine
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			bool wasActive = gameObject.activeInHierarchy;
+			bool isActive = gameObject.activeSelf && (newParent == null || newParent.gameObject.activeInHierarchy);
+			if (wasActive && !isActive) Host.SendDisable(gameObject);
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = newParent;
 			if (newParent != null) newParent.children.Add(this);
-			bool isActive = gameObject.activeInHierarchy;
-			if (wasActive && !isActive) Host.SendDisable(gameObject);
-			else if (!wasActive && isActive) Host.SendEnable(gameObject);
+			if (!wasActive && isActive) Host.SendEnable(gameObject);
 		}
 
 		public Transform Find(string path)
