@@ -1,7 +1,6 @@
 // Stand-in for Unity's rendering and physics components that the scripts touch: plain objects with the
 // called members (Camera, RenderTexture, Texture2D, Animation, colliders, GUI); nothing is drawn.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -32,13 +31,10 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 	}
 
-	/// <summary>Legacy animation: Play records the clip that was asked for.</summary>
+	/// <summary>Legacy animation: plays nothing.</summary>
 	public class Animation : Behaviour
 	{
-		public readonly List<string> played = new List<string>();
-		public bool Play(string animation) { played.Add(animation); return true; }
-		public bool Play() { return true; }
-		public bool isPlaying { get { return false; } }
+		public bool Play(string animation) { return true; }
 	}
 
 	public class Collider : Behaviour { }

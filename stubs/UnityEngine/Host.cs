@@ -53,15 +53,7 @@ namespace UnityEngine.Headless
 				if (!mb.started && mb.awoken && Alive(mb) && mb.isActiveAndEnabled)
 				{
 					mb.started = true;
-					var start = FindMethod(mb.GetType(), "Start", 0);
-					if (start == null) continue;
-					if (start.ReturnType == typeof(IEnumerator))
-					{
-						IEnumerator e = null;
-						try { e = (IEnumerator)start.Invoke(mb, null); } catch (TargetInvocationException ex) { LogException(ex.InnerException); }
-						if (e != null) mb.StartCoroutine(e);
-					}
-					else Send(mb, "Start");
+					Send(mb, "Start");
 				}
 
 			foreach (var mb in Running()) Send(mb, "Update");
@@ -84,7 +76,7 @@ namespace UnityEngine.Headless
 					if (w is WaitForSeconds && time + 1e-4f < co.resumeTime) continue;
 					if (w is WWW www && !www.isDone) continue;
 					if (w is Coroutine inner && !inner.done) continue;
-					RunCoroutine(co, null);
+					RunCoroutine(co);
 				}
 
 			foreach (var mb in Running()) Send(mb, "LateUpdate");
@@ -92,7 +84,7 @@ namespace UnityEngine.Headless
 			foreach (var co in sEndOfFrame.ToList())
 			{
 				sEndOfFrame.Remove(co);
-				if (!co.done && Alive(co.owner)) RunCoroutine(co, null);
+				if (!co.done && Alive(co.owner)) RunCoroutine(co);
 			}
 
 			FlushDestroy();
@@ -143,15 +135,13 @@ namespace UnityEngine.Headless
 		internal static void Register(GameObject go) { sObjects.Add(go); }
 		internal static IEnumerable<GameObject> LiveObjects() { return sObjects.Where(o => !o.destroyed).ToList(); }
 
-		internal static IEnumerable<Component> FindComponents(Type type)
+		/// <summary>Active components of a type, oldest first.</summary>
+		public static IEnumerable<Component> ActiveComponents(Type type)
 		{
 			return sObjects.Where(o => !o.destroyed && o.activeInHierarchy)
 				.SelectMany(o => o.components).Where(c => !c.destroyed && type.IsInstanceOfType(c))
 				.OrderBy(c => c.id).ToList();
 		}
-
-		/// <summary>Active components of a type, oldest first.</summary>
-		public static IEnumerable<Component> ActiveComponents(Type type) { return FindComponents(type); }
 
 		/// <summary>An active object named so, or whose path ends with the given path, under `under` when given.</summary>
 		public static GameObject FindInScene(GameObject under, string path)
@@ -296,7 +286,7 @@ namespace UnityEngine.Headless
 			try
 			{
 				object r = m.Invoke(mb, args.Length == 0 ? null : args);
-				if (r is IEnumerator e && message != "Start") mb.StartCoroutine(e);
+				if (r is IEnumerator e) mb.StartCoroutine(e);
 			}
 			catch (TargetInvocationException ex) { LogException(ex.InnerException); }
 		}
@@ -318,7 +308,7 @@ namespace UnityEngine.Headless
 		}
 
 		// ---------- coroutines ----------
-		internal static void RunCoroutine(Coroutine co, object unused)
+		internal static void RunCoroutine(Coroutine co)
 		{
 			while (!co.done)
 			{

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && destroyed); }
 		public override int GetHashCode() { return id.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-		public static implicit operator bool(Object o) { return o != null; }
 
 		public static void Destroy(Object obj)
 		{
@@ -39,10 +38,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return Host.FindComponents(type).FirstOrDefault();
+			return Host.ActiveComponents(type).FirstOrDefault();
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
@@ -127,13 +124,6 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>()
-		{
-			foreach (Transform t in mTransform.SelfAndDescendants())
-				foreach (Component c in t.gameObject.components)
-					if (c is T found) return found;
-			return default(T);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -158,12 +148,10 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner == null ? null : owner.transform; } }
 		public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner == null) base.name = value; else owner.name = value; } }
-		public string tag { get; set; } = "Untagged";
 
 		public Component GetComponent(Type type) { return owner == null ? null : owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner == null ? default(T) : owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -183,7 +171,7 @@ namespace UnityEngine
 		public bool isActiveAndEnabled { get { return mEnabled && owner != null && owner.activeInHierarchy; } }
 	}
 
-	public class Transform : Component, System.Collections.IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -193,13 +181,9 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { Vector3 p = localPosition; for (Transform t = parentT; t != null; t = t.parentT) p = p + t.localPosition; return p; }
-			set { localPosition = parentT == null ? value : value - parentT.position; }
 		}
-		public Quaternion localRotation { get; set; }
-		public Vector3 localEulerAngles { get; set; }
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -231,8 +215,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public System.Collections.IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
 			yield return this;
@@ -241,10 +223,5 @@ namespace UnityEngine
 		}
 
 		internal string Path() { return parentT == null ? name : parentT.Path() + "/" + name; }
-	}
-
-	public struct Quaternion
-	{
-		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 }

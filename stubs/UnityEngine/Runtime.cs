@@ -18,7 +18,6 @@ namespace UnityEngine
 			Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 	}
 
@@ -26,9 +25,6 @@ namespace UnityEngine
 	{
 		public static float time { get { return Host.time; } }
 		public static float deltaTime { get { return Host.FrameTime; } }
-		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
-		public static int frameCount { get { return Host.frameCount; } }
-		public static float timeScale { get; set; } = 1f;
 	}
 
 	public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
@@ -45,13 +41,11 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Korean; } }
 		public static int targetFrameRate { get; set; }
-		public static bool isEditor { get { return false; } }
 		public static void OpenURL(string url)
 		{
 			OpenedURLs.Add(url);
 			Debug.Log("OpenURL: " + url);
 		}
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class Screen
@@ -120,11 +114,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		}
 	}
 
 	public class TextAsset : Object
@@ -145,8 +134,6 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture == null ? "" : texture.name }; }
 		internal static Sprite Blank(string path) { return new Sprite { name = path, texture = new Texture2D(1, 1) { name = path } }; }
 	}
-
-	public class AudioClip : Object { }
 
 	public class ScriptableObject : Object
 	{
@@ -175,7 +162,6 @@ namespace UnityEngine
 			Type t = typeof(T);
 			if (t == typeof(TextAsset)) return (T)(Object)LoadText(path);
 			if (t == typeof(Sprite)) return (T)(Object)Sprite.Blank(path);
-			if (t == typeof(AudioClip)) return (T)(Object)new AudioClip { name = path };
 			if (t == typeof(GameObject)) return (T)(Object)Placeholders.Prefab(path, null);
 			if (typeof(Component).IsAssignableFrom(t)) return (T)(Object)Placeholders.Prefab(path, t).GetComponent(t);
 			return null;
@@ -186,8 +172,6 @@ namespace UnityEngine
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]

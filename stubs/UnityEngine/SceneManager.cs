@@ -11,15 +11,10 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		internal GameObject root;
-		public string name { get { return root == null ? "" : root.name; } }
-		public bool isLoaded { get { return root != null; } }
 		public GameObject[] GetRootGameObjects() { return root == null ? new GameObject[0] : new[] { root }; }
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class SceneManager
 	{

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public bool isDone { get; private set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public byte[] bytes { get { return mBytes; } }
 		public string text { get { return Encoding.UTF8.GetString(mBytes); } }
 		public AssetBundle assetBundle { get { return error == null ? new AssetBundle(url, mBytes) : null; } }
 
