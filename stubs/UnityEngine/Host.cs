@@ -133,7 +133,6 @@ namespace UnityEngine.Headless
 
 		// ---------- objects ----------
 		internal static void Register(GameObject go) { sObjects.Add(go); }
-		internal static IEnumerable<GameObject> LiveObjects() { return sObjects.Where(o => !o.destroyed).ToList(); }
 
 		/// <summary>Active components of a type, oldest first.</summary>
 		public static IEnumerable<Component> ActiveComponents(Type type)

@@ -125,19 +125,7 @@ namespace UnityEngine
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Host.LiveObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (name.Contains("/"))
-				{
-					if (go.transform.Path() == name.TrimStart('/') || go.transform.Path().EndsWith("/" + name.TrimStart('/'))) return go;
-				}
-				else if (go.name == name) return go;
-			}
-			return null;
-		}
+		public static GameObject Find(string name) { return Host.FindInScene(null, name); }
 	}
 
 	public class Component : Object
