@@ -165,8 +165,7 @@ namespace UnityEngine.Headless
 			foreach (string part in path.Trim('/').Split('/'))
 			{
 				Transform next = t == null ? null : t.children.FirstOrDefault(c => c.name == part && !c.destroyed);
-				go = next != null ? next.gameObject : new GameObject(part) { placeholder = true };
-				if (next == null && t != null) go.transform.SetParent(t);
+				go = next != null ? next.gameObject : t != null ? Placeholders.BlankChild(t, part) : new GameObject(part) { placeholder = true };
 				t = go.transform;
 			}
 			return go;
