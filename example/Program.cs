@@ -53,7 +53,6 @@ public static class Program
 				GameObject typedOn = Find(typed[0], null);
 				UIInput input = typedOn.GetComponent<UIInput>();
 				input.value = typed.Length > 1 ? typed[1] : "";
-				if (input.label != null) input.label.text = input.value;
 				// the object's own label too: a script may read the typed text there (Popup_Coupon's Lable_Coupon)
 				UILabel own = typedOn.GetComponent<UILabel>();
 				if (own != null) own.text = input.value;
