@@ -10,23 +10,10 @@ public class DateSumTests : GameTest
 
 	static T Active<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).FirstOrDefault(); }
 
-	/// <summary>
-	/// 여주 방의 옷 카드 이름은 씬이 가진 것(12글자 접두어 + 번호)이고 씬은 쓰여 있지 않다: 방의 Start 가 카드에
-	/// 닿기 전 프레임(LateUpdate)에 그 이름을 준다.
-	/// </summary>
-	class RoomContent : MonoBehaviour
-	{
-		void LateUpdate()
-		{
-			foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
-				for (int i = 0; i < room.Girl_Item.Length; i++) room.Girl_Item[i].name = "Object_Item_" + i;
-		}
-	}
-
 	/// <summary>From a clean save to the main menu.</summary>
 	static void ToMain()
 	{
-		ToMainMenu(() => new GameObject("RoomContent").AddComponent<RoomContent>());
+		ToMainMenu(() => new GameObject("RoomCardNames").AddComponent<RoomCardNames>());
 	}
 
 	/// <summary>The test menu's 10000 gems.</summary>

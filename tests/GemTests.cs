@@ -266,7 +266,7 @@ public class GemTests : GameTest
 	public void AnOutfitShortOfGemsOpensTheEmptyGoldPopupWhoseYesOpensThePremiumShopAndWithEnoughItIsBoughtAndReported()
 	{
 		ToMain();
-		new GameObject("RoomCards").AddComponent<RoomCards>();
+		new GameObject("RoomCardNames").AddComponent<RoomCardNames>();
 		Save.setSaveStoryIndex(0);
 		Save.setSavePackageTodayCheck(true);
 		Save.setAddGem(59);
@@ -346,16 +346,6 @@ public class GemTests : GameTest
 		Assert.Equal("Scene_Main", Scene);
 	}
 
-	/// <summary>쓰여 있지 않은 여주 방이 가졌을 옷 카드 이름(12글자 접두어 + 번호): 방의 Start 가 카드에 닿기 전 프레임에 붙인다.</summary>
-	class RoomCards : MonoBehaviour
-	{
-		void LateUpdate()
-		{
-			foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
-				for (int i = 0; i < room.Girl_Item.Length; i++) room.Girl_Item[i].name = "Object_Item_" + i;
-		}
-	}
-
 	static void EnterRoom()
 	{
 		Do("Scene_Main.onClickMain Btn_Start");
@@ -367,7 +357,7 @@ public class GemTests : GameTest
 	public void TheRoomOpensThePremiumShopByItselfUntilTodaysPackageCheckIsSavedAndItsPackageButtonStillOpensIt()
 	{
 		ToMain();
-		new GameObject("RoomCards").AddComponent<RoomCards>();
+		new GameObject("RoomCardNames").AddComponent<RoomCardNames>();
 		Save.setSaveStoryIndex(0);
 		EnterRoom();
 		Popup_Gold_Event shop = Active<Popup_Gold_Event>();
