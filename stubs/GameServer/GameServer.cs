@@ -1,16 +1,17 @@
 // Stand-in for the game's servers (date, time event, coupon service, asset-bundle downloads): a plain HTTP/1.1 server on 127.0.0.1.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Web;
 
 /// <summary>
 /// Answers the requests the game's code makes to its hosts (*.example, pointed here by the engine stand-in's WWW).
@@ -37,69 +38,47 @@ public static class GameServer
 			Thread.Sleep(Timeout.Infinite);
 	}
 
-	/// <summary>Listens on address (a loopback host:port; port 0 picks a free one) in the background; disposing the handle stops it.</summary>
+	/// <summary>Listens on address (a loopback host:port; HttpListener takes no port 0) in the background; disposing the handle stops it.</summary>
 	public static IDisposable Start(string address)
 	{
-		int colon = address.LastIndexOf(':');
-		string host = colon < 0 ? address : address.Substring(0, colon);
-		int port = colon < 0 ? 80 : int.Parse(address.Substring(colon + 1), CultureInfo.InvariantCulture);
-		IPAddress ip = host == "localhost" ? IPAddress.Loopback : IPAddress.Parse(host);
-		if (!IPAddress.IsLoopback(ip)) throw new ArgumentException("the servers stand-in listens on loopback only: " + address);
-		return new Running(new TcpListener(ip, port));
+		var prefix = new Uri("http://" + address + "/");
+		if (!prefix.IsLoopback) throw new ArgumentException("the servers stand-in listens on loopback only: " + address);
+		var service = new Service();
+		var listener = new HttpListener();
+		listener.Prefixes.Add(prefix.AbsoluteUri);
+		listener.Start();
+		Log("listening on " + prefix.AbsoluteUri);
+		Task.Run(() => Accept(listener, service));
+		return listener;
 	}
 
-	/// <summary>The handle Start returns; Address is the host:port it listens on.</summary>
-	public sealed class Running : IDisposable
+	static async Task Accept(HttpListener listener, Service service)
 	{
-		readonly TcpListener mListener;
-		readonly Service mService = new Service();
-		public string Address { get; private set; }
-
-		internal Running(TcpListener listener)
+		while (true)
 		{
-			mListener = listener;
-			mListener.Start();
-			var end = (IPEndPoint)mListener.LocalEndpoint;
-			Address = end.Address + ":" + end.Port;
-			Log("listening on http://" + Address + "/");
-			Task.Run(Accept);
+			HttpListenerContext context;
+			try { context = await listener.GetContextAsync(); }
+			catch (Exception) when (!listener.IsListening) { return; }
+			_ = Task.Run(() => Serve(context, service));
 		}
+	}
 
-		async Task Accept()
+	static void Serve(HttpListenerContext context, Service service)
+	{
+		try
 		{
-			while (true)
-			{
-				TcpClient client;
-				try { client = await mListener.AcceptTcpClientAsync(); }
-				catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { return; }
-				_ = Task.Run(() => Serve(client));
-			}
+			var request = new Request(context.Request);
+			Answer answer;
+			try { answer = service.Handle(request); }
+			catch (Exception e) { answer = Answer.Text(500, "stand-in error: " + e.Message); }
+			string shown = Encoding.UTF8.GetString(answer.Body);
+			if (shown.Length > 160) shown = shown.Substring(0, 160) + "...";
+			Log(request.Method + " " + request.Target + (request.Body.Length > 0 ? " [" + request.Body + "]" : "") + " -> " + answer.Status + " " + shown.Replace("\n", " "));
+			context.Response.StatusCode = answer.Status;
+			context.Response.ContentType = answer.Type;
+			context.Response.Close(answer.Body, false);
 		}
-
-		void Serve(TcpClient client)
-		{
-			using (client)
-			{
-				try
-				{
-					client.ReceiveTimeout = 10000;
-					Stream stream = new BufferedStream(client.GetStream());
-					Request request = Request.Read(stream);
-					if (request == null) return;
-					Answer answer;
-					try { answer = mService.Handle(request); }
-					catch (Exception e) { answer = Answer.Text(500, "stand-in error: " + e.Message); }
-					string shown = Encoding.UTF8.GetString(answer.Body);
-					if (shown.Length > 160) shown = shown.Substring(0, 160) + "...";
-					Log(request.Method + " " + request.Target + (request.Body.Length > 0 ? " [" + request.Body + "]" : "") + " -> " + answer.Status + " " + shown.Replace("\n", " "));
-					answer.Write(stream);
-					stream.Flush();
-				}
-				catch (Exception e) when (e is IOException || e is SocketException || e is FormatException) { Log("connection dropped: " + e.Message); }
-			}
-		}
-
-		public void Dispose() { mListener.Stop(); }
+		catch (Exception e) when (e is IOException || e is HttpListenerException) { Log("connection dropped: " + e.Message); }
 	}
 
 	static void Log(string line) { Console.WriteLine("[GameServer] " + line); }
@@ -261,71 +240,28 @@ public static class GameServer
 		}
 	}
 
-	/// <summary>One request: method, target, path, and its query and form fields.</summary>
+	/// <summary>One request: method, target, path, body, and its query and form fields (a form field over a query field of the same name).</summary>
 	sealed class Request
 	{
-		public string Method, Target, Path, Body = "";
-		readonly Dictionary<string, string> mFields = new Dictionary<string, string>();
+		public readonly string Method, Target, Path, Body;
+		readonly NameValueCollection mQuery, mForm = new NameValueCollection();
 
-		public string Field(string name)
+		public Request(HttpListenerRequest r)
 		{
-			string value;
-			return mFields.TryGetValue(name, out value) ? value : "";
+			Method = r.HttpMethod;
+			Target = r.RawUrl;
+			Path = r.Url.AbsolutePath;
+			mQuery = r.QueryString;
+			using (var reader = new StreamReader(r.InputStream, Encoding.UTF8))
+				Body = reader.ReadToEnd();
+			if ((r.ContentType ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+				mForm = HttpUtility.ParseQueryString(Body);
 		}
 
-		/// <summary>Reads the request line, the headers and a Content-Length body; null if the connection closed first.</summary>
-		public static Request Read(Stream stream)
-		{
-			var head = new StringBuilder();
-			while (head.Length < 4 || head[head.Length - 1] != '\n' || head[head.Length - 2] != '\r' || head[head.Length - 3] != '\n' || head[head.Length - 4] != '\r')
-			{
-				int b = stream.ReadByte();
-				if (b < 0) return head.Length == 0 ? null : throw new FormatException("request cut short");
-				head.Append((char)b);
-				if (head.Length > 65536) throw new FormatException("request head too long");
-			}
-			string[] lines = head.ToString().Split("\r\n");
-			string[] first = lines[0].Split(' ');
-			if (first.Length < 2) throw new FormatException("bad request line: " + lines[0]);
-			var r = new Request { Method = first[0], Target = first[1] };
-			string target = r.Target.StartsWith("http", StringComparison.OrdinalIgnoreCase) ? new Uri(r.Target).PathAndQuery : r.Target;
-			int q = target.IndexOf('?');
-			r.Path = q < 0 ? target : target.Substring(0, q);
-			if (q >= 0) r.AddFields(target.Substring(q + 1));
-
-			int length = 0;
-			bool form = false;
-			for (int i = 1; i < lines.Length; i++)
-			{
-				int colon = lines[i].IndexOf(':');
-				if (colon < 0) continue;
-				string name = lines[i].Substring(0, colon).Trim();
-				string value = lines[i].Substring(colon + 1).Trim();
-				if (name.Equals("Content-Length", StringComparison.OrdinalIgnoreCase)) length = int.Parse(value, CultureInfo.InvariantCulture);
-				if (name.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)) form = value.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase);
-			}
-			if (length > 0)
-			{
-				byte[] body = new byte[length];
-				stream.ReadExactly(body, 0, length);
-				r.Body = Encoding.UTF8.GetString(body);
-				if (form) r.AddFields(r.Body);
-			}
-			return r;
-		}
-
-		void AddFields(string encoded)
-		{
-			foreach (string pair in encoded.Split('&', StringSplitOptions.RemoveEmptyEntries))
-			{
-				int eq = pair.IndexOf('=');
-				string name = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
-				mFields[name] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
-			}
-		}
+		public string Field(string name) { return mForm[name] ?? mQuery[name] ?? ""; }
 	}
 
-	/// <summary>One answer: status, content type and body; the connection closes after it.</summary>
+	/// <summary>One answer: status, content type and body.</summary>
 	sealed class Answer
 	{
 		public readonly int Status;
@@ -336,14 +272,5 @@ public static class GameServer
 
 		public static Answer Text(int status, string text) { return new Answer(status, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text)); }
 		public static Answer Json(JsonNode node) { return new Answer(200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(node.ToJsonString(sJson))); }
-
-		public void Write(Stream stream)
-		{
-			string reason = Status == 200 ? "OK" : Status == 400 ? "Bad Request" : Status == 404 ? "Not Found" : "Internal Server Error";
-			string head = "HTTP/1.1 " + Status + " " + reason + "\r\nContent-Type: " + Type + "\r\nContent-Length: " + Body.Length + "\r\nConnection: close\r\n\r\n";
-			byte[] bytes = Encoding.ASCII.GetBytes(head);
-			stream.Write(bytes, 0, bytes.Length);
-			stream.Write(Body, 0, Body.Length);
-		}
 	}
 }
