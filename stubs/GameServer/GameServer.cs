@@ -1,4 +1,4 @@
-// Stand-in for the game's servers (date, time event, coupon service, asset-bundle downloads): a plain HTTP/1.1 server on 127.0.0.1.
+// Stand-in for the game's servers (date, time event, coupon service, asset-bundle downloads): System.Net.HttpListener on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
