@@ -1,5 +1,6 @@
 // The start: loads Scene_Base, runs frames, and reads the player's input from standard input (DESIGN.md).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -50,7 +51,7 @@ public static class Program
 			case "show": Show(); return;
 			case "type":
 				string[] typed = rest.Split(' ', 2);
-				GameObject typedOn = Find(typed[0], null);
+				GameObject typedOn = Find(typed[0], new List<GameObject>());
 				UIInput input = typedOn.GetComponent<UIInput>();
 				input.value = typed.Length > 1 ? typed[1] : "";
 				// the object's own label too: a script may read the typed text there (Popup_Coupon's Lable_Coupon)
@@ -73,9 +74,9 @@ public static class Program
 			Type p = method.GetParameters()[0].ParameterType;
 			if (p == typeof(GameObject))
 			{
-				var owner = instances.LastOrDefault(c => Host.FindInScene(c.gameObject, rest) != null);
-				target = owner ?? target;
-				arguments[0] = Find(rest, target.gameObject);
+				GameObject tapped = Find(rest, instances.Select(c => c.gameObject).ToList());
+				target = instances.LastOrDefault(c => Host.IsUnder(tapped.transform, c.transform)) ?? target;
+				arguments[0] = tapped;
 			}
 			else if (p == typeof(string)) arguments[0] = rest;
 			else arguments[0] = Convert.ChangeType(rest, p, System.Globalization.CultureInfo.InvariantCulture);
@@ -83,12 +84,20 @@ public static class Program
 		method.Invoke(target, arguments);
 	}
 
-	/// <summary>The tapped object by name or path; a blank one is placed at that path when the scene holds none.</summary>
-	static GameObject Find(string path, GameObject under)
+	/// <summary>
+	/// The tapped object by name or path: in the newest of the owners that holds it, else the newest in the scene. Where the
+	/// scene holds none, a blank one is placed at that path, under the longest part of it that the scene holds.
+	/// </summary>
+	static GameObject Find(string path, List<GameObject> owners)
 	{
-		GameObject found = under != null ? Host.FindInScene(under, path) : null;
-		found = found ?? Host.FindInScene(null, path);
-		return found ?? Host.PlaceBlank(under, path);
+		string[] parts = path.Trim('/').Split('/');
+		for (int n = parts.Length; n > 0; n--)
+		{
+			string head = string.Join("/", parts.Take(n));
+			GameObject found = owners.Select(o => Host.FindInScene(o, head)).LastOrDefault(o => o != null) ?? Host.FindInScene(null, head, true);
+			if (found != null) return n == parts.Length ? found : Host.PlaceBlank(found, string.Join("/", parts.Skip(n)));
+		}
+		return Host.PlaceBlank(owners.LastOrDefault(), path);
 	}
 
 	static void Show()

@@ -12,11 +12,10 @@ public class CouponTests : GameTest
 {
 	static UserInfoManager User { get { return UserInfoManager.instance(); } }
 
-	/// <summary>깨끗한 저장에서 메인까지. CouponID.packageName 은 씬의 인스펙터 값이고 씬은 쓰여 있지 않으므로, 씬이 가질 값을 테스트가 넣는다.</summary>
+	/// <summary>깨끗한 저장에서 메인까지.</summary>
 	static void ToMain()
 	{
 		ToMainMenu();
-		Ray_Singleton<CouponID>.Instance.packageName = "com.example.heroine";
 	}
 
 	/// <summary>쿠폰 팝업이 없으면 메인의 쿠폰 버튼으로 열고, 번호를 넣어 보낸 뒤 1초 기다린다.</summary>
@@ -172,27 +171,40 @@ public class CouponTests : GameTest
 	}
 
 	[Fact]
+	public void TypingGoesIntoTheNewestOfTwoOpenCouponPopups()
+	{
+		ToMain();
+		Do("Scene_Main.onClickMain Btn_Coupon");
+		Do("Scene_Main.onClickMain Btn_Coupon");
+		var popups = Host.ActiveComponents(typeof(Popup_Coupon)).Cast<Popup_Coupon>().ToList();
+		Assert.Equal(2, popups.Count);
+		Do("type Lable_Coupon GEMS-0010-OPEN");
+		Assert.Equal("", popups[0].Lable_Coupon.GetComponent<UILabel>().text);
+		Assert.Equal("GEMS-0010-OPEN", popups[1].Lable_Coupon.GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void WithoutAUserIdTheCouponIsNotSent()
 	{
-		Boot();
 		try
 		{
-			// 메인에서 CouponID 가 처음 id 를 받을 때 서버가 안 되면, 네 번 시도하고 만다
+			// 부트 씬의 CouponID 가 처음 id 를 받을 때 서버가 안 되면 네 번 시도하고 만다; 메인의 타임 이벤트가 다시 받으려 해도
+			// 재시도 횟수는 그대로라 한 번에 그친다
 			Stub("/stub/fail?value=true");
+			Boot();
 			Host.Run(1f);
 			Do("Scene_Permission.onClickPermission Btn_Permission");
 			Do("Popup_AccountCheck.onClickPermission Btn_Permission");
 			Host.Run(14f);
-			Assert.Equal(1, Logged("CouponID getUserID. over retry"));
+			Assert.Equal(2, Logged("CouponID getUserID. over retry"));
 		}
 		finally
 		{
 			Stub("/stub/fail?value=false");
 		}
-		Ray_Singleton<CouponID>.Instance.packageName = "com.example.heroine";
 		Enter("GEMS-0010-OPEN");
 		Assert.Equal(1, Logged("통신이 실패 하였습니다. 잠시 후 다시 시도해 주세요."));
-		Assert.Equal(4, Logged("www error:"));
+		Assert.Equal(5, Logged("www error:"));
 		Assert.Null(LastToast());
 		Assert.Single(Host.ActiveComponents(typeof(Popup_Coupon)));
 	}

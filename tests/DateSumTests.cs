@@ -13,7 +13,7 @@ public class DateSumTests : GameTest
 	/// <summary>From a clean save to the main menu.</summary>
 	static void ToMain()
 	{
-		ToMainMenu(() => new GameObject("RoomCardNames").AddComponent<RoomCardNames>());
+		ToMainMenu();
 	}
 
 	/// <summary>The test menu's 10000 gems.</summary>

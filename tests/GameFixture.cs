@@ -30,12 +30,10 @@ public abstract class GameTest : IDisposable
 		Host.Run(1f);
 	}
 
-	/// <summary>From a clean save to the main menu as a player goes: the permission, the splash and the intro (about 15 s).
-	/// atBoot gives the boot scene what it would hold, before its first frame.</summary>
-	protected static void ToMainMenu(System.Action atBoot = null)
+	/// <summary>From a clean save to the main menu as a player goes: the permission, the splash and the intro (about 15 s).</summary>
+	protected static void ToMainMenu()
 	{
 		Boot();
-		if (atBoot != null) atBoot();
 		Host.Run(1f);
 		Do("Scene_Permission.onClickPermission Btn_Permission");
 		Do("Popup_AccountCheck.onClickPermission Btn_Permission");
@@ -61,18 +59,5 @@ public abstract class GameTest : IDisposable
 	{
 		Host.Reset();
 		try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
-	}
-}
-
-/// <summary>
-/// 여주 방의 옷 카드 이름은 씬이 가진 것(12글자 접두어 + 번호)이고 씬은 쓰여 있지 않다: 방의 Start 가 카드에
-/// 닿기 전 프레임(LateUpdate)에 그 이름을 준다.
-/// </summary>
-public class RoomCardNames : UnityEngine.MonoBehaviour
-{
-	void LateUpdate()
-	{
-		foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
-			for (int i = 0; i < room.Girl_Item.Length; i++) room.Girl_Item[i].name = "Object_Item_" + i;
 	}
 }

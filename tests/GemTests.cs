@@ -17,11 +17,7 @@ public class GemTests : GameTest
 	/// <summary>깨끗한 저장에서 권한을 주고 메인까지 (약 15 초).</summary>
 	static void ToMain()
 	{
-		ToMainMenu(() =>
-		{
-			// 부트 씬이 들고 있을 통계 매니저: 씬이 쓰여 있지 않으므로 부트 때 만들어 Start 가 표를 읽게 한다
-			_ = Ray_Singleton<Ray_StatisticsManager>.Instance;
-		});
+		ToMainMenu();
 		// 첫 방문의 접속 이벤트 보상(메인 메뉴의 일)은 닫고 치워 두어, 잔액을 0 에서 센다
 		Do("Popup_Get_Item.onClickClose");
 		Save.setMinusGem(Save.getGem());
@@ -266,7 +262,6 @@ public class GemTests : GameTest
 	public void AnOutfitShortOfGemsOpensTheEmptyGoldPopupWhoseYesOpensThePremiumShopAndWithEnoughItIsBoughtAndReported()
 	{
 		ToMain();
-		new GameObject("RoomCardNames").AddComponent<RoomCardNames>();
 		Save.setSaveStoryIndex(0);
 		Save.setSavePackageTodayCheck(true);
 		Save.setAddGem(59);
@@ -322,13 +317,10 @@ public class GemTests : GameTest
 	{
 		ToMain();
 		Save.setAddGem(1234);
-		// 쓰여 있지 않은 탑바가 들고 있을 스크립트들
-		GameObject topBar = Scene_Base.Instance.Object_TopBar;
-		UILabel label = topBar.GetComponent<Label_Gold>().Label_Gold_;
-		topBar.GetComponent<TopbarScript>();
 		Do("Scene_Main.onClickMain Btn_Record");
 		Host.Run(1f);
 		Assert.Equal("Scene_Record", Scene);
+		UILabel label = Active<Label_Gold>().Label_Gold_;
 		Assert.Equal("1,234", label.text);
 
 		BecomeOfferwallAds.RaiseOfferwallSuccess(1000);
@@ -357,7 +349,6 @@ public class GemTests : GameTest
 	public void TheRoomOpensThePremiumShopByItselfUntilTodaysPackageCheckIsSavedAndItsPackageButtonStillOpensIt()
 	{
 		ToMain();
-		new GameObject("RoomCardNames").AddComponent<RoomCardNames>();
 		Save.setSaveStoryIndex(0);
 		EnterRoom();
 		Popup_Gold_Event shop = Active<Popup_Gold_Event>();

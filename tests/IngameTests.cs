@@ -10,6 +10,8 @@ public class IngameTests : GameTest
 	static UserInfoManager U { get { return UserInfoManager.instance(); } }
 	static Scene_Ingame Ingame { get { return (Scene_Ingame)Host.ActiveComponents(typeof(Scene_Ingame)).Single(); } }
 	static bool IsOpen<T>() { return Host.ActiveComponents(typeof(T)).Any(); }
+	/// <summary>선택지 패널이 열렸다: 씬의 Choice_Panel_ 틀 말고 그 복사본이 떠 있다</summary>
+	static bool ChoiceOpen { get { return Host.ActiveComponents(typeof(Choice_Panel)).Count() > 1; } }
 	static T Top<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).Last(); }
 	static string Background { get { return Ingame.mSprite_Background.GetComponent<UI2DSprite>().sprite2D.name; } }
 
@@ -30,10 +32,6 @@ public class IngameTests : GameTest
 		U.setSavePlayGame(playGame);
 		BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", new Dictionary<string, object> { { "INGAME_TYPE", type } });
 		for (int i = 0; i < 60 && !IsOpen<Scene_Ingame>(); i++) Host.Step();
-		// 씬이 가질 것: 선택지 패널은 씬에 떠 있지 않은 프리팹이고, 버튼 이름은 "Btn_C_" + 번호다 (onClickChoice 가 Substring(6) 을 읽는다)
-		Choice_Panel panel = Ingame.Choice_Panel_;
-		for (int i = 0; i < 3; i++) panel.mBtn_Choice[i].name = "Btn_C_" + i;
-		panel.gameObject.SetActive(false);
 		Host.Run(1f);
 	}
 
@@ -42,7 +40,7 @@ public class IngameTests : GameTest
 	{
 		for (int i = 0; i < 30 && Scene == "Scene_Ingame" && !IsOpen<Popup_Illust>(); i++)
 		{
-			if (IsOpen<Choice_Panel>()) { Host.Run(2.5f); Do("Choice_Panel.onClickChoice Btn_C_0"); Host.Run(4f); }
+			if (ChoiceOpen) { Host.Run(2.5f); Do("Choice_Panel.onClickChoice Btn_C_0"); Host.Run(4f); }
 			else Do("Scene_Ingame.onClickNext");
 		}
 	}
@@ -147,7 +145,7 @@ public class IngameTests : GameTest
 		Assert.Equal("img_love_p7_02", heart.Object_Heart_Ch.GetComponent<UISprite>().spriteName);
 
 		Host.Run(4f);
-		Assert.False(IsOpen<Choice_Panel>());
+		Assert.False(ChoiceOpen);
 		Assert.Equal("좋아, 매점에 가자.", Ingame.Label_Message.text);
 
 		// 고른 바로 뒤에 나갔다 돌아와도 그 갈래에서 이어진다
@@ -210,8 +208,8 @@ public class IngameTests : GameTest
 		Do("Choice_Panel.onClickChoice Btn_C_1");
 		Assert.Equal(15, U.getSaveLovePoint_Sum(0));
 		Host.Run(1f);
-		Assert.False(IsOpen<Hart_Panel>());
-		Assert.False(IsOpen<Choice_Panel>());
+		Assert.Single(Host.ActiveComponents(typeof(Hart_Panel))); // 틀의 것만
+		Assert.False(ChoiceOpen);
 		Assert.Equal("불꽃놀이라니, 최고야!", Ingame.Label_Message.text);
 	}
 
@@ -270,7 +268,7 @@ public class IngameTests : GameTest
 		Host.Run(6f);
 		Assert.True(Ingame.Btn_Skip.activeSelf);
 		Do("Scene_Ingame.onClickSkip");
-		Assert.True(IsOpen<Choice_Panel>());
+		Assert.True(ChoiceOpen);
 		Assert.Equal(3, U.getSaveIngameIndex());
 		Host.Run(2.5f);
 		Do("Choice_Panel.onClickChoice Btn_C_0");

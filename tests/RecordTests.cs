@@ -14,34 +14,9 @@ public class RecordTests : GameTest
 
 	static bool Locked(GameObject tile) { return tile.transform.Find("Lock").gameObject.activeSelf; }
 
-	/// <summary>
-	/// The record scene holds 6 common tiles and 10 per boy (8 episodes, the couple and the friend ending); the
-	/// placeholder arrays have 5. This gives a freshly loaded Scene_Record those tiles before its Start runs.
-	/// </summary>
-	class RecordContent : MonoBehaviour
-	{
-		void LateUpdate()
-		{
-			foreach (Scene_Record r in Host.ActiveComponents(typeof(Scene_Record)))
-				if (r.Object_EP_Common.Length == Placeholders.ArrayLength)
-				{
-					r.Object_EP_Common = Tiles(r, "Object_EP_Common", 6);
-					r.Object_0_EP = Tiles(r, "Object_0_EP", 10);
-					r.Object_1_EP = Tiles(r, "Object_1_EP", 10);
-					r.Object_2_EP = Tiles(r, "Object_2_EP", 10);
-					r.Object_3_EP = Tiles(r, "Object_3_EP", 10);
-				}
-		}
-
-		static GameObject[] Tiles(Scene_Record r, string field, int count)
-		{
-			return Enumerable.Range(0, count).Select(i => Host.PlaceBlank(r.gameObject, field + "_" + i)).ToArray();
-		}
-	}
-
 	static void ToMain()
 	{
-		ToMainMenu(() => new GameObject("RecordContent").AddComponent<RecordContent>());
+		ToMainMenu();
 	}
 
 	static Scene_Record ToRecord()

@@ -6,46 +6,6 @@ using Xunit;
 /// <summary>여주 방과 남주 방: 도착, 옷 사기와 입기, 스토리 버튼, 보너스, 아이돌, 호감도/썸 확인, 룩 공유, 리뷰.</summary>
 public class RoomTests : GameTest
 {
-	/// <summary>
-	/// 씬과 팝업 프리팹은 쓰여 있지 않다: 그것들이 가졌을 것을 빈 자리에 준다. 옷 카드 이름은 12글자 접두어 + 번호,
-	/// 카드의 착용 버튼은 Object_Item_Check 아래, Item_Boy_Love 의 Object_Boy 이름은 4글자 접두어 + 남주,
-	/// 남주 방과 팝업의 남주 것은 넷. 방의 Start 가 카드에 닿기 전 프레임(LateUpdate)에 붙는다.
-	/// </summary>
-	class SceneContent : MonoBehaviour
-	{
-		void LateUpdate()
-		{
-			foreach (Scene_Room_Girl room in Host.ActiveComponents(typeof(Scene_Room_Girl)))
-				Cards(room.Girl_Item);
-			foreach (Scene_Room_Boy room in Host.ActiveComponents(typeof(Scene_Room_Boy)))
-			{
-				room.Item_Boy = Four(room.Item_Boy); room.CH_BOY = Four(room.CH_BOY); room.BOY_ = Four(room.BOY_);
-				room.Btn_Boy_On = Four(room.Btn_Boy_On); room.Btn_Boy_Off = Four(room.Btn_Boy_Off);
-				Cards(room.Item_Boy);
-			}
-			foreach (Popup_LoveCheck popup in Host.ActiveComponents(typeof(Popup_LoveCheck)))
-			{
-				popup.BOY_ = Four(popup.BOY_);
-				for (int i = 0; i < 4; i++) popup.BOY_[i].Object_Boy.name = "Boy_" + i;
-			}
-			foreach (Popup_Idol popup in Host.ActiveComponents(typeof(Popup_Idol)))
-			{
-				popup.Btn_Buy_Look = Four(popup.Btn_Buy_Look); popup.Btn_Story = Four(popup.Btn_Story); popup.Label_Price = Four(popup.Label_Price);
-			}
-		}
-
-		static void Cards(Item_Girl[] cards)
-		{
-			for (int i = 0; i < cards.Length; i++)
-			{
-				cards[i].name = "Object_Item_" + i;
-				cards[i].Object_Item_Check.transform.Find("Btn_OnOff");
-			}
-		}
-
-		static T[] Four<T>(T[] a) { return a.Length > 4 ? a.Take(4).ToArray() : a; }
-	}
-
 	static UserInfoManager Save { get { return UserInfoManager.instance(); } }
 
 	/// <summary>보석을 정확히 n 개로(메인의 접속 보상 등을 지운다).</summary>
@@ -61,11 +21,10 @@ public class RoomTests : GameTest
 
 	static string Sprite(GameObject o, string child) { return o.transform.Find(child).GetComponent<UI2DSprite>().sprite2D.name; }
 
-	/// <summary>깨끗한 저장에서 메인 메뉴까지(권한, 스플래시, 인트로), 그리고 씬이 가졌을 것.</summary>
+	/// <summary>깨끗한 저장에서 메인 메뉴까지(권한, 스플래시, 인트로).</summary>
 	static void ToMain()
 	{
 		ToMainMenu();
-		new GameObject("SceneContent").AddComponent<SceneContent>();
 	}
 
 	/// <summary>저장의 스토리 위치에서 메인의 시작 버튼으로 여주 방에 들어가 입장 연출이 끝나기를 기다린다.</summary>

@@ -142,16 +142,17 @@ namespace UnityEngine.Headless
 				.OrderBy(c => c.id).ToList();
 		}
 
-		/// <summary>An active object named so, or whose path ends with the given path, under `under` when given.</summary>
-		public static GameObject FindInScene(GameObject under, string path)
+		/// <summary>An active object named so, or whose path ends with the given path, under `under` when given: the oldest, or the newest.</summary>
+		public static GameObject FindInScene(GameObject under, string path, bool newest = false)
 		{
 			string suffix = "/" + path.Trim('/');
-			return sObjects.Where(o => !o.destroyed && o.activeInHierarchy)
+			var found = sObjects.Where(o => !o.destroyed && o.activeInHierarchy)
 				.Where(o => ("/" + o.transform.Path()).EndsWith(suffix))
-				.FirstOrDefault(o => under == null || IsUnder(o.transform, under.transform));
+				.Where(o => under == null || IsUnder(o.transform, under.transform));
+			return newest ? found.LastOrDefault() : found.FirstOrDefault();
 		}
 
-		static bool IsUnder(Transform t, Transform root)
+		public static bool IsUnder(Transform t, Transform root)
 		{
 			for (; t != null; t = t.parentT) if (t == root) return true;
 			return false;

@@ -1,8 +1,11 @@
 // Stand-in for the scenes and prefabs that are not written (DESIGN.md): a scene or a prefab is a root
 // object named after it, carrying the script class of that name; every serialized field of such a script
-// gets a blank object named after the field. Also Instantiate's copy of an object and its children.
+// gets a blank object named after the field, and the object gets what src/Scenes.txt says it holds. Also
+// Instantiate's copy of an object and its children.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -16,7 +19,21 @@ namespace UnityEngine.Headless
 		static readonly Dictionary<string, GameObject> sPrefabs = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
 
-		static Placeholders() { Host.OnReset += () => sPrefabs.Clear(); }
+		/// <summary>The lines of Scenes.txt (copied beside the build): a script's field path, = or +, and the values.</summary>
+		static readonly List<(string[] path, char op, string[] values)> sContent = new List<(string[], char, string[])>();
+
+		static Placeholders()
+		{
+			Host.OnReset += () => sPrefabs.Clear();
+			string file = Path.Combine(AppContext.BaseDirectory, "Scenes.txt");
+			if (!File.Exists(file)) return;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				int op = line.IndexOfAny(new[] { '=', '+' });
+				if (op < 0 || line.TrimStart().StartsWith("#")) continue;
+				sContent.Add((line.Substring(0, op).Trim().Split('.'), line[op], line.Substring(op + 1).Split((char[])null, StringSplitOptions.RemoveEmptyEntries)));
+			}
+		}
 
 		/// <summary>A script class by its name, from the loaded assemblies and those they reference.</summary>
 		public static Type FindType(string name)
@@ -94,23 +111,45 @@ namespace UnityEngine.Headless
 
 		static bool IsScript(Type t) { return typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(Placeholders).Assembly; }
 
-		/// <summary>Gives every empty serialized GameObject / component field (or array of them) a blank object named after it.</summary>
+		/// <summary>
+		/// Gives every empty serialized GameObject / component field (or array of them) a blank object named after it,
+		/// then what Scenes.txt says this script's scene holds: "Script.field = names" (an array's length and its
+		/// elements' names, or an inspector value), "Script.field.member = names" (a member of each element),
+		/// "Script + scripts" and "Script.field + scripts" (the scripts that object carries).
+		/// </summary>
 		static void Fill(Component owner, HashSet<Type> path)
 		{
 			if (!path.Add(owner.GetType())) return;
+			string script = owner.GetType().Name;
 			foreach (FieldInfo f in SerializedFields(owner.GetType()))
 			{
-				if (f.GetValue(owner) != null) continue;
+				string[] names = sContent.Where(c => c.op == '=' && c.path.Length == 2 && c.path[0] == script && c.path[1] == f.Name).Select(c => c.values).FirstOrDefault();
 				Type ft = f.FieldType;
+				if (!ft.IsArray && !Fillable(ft) && names != null) f.SetValue(owner, Convert.ChangeType(string.Join(" ", names), ft, CultureInfo.InvariantCulture));
+				if (f.GetValue(owner) != null) continue;
 				if (ft.IsArray && Fillable(ft.GetElementType()))
 				{
-					Array arr = Array.CreateInstance(ft.GetElementType(), ArrayLength);
-					for (int i = 0; i < ArrayLength; i++) arr.SetValue(Blank(owner, f.Name + "_" + i, ft.GetElementType(), path), i);
+					Array arr = Array.CreateInstance(ft.GetElementType(), names == null ? ArrayLength : names.Length);
+					for (int i = 0; i < arr.Length; i++) arr.SetValue(Blank(owner, names == null ? f.Name + "_" + i : names[i], ft.GetElementType(), path), i);
 					f.SetValue(owner, arr);
 				}
 				else if (Fillable(ft)) f.SetValue(owner, Blank(owner, f.Name, ft, path));
 			}
+			foreach (var c in sContent.Where(c => c.path[0] == script && (c.op == '+' || c.path.Length == 3)))
+			{
+				List<object> held = c.path.Length == 1 ? new List<object> { owner.gameObject } : Held(owner, c.path[1]);
+				for (int i = 0; i < held.Count; i++)
+					if (c.op == '=') ((Object)Held(held[i], c.path[2])[0]).name = c.values[i];
+					else foreach (string carried in c.values) AddBlank(held[i] as GameObject ?? ((Component)held[i]).gameObject, FindType(carried));
+			}
 			path.Remove(owner.GetType());
+		}
+
+		/// <summary>What a field holds: its elements for an array.</summary>
+		static List<object> Held(object owner, string field)
+		{
+			object value = owner.GetType().GetField(field).GetValue(owner);
+			return value is Array arr ? arr.Cast<object>().ToList() : new List<object> { value };
 		}
 
 		static bool Fillable(Type t)
