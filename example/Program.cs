@@ -94,7 +94,7 @@ public static class Program
 		for (int n = parts.Length; n > 0; n--)
 		{
 			string head = string.Join("/", parts.Take(n));
-			GameObject found = owners.Select(o => Host.FindInScene(o, head)).LastOrDefault(o => o != null) ?? Host.FindInScene(null, head, true);
+			GameObject found = Enumerable.Reverse(owners).Select(o => Host.FindInScene(o, head)).FirstOrDefault(o => o != null) ?? Host.FindInScene(null, head, true);
 			if (found != null) return n == parts.Length ? found : Host.PlaceBlank(found, string.Join("/", parts.Skip(n)));
 		}
 		return Host.PlaceBlank(owners.LastOrDefault(), path);

@@ -12,12 +12,6 @@ public class CouponTests : GameTest
 {
 	static UserInfoManager User { get { return UserInfoManager.instance(); } }
 
-	/// <summary>깨끗한 저장에서 메인까지.</summary>
-	static void ToMain()
-	{
-		ToMainMenu();
-	}
-
 	/// <summary>쿠폰 팝업이 없으면 메인의 쿠폰 버튼으로 열고, 번호를 넣어 보낸 뒤 1초 기다린다.</summary>
 	static void Enter(string number)
 	{
@@ -50,7 +44,7 @@ public class CouponTests : GameTest
 	[Fact]
 	public void APlayerRedeemsACouponOnceAndAnEmptyFieldSendsNothing()
 	{
-		ToMain();
+		ToMainMenu();
 		string userId = PlayerPrefs.GetString("BecomeUserID");
 		Assert.NotEqual("", userId);
 		int gems = User.getGem();
@@ -80,7 +74,7 @@ public class CouponTests : GameTest
 	[Fact]
 	public void EachRewardIdIsGrantedAsPopupCouponWritesIt()
 	{
-		ToMain();
+		ToMainMenu();
 		int gems = User.getGem();
 		int boy0 = User.getSaveLovePoint_Item("save_item_type_boy", 0);
 		int boy2 = User.getSaveLovePoint_Item("save_item_type_boy", 2);
@@ -136,7 +130,7 @@ public class CouponTests : GameTest
 	[Fact]
 	public void AWrongNumberEndsInTheIcToast()
 	{
-		ToMain();
+		ToMainMenu();
 		int gems = User.getGem();
 		Enter("ABCD-1234-XYZ");
 		Assert.Equal("쿠폰 번호가 잘못 입력되었습니다.\n\n다시 한번 확인 부탁드립니다.", LastToast());
@@ -147,7 +141,7 @@ public class CouponTests : GameTest
 	[Fact]
 	public void TheCheckIsTriedFourTimesThenEndsInTheConnectionErrorToast()
 	{
-		ToMain();
+		ToMainMenu();
 		int gems = User.getGem();
 		try
 		{
@@ -173,7 +167,7 @@ public class CouponTests : GameTest
 	[Fact]
 	public void TypingGoesIntoTheNewestOfTwoOpenCouponPopups()
 	{
-		ToMain();
+		ToMainMenu();
 		Do("Scene_Main.onClickMain Btn_Coupon");
 		Do("Scene_Main.onClickMain Btn_Coupon");
 		var popups = Host.ActiveComponents(typeof(Popup_Coupon)).Cast<Popup_Coupon>().ToList();

@@ -10,12 +10,6 @@ public class DateSumTests : GameTest
 
 	static T Active<T>() where T : Component { return (T)Host.ActiveComponents(typeof(T)).FirstOrDefault(); }
 
-	/// <summary>From a clean save to the main menu.</summary>
-	static void ToMain()
-	{
-		ToMainMenu();
-	}
-
 	/// <summary>The test menu's 10000 gems.</summary>
 	static void Gems()
 	{
@@ -40,7 +34,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void ADatePassIsBoughtForGemsThenTheDateWithHimSavesHisDatePlaysHisEpisodeAndGoesBackToTheRoom()
 	{
-		ToMain();
+		ToMainMenu();
 		Gems();
 		// 에피소드 004_1 이 202 로 끝난 뒤의 저장
 		ThroughTheRoom(3, "INGAME_TYPE_DATE", "Scene_Date");
@@ -87,7 +81,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void APassTagWithTooFewGemsOpensTheEmptyGoldPopupAndSavesNothing()
 	{
-		ToMain();
+		ToMainMenu();
 		Do("Scene_Main.onClickTest Btn_Test");
 		Do("Popup_Test.onClickTest Btn_DateSelect");
 		Host.Run(2f);
@@ -105,7 +99,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void GivingUpTheDateStaysOnYesAndMovesTheStoryOnWithoutADateOnNo()
 	{
-		ToMain();
+		ToMainMenu();
 		ThroughTheRoom(3, "INGAME_TYPE_DATE", "Scene_Date");
 		Do("Scene_Date.onClickGiveup");
 		Assert.Equal("정말 아무하고도 데이트 안 할 거야? 다시 골라 볼래?", Active<Popup_Date_Giveup>().Label_Ch_Ment.text);
@@ -125,7 +119,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void ASummerItemIsBoughtForGemsThenChoosingHimSavesTheBranchAndGoesBackToTheRoom()
 	{
-		ToMain();
+		ToMainMenu();
 		Gems();
 		// 선택지와 데이트 공통으로 나영웅의 호감도가 가득 찼다; 에피소드 006 이 203 으로 끝난 뒤의 저장
 		Save.setSaveLovePoint_Choice(0, 30);
@@ -161,7 +155,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void ASummerItemWithTooFewGemsOpensTheEmptyGoldPopupAndGivingUpMovesTheStoryOn()
 	{
-		ToMain();
+		ToMainMenu();
 		ThroughTheRoom(5, "INGAME_TYPE_SUM_SELECT", "Scene_Sum");
 		Do("Scene_Sum.onClickBuyItem Btn_Item_1");
 		Do("Popup_Buy_Sum.onClickYesNo Btn_Yes");
@@ -180,7 +174,7 @@ public class DateSumTests : GameTest
 	[Fact]
 	public void TheChoicePassPopupShowsThePassName()
 	{
-		ToMain();
+		ToMainMenu();
 		PopupManager.Instance.openPopup_Buy_Date(XmlParser.Read<xmlItemData>("Data/Xml/Choice/Item_Choice", false, false), 1);
 		var popup = Active<Popup_Buy_Date>();
 		Assert.Equal("기재우 여름 프리패스", popup.Label_Name.text);

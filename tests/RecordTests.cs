@@ -14,11 +14,6 @@ public class RecordTests : GameTest
 
 	static bool Locked(GameObject tile) { return tile.transform.Find("Lock").gameObject.activeSelf; }
 
-	static void ToMain()
-	{
-		ToMainMenu();
-	}
-
 	static Scene_Record ToRecord()
 	{
 		Do("Scene_Main.onClickMain Btn_Record");
@@ -29,7 +24,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void TheRecordUnlocksFinishedEpisodesAndSeenEndingsAndKeepsTheClearIllustrationLocked()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveItem("episode001", true);
 		Save.setSaveItem("episode004", true);
 		Save.setSaveItem("episode303", true);
@@ -72,7 +67,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void AFriendEndingSeenIsReplayedFromTheRecordAndEndsBackThereAndOneNotSeenGivesAToast()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveNormalEnding(0, true);
 		ToRecord();
 		Do("Scene_Record.onClickEnding 1/Friend/Btn_ED_Friend");
@@ -91,7 +86,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void ACoupleEndingSeenIsReplayedFromTheProfileAndItsIllustrationClosesBackToTheRecord()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveHappyEnding(2, true);
 		ToRecord();
 		Do("Scene_Record.onClickProfile Btn_Profile_2");
@@ -108,7 +103,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void ACoupleEndingBoughtAfterTheFriendEndingUnlocksItAndTheLastOneEarnsTheClearIllustration()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveHappyEnding(0, true);
 		Save.setSaveHappyEnding(1, true);
 		Save.setSaveHappyEnding(2, true);
@@ -141,7 +136,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void ACoupleEndingCannotBeBoughtBeforeTheFriendEndingNorWithTooFewGems()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveNormalEnding(1, true);
 		ToRecord();
 		Do("Scene_Record.onClickBuyEnding 0/Ending/Buy/Btn_Buy_ED");
@@ -157,7 +152,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void AProfileShowsTheTappedBoyAndSwitchesBoys()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveNormalEnding(0, true);
 		ToRecord();
 		Do("Scene_Record.onClickProfile Btn_Profile_2");
@@ -185,7 +180,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void AProfileEndingNotSeenGivesAToastAndACoupleEndingAfterTheFriendOneOffersToBuyIt()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveNormalEnding(0, true);
 		ToRecord();
 		Do("Scene_Record.onClickProfile Btn_Profile_1");
@@ -203,7 +198,7 @@ public class RecordTests : GameTest
 	[Fact]
 	public void TheTestMenuDownloadFetchesEveryBundleShowsTheProfilesAndSavesTheFlagAndVersion()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveAssetbundleVersion(2);
 		Do("Scene_Main.onClickTest Btn_Test");
 		Do("Popup_Test.onClickTest Btn_Download");

@@ -21,16 +21,10 @@ public class RoomTests : GameTest
 
 	static string Sprite(GameObject o, string child) { return o.transform.Find(child).GetComponent<UI2DSprite>().sprite2D.name; }
 
-	/// <summary>깨끗한 저장에서 메인 메뉴까지(권한, 스플래시, 인트로).</summary>
-	static void ToMain()
-	{
-		ToMainMenu();
-	}
-
 	/// <summary>저장의 스토리 위치에서 메인의 시작 버튼으로 여주 방에 들어가 입장 연출이 끝나기를 기다린다.</summary>
 	static void EnterRoom(int storyIndex)
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveStoryIndex(storyIndex);
 		Do("Scene_Main.onClickMain Btn_Start");
 		Host.Run(1.5f);
@@ -92,7 +86,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void HiddenAdsOwnedPacksAndTheDateAndEndingLabels()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveADHide(true);
 		Save.setSaveItem("sideeffectboy_pck_5500", true);
 		Save.setSaveItem("sideeffectboy_pck_7700", true);
@@ -160,7 +154,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void WearingAnOwnedOutfitChangesTheLookAndTheMarks()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveItem("11003", true);
 		Save.setSaveStoryIndex(1);
 		Do("Scene_Main.onClickMain Btn_Start");
@@ -193,7 +187,7 @@ public class RoomTests : GameTest
 	[InlineData("INGAME_TYPE_ENDING", "Scene_Room_Girl", null)]
 	public void TheStoryButtonPushesWhatTheSavedPlayTypeSays(string playGame, string scene, string type)
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSavePlayGame(playGame);
 		Save.setSaveStoryIndex(3);
 		Do("Scene_Main.onClickMain Btn_Start");
@@ -206,7 +200,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void WithTheSummerBoyTheStoryButtonPlaysHisSummerStory()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveSum_Quter(true);
 		Save.setSaveSum_Boy(2);
 		Save.setSaveStoryIndex(8);
@@ -222,7 +216,7 @@ public class RoomTests : GameTest
 	[InlineData(49, "INGAME_TYPE_ENDING@210", false)]
 	public void FromIndexFourteenTheStoryButtonPlaysTheHappyEndingOnlyWhenTheLoveTotalReachesTheMaximum(int sumPoints, string type, bool happy)
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveSum_Quter(true);
 		Save.setSaveSum_Boy(1);
 		Save.setSaveStoryIndex(14);
@@ -281,7 +275,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void TheLoveCheckShowsEachBoysGaugeAndItsButtonsCloseOrGoToTheBoyRoom()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveLovePoint_Choice(0, 25);
 		Save.setSaveLovePoint_Choice(3, 10);
 		Save.setSaveLovePoint_DateCommon(3, 10);
@@ -306,7 +300,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void TheSummerCheckShowsTheGaugeAndTheLineWithTheNamesAndGoesToTheSummerBoysPlace()
 	{
-		ToMain();
+		ToMainMenu();
 		Save.setSaveNameFirst("김");
 		Save.setSaveNameSecund("하나");
 		Save.setSaveSum_Quter(true);

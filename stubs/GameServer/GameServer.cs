@@ -22,7 +22,6 @@ using System.Web;
 public static class GameServer
 {
 	const string DefaultAddress = "127.0.0.1:5080";
-	const string CouponPath = "/becomeCoupon/";
 	const string BundlePath = "/Game/Android/";
 
 	static readonly JsonSerializerOptions sJson = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
