@@ -271,9 +271,9 @@ public class Choice_Panel : BCLayer
 			mBtn_Choice [a].GetComponent<BoxCollider2D> ().enabled = false;
 		}
 
-		// Points are added only the first time this character and story position are seen, so
-		// replaying does not add them again.
-		if (UserInfoManager.instance ().getSaveChoice (mCh_Index, mIngameIndex) == false) {
+		// Points are added only the first time this story's choice is made, so replaying does
+		// not add them again.
+		if (UserInfoManager.instance ().getSaveChoice (mStory_Index, mChoice_Cnt) == false) {
 			mStory_Index = UserInfoManager.instance().getSaveStoryIndex();
 
 			int[] arrPoint = new int[]{mIngameList[mIngameIndex].choice_point_1, mIngameList[mIngameIndex].choice_point_2, mIngameList[mIngameIndex].choice_point_3};
@@ -310,8 +310,7 @@ public class Choice_Panel : BCLayer
 		// is tagged with the option index + 1. If none matches, index stays 0.
 		int index = 0;
 
-		for (int a = 0; a < mIngameList.Count; a++) {
-			// mIngameIndex + a can run past the list end before a reaches Count.
+		for (int a = 0; mIngameIndex + a < mIngameList.Count; a++) {
 			if (mIngameList [mIngameIndex + a].tag == chice_index + 1) {
 				Debug.LogError("tag 인덱스 : " + mIngameList [mIngameIndex + a].tag + "/ 선택지 인덱스 : " + chice_index
 					+ "/ 여서시작 : " + (mIngameIndex + (a + 1)));
@@ -404,12 +403,13 @@ public class Choice_Panel : BCLayer
 			if (UserInfoManager.instance ().getSaveSum_Quter () == true) {
 				// Sprite names count from 1, for example character 0 gives "talk_box_p7_03_01". A
 				// single digit means indexes 0 to 8.
-				mBtn_Choice[a].transform.Find("Sum").GetComponent<UISprite>().spriteName = string.Format("talk_box_p7_03_0{0}", int.Parse (arrCHType[a]) + 1);
+				if (arrCHType [a].Equals (string.Empty) == false) {
+					mBtn_Choice[a].transform.Find("Sum").GetComponent<UISprite>().spriteName = string.Format("talk_box_p7_03_0{0}", int.Parse (arrCHType[a]) + 1);
+				}
 				mBtn_Choice[a].transform.Find("Sum").GetComponent<UISprite>().MakePixelPerfect();
 				Label_Point_Sum[a].text = arrPoint [a].ToString ();
 			} else {
-				// In this branch an empty character type keeps the default sprite; the sum branch
-				// parses it without that check.
+				// In both branches an empty character type keeps the default sprite.
 				if (arrCHType [a].Equals (string.Empty) == false) {
 					mBtn_Choice[a].transform.Find("Love").GetComponent<UISprite>().spriteName = string.Format("talk_box_p7_03_0{0}", int.Parse (arrCHType[a]) + 1);
 				}

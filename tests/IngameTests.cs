@@ -214,6 +214,25 @@ public class IngameTests : GameTest
 	}
 
 	[Fact]
+	public void TheHintOnATwoOptionSummerChoiceShowsBothOptionsSummerPoints()
+	{
+		ToRoom(6);
+		U.setSaveSum_Quter(true);
+		U.setSaveSum_Boy(0);
+		U.setSaveItem("17001", true);
+		Read("INGAME_TYPE_SUM_PLAY", "INGAME_TYPE_SUM_PLAY");
+		Host.Run(8f);
+		Do("Scene_Ingame.onClickNext");
+		Host.Run(3f);
+		Choice_Panel panel = Top<Choice_Panel>();
+		Do("Choice_Panel.onClickHint");
+		Assert.Equal("talk_box_p7_03_01", panel.mBtn_Choice[1].transform.Find("Sum").GetComponent<UISprite>().spriteName);
+		Assert.Equal("15", panel.Label_Point_Sum[1].text);
+		Assert.Equal("0", panel.Label_Point_Sum[2].text);
+		Assert.DoesNotContain(Host.Log, l => l.Contains("FormatException"));
+	}
+
+	[Fact]
 	public void TheHintIsBoughtForItsGemsOrAskedForMoreAndThenShowsEachOptionsPoints()
 	{
 		ToRoom(1);
