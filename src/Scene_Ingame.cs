@@ -642,7 +642,7 @@ public class Scene_Ingame : Scene_Base
 			if(!data.name.Equals(string.Empty))
 				Label_Name.text = data.name.Replace("##@@@", 
 				                                    UserInfoManager.instance().getSaveUserFullName()).Replace("@@@", 
-				                                                                                              UserInfoManager.instance().getSaveNameSecund());
+				                                                                                              UserInfoManager.instance().getSaveNameSecund()).Replace("##", UserInfoManager.instance().getSaveNameFirst());
 		}
 		else {
 			Label_Name.text = string.Empty;
@@ -1237,6 +1237,11 @@ public class Scene_Ingame : Scene_Base
 									Temp.SetBoyFace(int_temp, int.Parse (face_index));
 								}
 							}
+							else
+							{
+								Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
+								Temp.SetBoyFace(int_temp, int.Parse (face_index));
+							}
 						}
 						else
 						{
@@ -1342,11 +1347,11 @@ public class Scene_Ingame : Scene_Base
 	void Action_Choice_NextCallback(int tag)
 	{
 		mIngameIndex = mIngameIndex + 1;
-		while (true) {
+		while (mIngameIndex < mListStory.Count) {
 
 			// Walks forward from the row after the choice to the first row whose tag matches the
-			// picked option. If no row has that tag, the index runs off the end of the list and
-			// throws.
+			// picked option. If no row has that tag, the walk stops at the end of the list and no
+			// row is loaded.
 			if(tag == mListStory[mIngameIndex].tag)
 			{
 				isActionTalkBox = false;
