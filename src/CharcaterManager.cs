@@ -191,7 +191,7 @@ public class CharcaterManager : MonoBehaviour
 			face.sprite2D = Resources.Load<Sprite>(string.Format("Images/Character/Ch/b{0}/b{1}_face{2}", (boy_index + 1), (boy_index + 1), face_index));
 		}
 
-		if (face == null)
+		if (face.sprite2D == null)
 		{
 			UnityEngine.Debug.LogError(string.Format("SetBoyFace : Images/Character/Ch/b{0}/b{1}_face{2}", (boy_index + 1), (boy_index + 1), face_index));
 		}

@@ -60,11 +60,13 @@ public class Cover_Sum : BCLayer {
 				int localIndex = UserInfoManager.instance().getSaveStoryIndex()+1;
 				Label_EP_Cnt.text = string.Format("EP.{0}", localIndex);
 
-				// With no boy_index, the partner comes from the saved value instead; the title is
-				// used as given, without the name replacements.
+				// With no boy_index, the partner comes from the saved value instead (no name while
+				// that is -1 too); the title is used as given, without the name replacements.
 				if(boy_index == -1) {
 					Debug.Log("UserInfoManager.instance().getSaveDate_Boy_Index() : " + UserInfoManager.instance().getSaveSum_Boy());
-					Label_Nema.text = Localization.Get(Strings.BOY_NAME_LOCAL[UserInfoManager.instance().getSaveSum_Boy()], true);
+					if(UserInfoManager.instance().getSaveSum_Boy() != -1) {
+						Label_Nema.text = Localization.Get(Strings.BOY_NAME_LOCAL[UserInfoManager.instance().getSaveSum_Boy()], true);
+					}
 
 					mStr_Title_1 = title;
 					Label_Title_1.SetText(mStr_Title_1);
@@ -112,6 +114,7 @@ public class Cover_Sum : BCLayer {
 	/// </summary>
 	private IEnumerator NameSpriteAnimation() {
 			if(nameWidthSize_MAX >= nameSize_ONE) {
+				Sprite_Name.width = nameSize_ONE;
 				StopCoroutine(NameSpriteAnimation());
 				Label_Nema.gameObject.SetActive(true);
 				StartCoroutine(EndCoroutine());
