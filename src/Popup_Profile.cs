@@ -177,9 +177,7 @@ public class Popup_Profile : BCLayer
 				// ending uses "09", giving "309".
 				string ed_cnt = string.Format($"{mBoy_Index + 1}{"10"}");
 
-				// Dictionary.Add throws if the key exists, so a second replay from the same popup
-				// fails here.
-				date.Add("INGAME_TYPE", $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}");
+				date["INGAME_TYPE"] = $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}";
 
 				BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
 			}
@@ -203,7 +201,7 @@ public class Popup_Profile : BCLayer
 
 					string ed_cnt = string.Format($"{mBoy_Index + 1}{"09"}");
 
-					date.Add("INGAME_TYPE", $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}");
+					date["INGAME_TYPE"] = $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}";
 
 					BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
 				}

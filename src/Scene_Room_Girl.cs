@@ -102,8 +102,7 @@ public class Scene_Room_Girl : Scene_Base
         }
     }
     /// <summary>
-    /// Shared payload for scene pushes. Dictionary.Add throws if "INGAME_TYPE" is already present,
-    /// so a second push from the same instance fails.
+    /// Shared payload for scene pushes; each push sets "INGAME_TYPE" anew.
     /// </summary>
     Dictionary<string, System.Object> date = new Dictionary<string, System.Object>(); //이벤트땜에 데이터로 넘겨줌..
 
@@ -411,6 +410,7 @@ public class Scene_Room_Girl : Scene_Base
             return;
 
         isActionBtn = true;
+        Invoke("isActionBtn_", 0.5f);
         if (button.name.Equals("Btn_Story"))
         {
             if (UserInfoManager.instance().getSaveSum_Quter())
@@ -443,13 +443,13 @@ public class Scene_Room_Girl : Scene_Base
                     UserInfoManager.instance().setSaveNormalEnding(UserInfoManager.instance().getSaveSum_Boy(), true);
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_ENDING");
                     Debug.Log("꺄랴랴랴랴 : " + string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id));
-                    date.Add("INGAME_TYPE", string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id));
+                    date["INGAME_TYPE"] = string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id);
                     BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                 }
                 else
                 {
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_SUM_PLAY");
-                    date.Add("INGAME_TYPE", UserInfoManager.instance().getSavePlayGame());
+                    date["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
                     BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                 }
             }
@@ -460,19 +460,19 @@ public class Scene_Room_Girl : Scene_Base
                 if (UserInfoManager.instance().getSavePlayGame().Equals(string.Empty))
                 {
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_STORY");
-                    date.Add("INGAME_TYPE", UserInfoManager.instance().getSavePlayGame());
+                    date["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
                     BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                 }
                 else
                 {
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_STORY"))
                     {
-                        date.Add("INGAME_TYPE", "INGAME_TYPE_STORY");
+                        date["INGAME_TYPE"] = "INGAME_TYPE_STORY";
                         BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE_COMMON_STORY"))
                     {
-                        date.Add("INGAME_TYPE", "INGAME_TYPE_DATE_COMMON_STORY");
+                        date["INGAME_TYPE"] = "INGAME_TYPE_DATE_COMMON_STORY";
                         BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE"))
@@ -481,7 +481,7 @@ public class Scene_Room_Girl : Scene_Base
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE_PLAY"))
                     {
-                        date.Add("INGAME_TYPE", "INGAME_TYPE_DATE_PLAY");
+                        date["INGAME_TYPE"] = "INGAME_TYPE_DATE_PLAY";
                         BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_SUM_SELECT"))
@@ -490,7 +490,7 @@ public class Scene_Room_Girl : Scene_Base
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_SUM_PLAY"))
                     {
-                        date.Add("INGAME_TYPE", "INGAME_TYPE_SUM_PLAY");
+                        date["INGAME_TYPE"] = "INGAME_TYPE_SUM_PLAY";
                         BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                     }
                 }
@@ -514,7 +514,7 @@ public class Scene_Room_Girl : Scene_Base
                             UserInfoManager.instance().getSaveItem(mStrGirl_Item_ID[3]) ||
                             UserInfoManager.instance().getSaveBonusStory())
             {
-                date.Add("INGAME_TYPE", "INGAME_TYPE_BONUS");
+                date["INGAME_TYPE"] = "INGAME_TYPE_BONUS";
                 BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
                 Debug.LogError("보너스 스토리");
             }

@@ -244,6 +244,22 @@ public class RoomTests : GameTest
 		AssertPushed("Scene_Ingame", "INGAME_TYPE_BONUS");
 	}
 
+	[Fact]
+	public void ARoomButtonLeavesThePackageButtonWorkingAndADoubleTapOnTheStoryPushesItOnce()
+	{
+		EnterRoom(5);
+		Do("Popup_Gold_Event.onClickClose");
+		Do("Scene_Room_Girl.onClickRobby Btn_Bouns");
+		Do("Scene_Room_Girl.onCikckPackage");
+		Assert.Equal(1, Count<Popup_Gold_Event>());
+		Do("Popup_Gold_Event.onClickClose");
+		// 두 번째 탭은 화면 전환(페이드) 중에 온다
+		GameObject story = new GameObject("Btn_Story");
+		Room.onClickRobby(story);
+		Room.onClickRobby(story);
+		AssertPushed("Scene_Ingame", "INGAME_TYPE_STORY");
+	}
+
 	// ---------- 아이돌 ----------
 
 	[Fact]
