@@ -142,6 +142,7 @@ public class Scene_Room_Boy : Scene_Base
             SetBoyOnOffUI(mBoy_index);
         }
         Object_Ch.transform.localPosition = CH_BOY_POS[mBoy_index];
+        msprite_Bg.sprite2D = Resources.Load<Sprite>(string.Format("Images/00_background/{0}", BG_NAME[mBoy_index]));
         // The loading flag clears only after the first frame has been drawn, so onClickItem
         // ignores taps made during scene setup.
         yield return new WaitForEndOfFrame();

@@ -345,6 +345,7 @@ public class RoomTests : GameTest
 		Assert.True(room.CH_BOY[1].activeSelf);
 		Assert.False(room.CH_BOY[0].activeSelf);
 		Assert.Equal(new Vector3(-336, -902, 0), room.Object_Ch.transform.localPosition);
+		Assert.Equal("Images/00_background/bg59", room.msprite_Bg.sprite2D?.name);
 	}
 
 	// ---------- 룩 공유, 리뷰 ----------
