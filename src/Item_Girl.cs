@@ -77,7 +77,7 @@ public class Item_Girl : MonoBehaviour
 		}
 		else
 		{
-			Label_Price.text = string.Format("{0:N0}", mListItem[Item_Index].look_price);
+			Label_Price.text = string.Format("{0:N0}", int.Parse(mListItem[Item_Index].look_price));
 		}
 
 		string ID = mListItem[Item_Index].look_id;
@@ -145,6 +145,10 @@ public class Item_Girl : MonoBehaviour
 		{
 			Object_Sum.gameObject.SetActive(false);
 		}
+		else
+		{
+			Object_Sum.gameObject.SetActive(true);
+		}
 
 		if (mListBoyItem[Item_Index].look_price.Equals("0"))
 		{
@@ -152,7 +156,7 @@ public class Item_Girl : MonoBehaviour
 		}
 		else
 		{
-			Label_Price.text = string.Format("{0:N0}", mListBoyItem[Item_Index].look_price);
+			Label_Price.text = string.Format("{0:N0}", int.Parse(mListBoyItem[Item_Index].look_price));
 		}
 
 		string ID = mListBoyItem[Item_Index].look_id;
@@ -174,9 +178,9 @@ public class Item_Girl : MonoBehaviour
 		}
 		else
 		{
-			// Unlike the heroine setup, this branch turns the buy button back on for unowned items
-			// before checking the option text.
-			Btn_Buy.SetActive(true);
+			// Unlike the heroine setup, this branch turns the buy button back on for unowned priced
+			// items before checking the option text.
+			Btn_Buy.SetActive(!mListBoyItem[Item_Index].look_price.Equals("0"));
 			Object_Item_Check.SetActive(false);
 
 			if (!mListBoyItem[Item_Index].look_option.Equals(string.Empty))
