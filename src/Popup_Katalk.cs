@@ -67,7 +67,7 @@ public class Popup_Katalk : BCLayer
 			GameObject mObject = Instantiate(Prefab_Notice) as GameObject;
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
-			mObject.name = string.Format("talk_notice",test_index);
+			mObject.name = string.Format("talk_notice_{0}",test_index);
 			mObject.transform.Find("Label").GetComponent<UILabel>().text = "[EC5B8B]홍길동[-][636363FF] 님이 대화방에 입장하였습니다.[-]";
 		}
 
@@ -97,7 +97,7 @@ public class Popup_Katalk : BCLayer
 			GameObject mObject = Instantiate(Prefab_Notice) as GameObject;
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
-			mObject.name = string.Format("talk_notice",test_index);
+			mObject.name = string.Format("talk_notice_{0}",test_index);
 			mObject.transform.Find("Label").GetComponent<UILabel>().text = "[EC5B8B]홍길동[-][636363FF] 님이 대화방에 퇴장했습니다.[-]";
 		}
 		// Makes the UITable lay out the new row on its next update.
