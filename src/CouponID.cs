@@ -123,7 +123,7 @@ public class CouponID : Ray_Singleton<CouponID>
                 if (getUserIDRetry < retryTime)
                 {
                     getUserIDRetry++;
-                    StartCoroutine(getUserID_process());
+                    StartCoroutine(getUserID_process(SuccessCallback));
                 }
                 else
                 {

@@ -202,4 +202,30 @@ public class CouponTests : GameTest
 		Assert.Null(LastToast());
 		Assert.Single(Host.ActiveComponents(typeof(Popup_Coupon)));
 	}
+
+	[Fact]
+	public void AUserIdThatArrivesOnARetryStillRunsTheTimeEventWaitingForIt()
+	{
+		try
+		{
+			// 오프라인으로 켜면 부트의 CouponID 는 id 를 묻지 않는다; 메인의 타임 이벤트가 id 를 기다리는데 첫 요청이 실패한다
+			Application.internetReachability = NetworkReachability.NotReachable;
+			Boot();
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Stub("/stub/fail?value=1");
+			Host.Run(1f);
+			Do("Scene_Permission.onClickPermission Btn_Permission");
+			Do("Popup_AccountCheck.onClickPermission Btn_Permission");
+			Host.Run(14f);
+		}
+		finally
+		{
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Stub("/stub/fail?value=false");
+		}
+		Assert.Equal(1, Logged("www error:"));
+		Assert.NotEqual("", PlayerPrefs.GetString("BecomeUserID"));
+		Assert.Equal(PlayerPrefs.GetString("BecomeUserID"), User.getSaveTimeEvent());
+		Assert.Equal(10, User.getGem());
+	}
 }
