@@ -14,6 +14,11 @@ public class Label_Gold : MonoBehaviour
 
 	}
 
+	void OnDisable()
+	{
+		Scene_Base.RefreshNotification -= updateGold;
+	}
+
 	void updateGold()
 	{
 		if (Label_Gold_ != null && Label_Gold_.isActiveAndEnabled)
