@@ -55,8 +55,8 @@ public class Ray_SNSManager : Ray_Singleton<Ray_SNSManager>
 
 
     /// <summary>
-    /// Handlers are added on every enable and never removed in OnDisable, so each disable and
-    /// enable cycle adds another subscription and a post result is handled once per subscription.
+    /// Handlers are added on every enable and removed again in OnDisable, so a post result is
+    /// handled once.
     /// </summary>
     void OnEnable()
     {
@@ -68,6 +68,10 @@ public class Ray_SNSManager : Ray_Singleton<Ray_SNSManager>
 
     void OnDisable()
     {
+        AndroidTwitterManager.Instance.OnPostingCompleteAction -= OnTwitterPost;
+        AndroidTwitterManager.Instance.OnAuthCompleteAction -= OnTwitterAuth;
+
+        SPInstagram.OnPostingCompleteAction -= OnInstagramPost;
     }
 
     #region 트위터 관련
