@@ -54,8 +54,8 @@ public class CouponManager : Ray_Singleton<CouponManager>
 				Ray_Singleton<CouponManager>.Instance.CouponCheckJson = null;
 				Ray_Singleton<CouponManager>.Instance.CouponCheckRetry = 0;
 
-				StopAllCoroutines();
-				StartCoroutine(CouponCheck_process(escapeCode));
+				StopCoroutine("CouponCheck_process");
+				StartCoroutine("CouponCheck_process", escapeCode);
 			}
 			else
 			{
@@ -131,7 +131,7 @@ public class CouponManager : Ray_Singleton<CouponManager>
                 if (Ray_Singleton<CouponManager>.Instance.CouponCheckRetry < Ray_Singleton<CouponManager>.Instance.retryTime)
 				{
 					Ray_Singleton<CouponManager>.Instance.CouponCheckRetry++;
-					StartCoroutine(Ray_Singleton<CouponManager>.Instance.CouponCheck_process(code));
+					StartCoroutine("CouponCheck_process", code);
 				}
 				else
 				{

@@ -23,6 +23,13 @@ namespace UnityEngine
 			return StartCoroutineNamed((IEnumerator)m.Invoke(this, null), methodName);
 		}
 
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			var m = Host.FindMethod(GetType(), methodName, 1);
+			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			return StartCoroutineNamed((IEnumerator)m.Invoke(this, new[] { value }), methodName);
+		}
+
 		Coroutine StartCoroutineNamed(IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
