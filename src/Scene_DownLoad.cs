@@ -217,6 +217,8 @@ public class Scene_DownLoad : Scene_Base {
 	
 	void onDownLoadFailed()
 	{
+		CancelInvoke("Label_DownText");
+		Invoke("StartDownload", 1.0f);
 	}
 
 	void MainLoadProgressCount(float f, int index, int totalSize)

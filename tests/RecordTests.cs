@@ -220,4 +220,26 @@ public class RecordTests : GameTest
 		foreach (string file in Strings.FILE_LIST)
 			Assert.NotNull(AssetBundleManager.Instance.getAssetBundle("http://cdn.example/Game/Android/" + file));
 	}
+
+	[Fact]
+	public void ADownloadCutOffByTheNetworkTriesAgainAndFinishesOnceItIsBack()
+	{
+		ToMainMenu();
+		string server = Host.ServerAddress;
+		Do("Scene_Main.onClickTest Btn_Test");
+		try
+		{
+			Host.ServerAddress = "127.0.0.1:" + FreePort();
+			Do("Popup_Test.onClickTest Btn_Download");
+			Host.Run(2f);
+			Assert.Equal("Scene_DownLoad", Scene);
+		}
+		finally
+		{
+			Host.ServerAddress = server;
+		}
+		Host.Run(3f);
+		Assert.Equal("Scene_Main", Scene);
+		Assert.True(Save.getSaveDownload());
+	}
 }
