@@ -655,7 +655,7 @@ public class Popup_Gold_Event : BCLayer
 				UserInfoManager.instance().setSaveVideoCnt(0);
 			}
 		}
-		catch(UnityException err)
+		catch(Exception err)
 		{
 			Debug.Log(err.Message);
 		}
