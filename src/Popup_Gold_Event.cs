@@ -98,8 +98,8 @@ public class Popup_Gold_Event : BCLayer
 		Ray_Singleton<Ray_SNSManager>.Instance.OnTwitterPostSuccess +=    	ActionTwitterReward;
 		Ray_Singleton<Day7VideoManager>.Instance.OnVideoReward += 		 	videoReward;
 		
-		// Removed again in onHttpRequest after the first response, so only one server reply resets
-		// the daily video count per popup opening.
+		// Removed again in onHttpRequest after the first response, or in EndLayer if none came, so
+		// only one server reply resets the daily video count per popup opening.
 		WWWManager.Instance.OnHttpRequest += 	onHttpRequest;
 		
 		mToggleIndex = toggleIndex;
@@ -670,6 +670,7 @@ public class Popup_Gold_Event : BCLayer
 		Ray_SNSManager.ActionSNS_Twitter_Reward -= 							ActionTwitterReward;
 		Ray_Singleton<Ray_SNSManager>.Instance.OnTwitterPostSuccess -=    	ActionTwitterReward;
 		Ray_Singleton<Day7VideoManager>.Instance.OnVideoReward -=    	 	videoReward;
+		WWWManager.Instance.OnHttpRequest -= 	onHttpRequest;
 		
 		// With no free or paid action taken, closing sends players to the offerwall popup unless
 		// the scene is clearing its popups.
