@@ -98,7 +98,7 @@ public class Popup_Gold_Event : BCLayer
 		Ray_Singleton<Ray_SNSManager>.Instance.OnTwitterPostSuccess +=    	ActionTwitterReward;
 		Ray_Singleton<Day7VideoManager>.Instance.OnVideoReward += 		 	videoReward;
 		
-		// Removed again in onHttpRequest after the first response, or in EndLayer if none came, so
+		// Removed again in onHttpRequest after the first reply without an error, or in EndLayer, so
 		// only one server reply resets the daily video count per popup opening.
 		WWWManager.Instance.OnHttpRequest += 	onHttpRequest;
 		
@@ -346,10 +346,11 @@ public class Popup_Gold_Event : BCLayer
 			return;
 		}
 
-		// isActionVideo is never set to true here, so this check does not block repeated taps; the
-		// Invoke only resets it to false.
+		// Blocks repeated taps until the video's reward or isActionVideo_, 0.5 seconds later, clears
+		// the flag.
 		if(!isActionVideo) 
 		{
+			isActionVideo = true;
 			Ray_Singleton<Day7VideoManager>.Instance.ShowVideoAd();
 			Invoke("isActionVideo_" , 0.5f);
 		}
