@@ -278,8 +278,8 @@ public class Popup_Gold_Event : BCLayer
 			BecomeOfferwallAds.Instance.ShowOfferwall4();
 		}
 
-		// Set after any free-panel click, including the back button, so EndLayer does not open the
-		// move-to-offerwall popup.
+		// Set after any free-panel click; the back button has closed the popup before this, so like
+		// onClickClose it still opens the move-to-offerwall popup when nothing else was done.
 		ISACTION_MOVE_OFFERWALL = true;
 	}
 
