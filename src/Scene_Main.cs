@@ -269,7 +269,7 @@ public class Scene_Main : Scene_Base {
 				UserInfoManager.instance().setSaveDayCheck( today );
 				UserInfoManager.instance().setSaveVideoCnt( 0 );
 			}
-		}catch(UnityException e){
+		}catch(System.Exception e){
 			Debug.Log(e.Message);
 		}
 		WWWManager.Instance.OnHttpRequest -= onHttpRequest;
