@@ -28,8 +28,8 @@ public class Scene_Main : Scene_Base {
 	static BC21ADLib.Del afs;
 
 	/// <summary>
-	/// Subscriptions made here are paired with the ones removed in OnDisable, except the HTTP
-	/// handler, which removes itself in onHttpRequest.
+	/// Subscriptions made here are paired with the ones removed in OnDisable; the HTTP handler also
+	/// removes itself in onHttpRequest.
 	/// </summary>
 	private void OnEnable() {
 
@@ -49,6 +49,7 @@ public class Scene_Main : Scene_Base {
 	}
 
 	private void OnDisable() {
+		WWWManager.Instance.OnHttpRequest -= onHttpRequest;
 		Popup_Gold_Event.ActionIconAD_Enable     -= ActionIconAD_Enable;
 		Popup_Move_Offerwall.Action_Enable_IconAd     -= ActionIconAD_Enable;
 		Ray_Singleton<TimeEventManager>.Instance.OnHasEvent  -= onTimeEvent;
@@ -250,7 +251,8 @@ public class Scene_Main : Scene_Base {
 	/// the saved one, the daily video count resets to 0.
 	/// </summary>
 	private void onHttpRequest(int id, WWW www) {
-		// On error the handler stays subscribed, so a later response can still be handled.
+		// On error the handler stays subscribed until OnDisable, so a later response can still be
+		// handled.
 		if(www.error != null) {
 			Debug.Log("[Error] " + www.error);
 			return;
