@@ -40,8 +40,11 @@ public class screenShot : MonoBehaviour
 		{
 			if (takeHiResShot)
 			{
-				// Renders 720x500 with the camera moved to local (0, 263).
-				takeScreenShot(720, 500, 0, 263);
+				// Renders 720x500 with the camera moved to local (0, 263); the file is kept, the sprite
+				// and its texture are not.
+				Sprite shot = takeScreenShot(720, 500, 0, 263);
+				Destroy(shot.texture);
+				Destroy(shot);
 				takeHiResShot = false;
 
 
