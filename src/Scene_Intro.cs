@@ -38,4 +38,8 @@ public class Scene_Intro : Scene_Base {
 
 	void initAdComplete( bool flag ){
 	}
+
+	void OnDestroy() {
+		PelraRaPlugin.InitAdComplete -= initAdComplete;
+	}
 }
