@@ -98,8 +98,8 @@ public class Popup_Gold_Event : BCLayer
 		Ray_Singleton<Ray_SNSManager>.Instance.OnTwitterPostSuccess +=    	ActionTwitterReward;
 		Ray_Singleton<Day7VideoManager>.Instance.OnVideoReward += 		 	videoReward;
 		
-		// Removed again in onHttpRequest after the first response, so only one server reply resets
-		// the daily video count per popup opening.
+		// Removed again in onHttpRequest after the first reply without an error, or in EndLayer, so
+		// only one server reply resets the daily video count per popup opening.
 		WWWManager.Instance.OnHttpRequest += 	onHttpRequest;
 		
 		mToggleIndex = toggleIndex;
@@ -278,8 +278,8 @@ public class Popup_Gold_Event : BCLayer
 			BecomeOfferwallAds.Instance.ShowOfferwall4();
 		}
 
-		// Set after any free-panel click, including the back button, so EndLayer does not open the
-		// move-to-offerwall popup.
+		// Set after any free-panel click; the back button has closed the popup before this, so like
+		// onClickClose it still opens the move-to-offerwall popup when nothing else was done.
 		ISACTION_MOVE_OFFERWALL = true;
 	}
 
@@ -346,10 +346,11 @@ public class Popup_Gold_Event : BCLayer
 			return;
 		}
 
-		// isActionVideo is never set to true here, so this check does not block repeated taps; the
-		// Invoke only resets it to false.
+		// Blocks repeated taps until the video's reward or isActionVideo_, 0.5 seconds later, clears
+		// the flag.
 		if(!isActionVideo) 
 		{
+			isActionVideo = true;
 			Ray_Singleton<Day7VideoManager>.Instance.ShowVideoAd();
 			Invoke("isActionVideo_" , 0.5f);
 		}
@@ -655,7 +656,7 @@ public class Popup_Gold_Event : BCLayer
 				UserInfoManager.instance().setSaveVideoCnt(0);
 			}
 		}
-		catch(UnityException err)
+		catch(Exception err)
 		{
 			Debug.Log(err.Message);
 		}
@@ -670,6 +671,7 @@ public class Popup_Gold_Event : BCLayer
 		Ray_SNSManager.ActionSNS_Twitter_Reward -= 							ActionTwitterReward;
 		Ray_Singleton<Ray_SNSManager>.Instance.OnTwitterPostSuccess -=    	ActionTwitterReward;
 		Ray_Singleton<Day7VideoManager>.Instance.OnVideoReward -=    	 	videoReward;
+		WWWManager.Instance.OnHttpRequest -= 	onHttpRequest;
 		
 		// With no free or paid action taken, closing sends players to the offerwall popup unless
 		// the scene is clearing its popups.
