@@ -338,23 +338,6 @@ public class GemTests : GameTest
 		Assert.Equal("Scene_Main", Scene);
 	}
 
-	[Fact]
-	public void TheTopBarsGemLabelListensToRefreshOnceHoweverOftenTheBarIsShown()
-	{
-		ToMain();
-		for (int i = 0; i < 3; i++)
-		{
-			Do("Scene_Main.onClickMain Btn_Record");
-			Host.Run(1f);
-			Do("key Escape");
-			Host.Run(2f);
-		}
-		Do("Scene_Main.onClickMain Btn_Record");
-		Host.Run(1f);
-		var listeners = (Delegate)typeof(Scene_Base).GetField("RefreshNotification", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-		Assert.Single(listeners.GetInvocationList());
-	}
-
 	static void EnterRoom()
 	{
 		Do("Scene_Main.onClickMain Btn_Start");

@@ -264,6 +264,17 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheTopBarsGemLabelListensToRefreshOnceHoweverOftenTheBarIsShown()
+	{
+		ToMainMenu();
+		for (int i = 0; i < 3; i++)
+			Revisit();
+		Do("Scene_Main.onClickMain Btn_Record");
+		var listeners = (Delegate)typeof(Scene_Base).GetField("RefreshNotification", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+		Assert.Single(listeners.GetInvocationList());
+	}
+
+	[Fact]
 	public void TheTestPopupEditsTheSaveAndShowsTheValues()
 	{
 		ToMainMenu();

@@ -16,18 +16,11 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutineNamed(routine, null); }
 
-		public Coroutine StartCoroutine(string methodName)
+		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
-			var m = Host.FindMethod(GetType(), methodName, 0);
+			var m = Host.FindMethod(GetType(), methodName, 0) ?? Host.FindMethod(GetType(), methodName, 1);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutineNamed((IEnumerator)m.Invoke(this, null), methodName);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = Host.FindMethod(GetType(), methodName, 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutineNamed((IEnumerator)m.Invoke(this, new[] { value }), methodName);
+			return StartCoroutineNamed((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), methodName);
 		}
 
 		Coroutine StartCoroutineNamed(IEnumerator routine, string methodName)
