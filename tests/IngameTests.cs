@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Headless;
 using Xunit;
 
-/// <summary>스토리 읽기: Scene_Ingame 과 선택지, 힌트, 스킵, 에피소드 끝, 나가기, 엔딩 일러스트 (issue 5)</summary>
+/// <summary>스토리 읽기: Scene_Ingame 과 선택지, 힌트, 스킵, 에피소드 끝, 나가기, 엔딩 일러스트</summary>
 public class IngameTests : GameTest
 {
 	static UserInfoManager U { get { return UserInfoManager.instance(); } }
