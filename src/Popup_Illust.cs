@@ -79,15 +79,14 @@ public class Popup_Illust : BCLayer
 				else
 					Btn_Twitter.SetActive(true);
 
-				// setSaveEvent_INSTA with one argument is used as a query here: true means the
-				// Instagram reward was already paid.
-				if(UserInfoManager.instance().setSaveEvent_INSTA(mFilName))
+				// true means the Instagram reward was already paid.
+				if(UserInfoManager.instance().getSaveEvent_INSTA(mFilName))
 					Btn_Insta.SetActive(false);
 				else
 					Btn_Insta.SetActive(true);
 
 				// The bottom text hides only when both rewards were already paid.
-				if(UserInfoManager.instance().getSaveEvent(mFilName) && UserInfoManager.instance().setSaveEvent_INSTA(mFilName)){
+				if(UserInfoManager.instance().getSaveEvent(mFilName) && UserInfoManager.instance().getSaveEvent_INSTA(mFilName)){
 					Object_Bot_Text.SetActive(false);
 				}
 			}
@@ -125,7 +124,7 @@ public class Popup_Illust : BCLayer
 		// 팬미팅 인스타 공유하기 추가(2.19)
 		if(button.name.Equals("Btn_Insta"))
 		{
-			if(UserInfoManager.instance().setSaveEvent_INSTA(mFilName))
+			if(UserInfoManager.instance().getSaveEvent_INSTA(mFilName))
 			{
 				return;
 			}
@@ -177,7 +176,7 @@ public class Popup_Illust : BCLayer
 						Btn_Twitter.SetActive(true);
 					}
 
-					if(UserInfoManager.instance().setSaveEvent_INSTA(mFilName))
+					if(UserInfoManager.instance().getSaveEvent_INSTA(mFilName))
 					{
 						Btn_Insta.SetActive(false);
 					}else if(mFilName.Equals("0_default_and")){

@@ -62,7 +62,7 @@ public class Popup_Look_Share : BCLayer
 			Object_Twitter.SetActive(false);
 		}
 
-		if(UserInfoManager.instance().setSaveEvent_INSTA(mItem_ID))
+		if(UserInfoManager.instance().getSaveEvent_INSTA(mItem_ID))
 		{
 			Object_Insta.SetActive(false);
 		}
@@ -149,7 +149,7 @@ public class Popup_Look_Share : BCLayer
 			Ray_Singleton<Ray_SNSManager>.Instance.TwitterSendImage(mTweetText , mTweetPic);
 		}
 		// 팬미팅 인스타 공유하기 추가(2.19)
-		if(button.name.Equals("Btn_Insta") && !UserInfoManager.instance().setSaveEvent_INSTA(mItem_ID))
+		if(button.name.Equals("Btn_Insta") && !UserInfoManager.instance().getSaveEvent_INSTA(mItem_ID))
 		{
 			Sprite mTweetPic = mScreenShot.takeScreenShot(720,500, 0, 195f);
 			string mTweetText = string.Format("{0} {1}", Strings.TWITTER_MENT, Strings.TWITTER_HASH);
@@ -194,7 +194,7 @@ public class Popup_Look_Share : BCLayer
 			Debug.LogError("Ray_Insta 인스타 ok 떨어짐  : " + _result);
 			// Checks the Instagram flag for this share id first so repeated OK callbacks don't add
 			// gems again.
-			if(!UserInfoManager.instance().setSaveEvent_INSTA(mItem_ID))
+			if(!UserInfoManager.instance().getSaveEvent_INSTA(mItem_ID))
 			{
 				Debug.LogError("Ray_Insta 인스타 ok 떨어짐  공유시작");
 				UserInfoManager.instance().setSaveEvent_INSTA(mItem_ID, true);

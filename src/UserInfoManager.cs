@@ -86,7 +86,7 @@ public class UserInfoManager
 	public void setSaveEvent_INSTA(string event_id, bool flag){
 		SecurityPlayerPrefs.SetBool("event_insta"+event_id, flag);
 	}
-	public bool setSaveEvent_INSTA(string event_id){
+	public bool getSaveEvent_INSTA(string event_id){
 		return SecurityPlayerPrefs.GetBool("event_insta"+event_id, false);
 	}
 
