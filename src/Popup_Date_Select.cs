@@ -37,7 +37,7 @@ public class Popup_Date_Select : BCLayer
         // plays from the beginning.
         Label_Ch_Ment.SetText(string.Empty);
 
-        CharcaterManager tempBoy = (CharcaterManager)Instantiate(BOY_[boy_index]);
+        CharcaterManager tempBoy = Instantiate(BOY_[boy_index]);
         // Only one child is expected. Any earlier model is destroyed so that two boys never
         // overlap.
         if (Character.transform.childCount != 0)

@@ -443,7 +443,7 @@ public class Popup_Gold_Event : BCLayer
 			
 			Scene_Base.Instance.PlayBgm("SFX", "ingame_sfx01");
 			
-			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, ((int)5).ToString());
+			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, 5.ToString());
 			
 			SetSNSUI();
 			
@@ -491,7 +491,7 @@ public class Popup_Gold_Event : BCLayer
 			
 			Scene_Base.Instance.PlayBgm("SFX", "ingame_sfx01");
 			
-			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, ((int)10).ToString());
+			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, 10.ToString());
 		}
 		// 이벤트 완료
 		else
@@ -533,7 +533,7 @@ public class Popup_Gold_Event : BCLayer
 		
 		Label_Video_Cnt.text     = string.Format(Localization.Get("POPUP_LABEL_53"), UserInfoManager.instance().getSaveVideoCnt());
 		
-		Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, ((int)addCnt).ToString());
+		Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, addCnt.ToString());
 	}
 
 	private void			videoClosed()

@@ -64,7 +64,7 @@ public class Popup_Katalk : BCLayer
 		Debug.Log("onClickTest "+test_index);
 		if(AAA(test_index).Equals("A"))
 		{
-			GameObject mObject = Instantiate(Prefab_Notice) as GameObject;
+			GameObject mObject = Instantiate(Prefab_Notice);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_notice_{0}",test_index);
@@ -73,14 +73,14 @@ public class Popup_Katalk : BCLayer
 
 		if(AAA(test_index).Equals("B"))
 		{
-			GameObject mObject = Instantiate(Prefab_Kakao_R) as GameObject;
+			GameObject mObject = Instantiate(Prefab_Kakao_R);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_right_{0}",test_index);
 			mObject.transform.Find("Talk_Bg").Find("Label_Talk").GetComponent<UILabel>().text ="AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA "+test_index;
 		}else if(AAA(test_index).Equals("C"))
 		{
-			GameObject mObject = Instantiate(Prefab_Kakao_L) as GameObject;
+			GameObject mObject = Instantiate(Prefab_Kakao_L);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_right_{0}",test_index);		
@@ -88,13 +88,13 @@ public class Popup_Katalk : BCLayer
 
 		}else if(AAA(test_index).Equals("D"))
 		{
-			GameObject mObject = Instantiate(Prefab_Kakao_L_Img) as GameObject;
+			GameObject mObject = Instantiate(Prefab_Kakao_L_Img);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_img_{0}",test_index);	
 		}else if(AAA(test_index).Equals("E"))
 		{
-			GameObject mObject = Instantiate(Prefab_Notice) as GameObject;
+			GameObject mObject = Instantiate(Prefab_Notice);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_notice_{0}",test_index);

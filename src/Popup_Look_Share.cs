@@ -71,13 +71,13 @@ public class Popup_Look_Share : BCLayer
 		// index into BOY_.
 		if(mBoy_Index == -1)
 		{
-			CharcaterManager mObj = Instantiate(GIRL_) as CharcaterManager;
+			CharcaterManager mObj = Instantiate(GIRL_);
 			mObj.transform.SetParent(Object_Character.transform);
 			mObj.transform.localScale = Vector3.one;
 			mObj.transform.localPosition = Vector2.one;
 			mObj.SetHeroChracterUI(mRandomSelect[mRandomPick],string.Empty);
 		}else{
-			CharcaterManager mObj = Instantiate(BOY_[boy_index]) as CharcaterManager;
+			CharcaterManager mObj = Instantiate(BOY_[boy_index]);
 			mObj.transform.SetParent(Object_Character.transform);
 			mObj.transform.localScale = Vector3.one;
 			mObj.transform.localPosition = Vector2.one;

@@ -58,7 +58,7 @@ public class Popup_Sum_Select : BCLayer
 		if (Character.transform.childCount != 0)
 			Destroy(Character.transform.GetChild(0).gameObject);
 
-		CharcaterManager mCharect = (CharcaterManager)Instantiate(BOY_[boy_index]);
+		CharcaterManager mCharect = Instantiate(BOY_[boy_index]);
 		mCharect.transform.SetParent(Character.transform);
 		mCharect.transform.localScale = Vector3.one;
 		mCharect.transform.localPosition = Vector2.one;

@@ -34,7 +34,7 @@ public class Scene_Date : Scene_Base {
 						rayComponentObject = new GameObject();
 						rayComponentObject.name = className;
 					}
-					_instance = (Scene_Date) rayComponentObject.AddComponent<Scene_Date>();
+					_instance = rayComponentObject.AddComponent<Scene_Date>();
 				}
 			}
 			return _instance;

@@ -68,7 +68,7 @@ public class Scene_DownLoad : Scene_Base {
 			}
 		}
 		
-		CharcaterManager boy = Instantiate(BOY_[0]) as CharcaterManager;
+		CharcaterManager boy = Instantiate(BOY_[0]);
 		boy.transform.SetParent(Object_Character.transform);
 		boy.transform.localScale = Vector3.one;
 		boy.transform.localPosition = Vector2.one;
@@ -122,7 +122,7 @@ public class Scene_DownLoad : Scene_Base {
 			}
 		}
 		
-		CharcaterManager boy = Instantiate(BOY_[boy_index]) as CharcaterManager;
+		CharcaterManager boy = Instantiate(BOY_[boy_index]);
 		boy.transform.SetParent(Object_Character.transform);
 		boy.transform.localScale = Vector3.one;
 		boy.transform.localPosition = Vector2.one;

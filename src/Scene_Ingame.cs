@@ -1025,7 +1025,7 @@ public class Scene_Ingame : Scene_Base
 
 				if(int_temp == 4)
 				{
-					Temp = (CharcaterManager)Instantiate(CH_HERO); 
+					Temp = Instantiate(CH_HERO); 
 					Temp.transform.SetParent (pos[idx].transform);
 					
 					// The center pivot uses full scale, and the side pivots are shrunk to 0.97.
@@ -1036,7 +1036,7 @@ public class Scene_Ingame : Scene_Base
 						Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);
 					}
 										
-					Temp.transform.localPosition = (Vector3)Vector2.one; 
+					Temp.transform.localPosition = Vector2.one; 
 					Temp.transform.localPosition = Integers.HERO_POS[idx];
 					
 					// ch_look_fix has the form "character@look". The look is applied only to the
@@ -1060,13 +1060,13 @@ public class Scene_Ingame : Scene_Base
 				else if(int_temp == 0 || int_temp == 1 || int_temp == 2 || int_temp == 3
 				        || int_temp == 5 || int_temp == 6)
 				{
-					Temp = (CharcaterManager)Instantiate(CH_BOY[int_temp]);
+					Temp = Instantiate(CH_BOY[int_temp]);
 					Temp.transform.SetParent(pos[idx].transform);
 					
 					if(idx == 1) { Temp.transform.localScale = Vector3.one; }
 					else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 					
-					Temp.transform.localPosition = (Vector3)Vector2.one; 
+					Temp.transform.localPosition = Vector2.one; 
 					// Positions depend on both the character and the pivot, so the same boy sits
 					// differently on the left, center and right.
 					Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
@@ -1095,13 +1095,13 @@ public class Scene_Ingame : Scene_Base
 				}
 				else
 				{
-					Temp = (CharcaterManager)Instantiate(CH_BOY[int_temp]);
+					Temp = Instantiate(CH_BOY[int_temp]);
 					Temp.transform.SetParent(pos[idx].transform);
 					
 					if(idx == 1) { Temp.transform.localScale = Vector3.one; }
 					else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 					
-					Temp.transform.localPosition = (Vector3)Vector2.one; 
+					Temp.transform.localPosition = Vector2.one; 
 					Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
 					
 					Temp.SetEtcChracterUI(int_temp);	
@@ -1116,14 +1116,14 @@ public class Scene_Ingame : Scene_Base
 					if(int_temp == 4) // hero
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
-						Temp = (CharcaterManager)Instantiate(CH_HERO); 
+						Temp = Instantiate(CH_HERO); 
 						
 						Temp.transform.SetParent (pos[idx].transform);
 						
 						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
 						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);}
 						
-						Temp.transform.localPosition = (Vector3)Vector2.one; 
+						Temp.transform.localPosition = Vector2.one; 
 						Temp.transform.localPosition = Integers.HERO_POS[idx];
 						
 						string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
@@ -1146,13 +1146,13 @@ public class Scene_Ingame : Scene_Base
 					        || int_temp == 3 || int_temp == 5 || int_temp == 6) // 남자
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
-						Temp = (CharcaterManager)Instantiate(CH_BOY[int_temp]);
+						Temp = Instantiate(CH_BOY[int_temp]);
 						Temp.transform.SetParent(pos[idx].transform);
 						
 						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
 						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 						
-						Temp.transform.localPosition = (Vector3)Vector2.one; 
+						Temp.transform.localPosition = Vector2.one; 
 						Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
 
 						string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
@@ -1183,13 +1183,13 @@ public class Scene_Ingame : Scene_Base
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
 						
-						Temp = (CharcaterManager)Instantiate(CH_BOY[int_temp]);
+						Temp = Instantiate(CH_BOY[int_temp]);
 						Temp.transform.SetParent(pos[idx].transform);
 						
 						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
 						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 						
-						Temp.transform.localPosition = (Vector3)Vector2.one; 
+						Temp.transform.localPosition = Vector2.one; 
 						Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
 						
 						Temp.SetEtcChracterUI(int_temp);	
