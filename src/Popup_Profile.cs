@@ -82,14 +82,14 @@ public class Popup_Profile : BCLayer
 		
 		//남주 리스트 선언
 		mListProfile = new List<xmlItemData>();
-		mListProfile = XmlParser.Read<xmlItemData>($"Data/Xml/Profile/Profile_Boy");
+		mListProfile = XmlParser.Read<xmlItemData>("Data/Xml/Profile/Profile_Boy");
 
 		SetProfileUI(mBoy_Index);
 		//보이0 ~ 보이3 리코드 잠시 저장
-		mListRecord_Boy_0 = XmlParser.Read<xmlItemData>($"Data/Xml/Record/Record_Data_Boy_0");
-		mListRecord_Boy_1 = XmlParser.Read<xmlItemData>($"Data/Xml/Record/Record_Data_Boy_1");
-		mListRecord_Boy_2 = XmlParser.Read<xmlItemData>($"Data/Xml/Record/Record_Data_Boy_2");
-		mListRecord_Boy_3 = XmlParser.Read<xmlItemData>($"Data/Xml/Record/Record_Data_Boy_3");
+		mListRecord_Boy_0 = XmlParser.Read<xmlItemData>("Data/Xml/Record/Record_Data_Boy_0");
+		mListRecord_Boy_1 = XmlParser.Read<xmlItemData>("Data/Xml/Record/Record_Data_Boy_1");
+		mListRecord_Boy_2 = XmlParser.Read<xmlItemData>("Data/Xml/Record/Record_Data_Boy_2");
+		mListRecord_Boy_3 = XmlParser.Read<xmlItemData>("Data/Xml/Record/Record_Data_Boy_3");
 	}
 
 	/// <summary>
@@ -175,9 +175,9 @@ public class Popup_Profile : BCLayer
 
 				// Replay id is lead number plus a suffix, e.g. index 2 gives "310"; the couple
 				// ending uses "09", giving "309".
-				string ed_cnt = string.Format($"{mBoy_Index + 1}{"10"}");
+				string ed_cnt = $"{mBoy_Index + 1}10";
 
-				date["INGAME_TYPE"] = $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}";
+				date["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
 
 				BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
 			}
@@ -199,9 +199,9 @@ public class Popup_Profile : BCLayer
 				{
 					Debug.LogError(Localization.Get(Strings.BOY_NAME_LOCAL[mBoy_Index]) + "해피엔딩 스토리 다시보기");
 
-					string ed_cnt = string.Format($"{mBoy_Index + 1}{"09"}");
+					string ed_cnt = $"{mBoy_Index + 1}09";
 
-					date["INGAME_TYPE"] = $"{"INGAME_TYPE_REPLAY"}@{ed_cnt}";
+					date["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
 
 					BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
 				}
@@ -273,8 +273,8 @@ public class Popup_Profile : BCLayer
 		{
 			Btn_FridendED.transform.Find("Lock").gameObject.SetActive(true);
 			Btn_FridendED.transform.Find("On").gameObject.SetActive(false);
-			Sprite_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_01"));
-			Sprite_On_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_02"));
+			Sprite_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_01");
+			Sprite_On_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_02");
 		}
 
 		//프랜들리 엔딩 오픈
@@ -282,8 +282,8 @@ public class Popup_Profile : BCLayer
 		{	
 			Btn_FridendED.transform.Find("Lock").gameObject.SetActive(false);
 			Btn_FridendED.transform.Find("On").gameObject.SetActive(true);
-			Sprite_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_01"));
-			Sprite_On_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_02"));
+			Sprite_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_01");
+			Sprite_On_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_02");
 		}
 
 		//커플엔딩 잠금
@@ -291,8 +291,8 @@ public class Popup_Profile : BCLayer
 		{
 			Btn_CoupleED.transform.Find("Lock").gameObject.SetActive(true);
 			Btn_CoupleED.transform.Find("On").gameObject.SetActive(false);
-			Sprite_Off.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_03"));
-			Sprite_Off_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_04"));
+			Sprite_Off.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_03");
+			Sprite_Off_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_04");
 
 			//200
 			Btn_Buy_ED.transform.Find("Label_Price").GetComponent<UILabel>().text = string.Format("{0:N0}", 200);
@@ -303,8 +303,8 @@ public class Popup_Profile : BCLayer
 		{
 			Btn_CoupleED.transform.Find("Lock").gameObject.SetActive(false);
 			Btn_CoupleED.transform.Find("On").gameObject.SetActive(true);
-			Sprite_Off.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_03"));
-			Sprite_Off_On.sprite2D = Resources.Load<Sprite>(string.Format($"Images/11_Profile/ending_p11_boy{boy_index+1}_04"));
+			Sprite_Off.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_03");
+			Sprite_Off_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_04");
 			Btn_Buy_ED.SetActive(false);
 		}
 
@@ -314,7 +314,7 @@ public class Popup_Profile : BCLayer
 			// Only the first child is removed, and Destroy takes effect at frame end.
 			Destroy(Object_Character.transform.GetChild(0).gameObject);
 		}
-		Sprite_Boy.sprite2D = Resources.Load<Sprite>(string.Format($"Images/Character/Profile/character_p11_0{boy_index+1}"));
+		Sprite_Boy.sprite2D = Resources.Load<Sprite>($"Images/Character/Profile/character_p11_0{boy_index+1}");
 
 		//남주 방별 온 오프 UI 설정
 		SetBoyOnOffUI(boy_index);

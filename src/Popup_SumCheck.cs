@@ -68,7 +68,7 @@ public class Popup_SumCheck : BCLayer
 			//xml 리스트로 모두 불러오기
 			mListBoyMent = new List<xmlItemData>();
 			// The ment list is loaded once and reused on later setup calls.
-			mListBoyMent = XmlParser.Read<xmlItemData>($"Data/Xml/Sum_Ment/Sum_Ment");
+			mListBoyMent = XmlParser.Read<xmlItemData>("Data/Xml/Sum_Ment/Sum_Ment");
 		}
 
 		//폴라로이드와 보이 이름
@@ -76,7 +76,7 @@ public class Popup_SumCheck : BCLayer
 		//폴라로이드 이름
 		Label_Name_Photo.text = Localization.Get(Strings.BOY_NAME_LOCAL[boy_index]);
 		//폴라로이드 사진
-		Sprite_Boy_Img.sprite2D = Resources.Load<Sprite>(string.Format($"Images/0_default/Polaroid/photo_02_0{boy_index + 1}"));
+		Sprite_Boy_Img.sprite2D = Resources.Load<Sprite>($"Images/0_default/Polaroid/photo_02_0{boy_index + 1}");
 
 		//초기값
 		//----------------------------------------------------------------
