@@ -43,7 +43,7 @@ public class Popup_Buy_Ending : BCLayer
         mItem_Name = mList_ItemData[8].look_name;
         mItem_Ment = string.Format(Localization.Get("POPUP_LABEL_1", true), mItem_Name);
         // The price is fixed at 200 gems and does not come from the item data.
-        mItem_Price = 200;
+        mItem_Price = Integers.PRICE_ENDING;
 
         Sprite_Item.sprite2D = Resources.Load<Sprite>("Images/Item_Look/Thum/ui_item_ending_story");
         Sprite_Item.MakePixelPerfect();

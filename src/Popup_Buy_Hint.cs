@@ -24,8 +24,7 @@ public class Popup_Buy_Hint : BCLayer
 
     public void SetPopup_Buy_Hint()
     {
-        // This price label and the checks below must all use the same 120.
-        Label_Price.text = string.Format("{0:N0}", 120);
+        Label_Price.text = string.Format("{0:N0}", Integers.PRICE_HINT);
     }
 
 
@@ -52,9 +51,9 @@ public class Popup_Buy_Hint : BCLayer
         {
             int gem = UserInfoManager.instance().getGem();
 
-            if (gem >= 120) //구매
+            if (gem >= Integers.PRICE_HINT) //구매
             {
-                UserInfoManager.instance().setMinusGem(120);
+                UserInfoManager.instance().setMinusGem(Integers.PRICE_HINT);
 
                 UserInfoManager.instance().setSaveItem("17001", true);
 

@@ -82,7 +82,7 @@ public class Popup_Date_Select : BCLayer
             // in-game scene replaces this one.
             string[] tempItem = { "item_boy1_2", "item_boy2_2", "item_boy3_2", "item_boy4_2" };
             UserInfoManager.instance().setSaveEquipItem_BOY(mBoy_Index, tempItem[mBoy_Index]);
-            UserInfoManager.instance().setSaveLovePoint_DateCommon(mBoy_Index, 20);
+            UserInfoManager.instance().setSaveLovePoint_DateCommon(mBoy_Index, Integers.DATE_COMMON_POINT);
 
 
 

@@ -121,11 +121,11 @@ public class Popup_Gold_Event : BCLayer
 			// the gems ActionTwitterReward and SNSReward grant.
 			if(i == 0)
 			{
-				Label_Price_Share[i].text = string.Format("{0}", (10).ToString());
+				Label_Price_Share[i].text = string.Format("{0}", Integers.SHARE_SNS_EVENT.ToString());
 			}
 			else
 			{
-				Label_Price_Share[i].text = string.Format("{0}", (5).ToString());
+				Label_Price_Share[i].text = string.Format("{0}", Integers.SHARE_SNS_EVENT_2.ToString());
 			}
 
 			// 이벤트 완료전
@@ -140,8 +140,8 @@ public class Popup_Gold_Event : BCLayer
 			}
 		}
 
-		Label_Video_Event_0.text = string.Format(Localization.Get("POPUP_LABEL_52"), 5);
-		Label_Video_Event_1.text = string.Format(Localization.Get("POPUP_LABEL_54"), 10);
+		Label_Video_Event_0.text = string.Format(Localization.Get("POPUP_LABEL_52"), Integers.SHARE_SNS_VIDEO);
+		Label_Video_Event_1.text = string.Format(Localization.Get("POPUP_LABEL_54"), Integers.SHARE_SNS_VIDEO_BONUS);
 
 		Label_Video_Cnt.text     = string.Format(Localization.Get("POPUP_LABEL_53"), UserInfoManager.instance().getSaveVideoCnt());
 
@@ -340,7 +340,7 @@ public class Popup_Gold_Event : BCLayer
 	public void onClickEventVideo()
 	{
 		// 동영상 시청 횟수 제한
-		if(UserInfoManager.instance().getSaveVideoCnt() >= 5)
+		if(UserInfoManager.instance().getSaveVideoCnt() >= Integers.VIDEO_CNT)
 		{
 			Ray_Singleton<PopupManager>.Instance.openPopup_Toast(Localization.Get("TOAST_LABEL_3"));
 			return;
@@ -439,11 +439,11 @@ public class Popup_Gold_Event : BCLayer
 		{
 			UserInfoManager.instance().setSaveEvent(string.Format("Share_{0}", index), true);
 			
-			UserInfoManager.instance().setAddGem(5);
+			UserInfoManager.instance().setAddGem(Integers.SHARE_SNS_EVENT_2);
 			
 			Scene_Base.Instance.PlayBgm("SFX", "ingame_sfx01");
 			
-			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, 5.ToString());
+			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, Integers.SHARE_SNS_EVENT_2.ToString());
 			
 			SetSNSUI();
 			
@@ -484,14 +484,14 @@ public class Popup_Gold_Event : BCLayer
 		{			
 			UserInfoManager.instance().setSaveEvent(string.Format("Share_0"), true);
 			
-			UserInfoManager.instance().setAddGem(10);
+			UserInfoManager.instance().setAddGem(Integers.SHARE_SNS_EVENT);
 			
 			SetSNSUI();	
 			Scene_Base.refresh();
 			
 			Scene_Base.Instance.PlayBgm("SFX", "ingame_sfx01");
 			
-			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, 10.ToString());
+			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD", string.Empty, Integers.SHARE_SNS_EVENT.ToString());
 		}
 		// 이벤트 완료
 		else
@@ -512,13 +512,13 @@ public class Popup_Gold_Event : BCLayer
 		
 		int addCnt = 0;
 		
-		if(UserInfoManager.instance().getSaveVideoCnt() == 5)
+		if(UserInfoManager.instance().getSaveVideoCnt() == Integers.VIDEO_CNT)
 		{
 			addCnt = 15;
 		}
 		else
 		{
-			addCnt = 5;
+			addCnt = Integers.SHARE_SNS_VIDEO;
 		}
 		
 		
@@ -528,8 +528,8 @@ public class Popup_Gold_Event : BCLayer
 		
 		Scene_Base.refresh();
 		
-		Label_Video_Event_0.text = string.Format(Localization.Get("POPUP_LABEL_52"), 5);
-		Label_Video_Event_1.text = string.Format(Localization.Get("POPUP_LABEL_54"), 10);
+		Label_Video_Event_0.text = string.Format(Localization.Get("POPUP_LABEL_52"), Integers.SHARE_SNS_VIDEO);
+		Label_Video_Event_1.text = string.Format(Localization.Get("POPUP_LABEL_54"), Integers.SHARE_SNS_VIDEO_BONUS);
 		
 		Label_Video_Cnt.text     = string.Format(Localization.Get("POPUP_LABEL_53"), UserInfoManager.instance().getSaveVideoCnt());
 		

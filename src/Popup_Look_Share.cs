@@ -173,12 +173,12 @@ public class Popup_Look_Share : BCLayer
 		if(!UserInfoManager.instance().getSaveEvent(mItem_ID))
 		{
 			UserInfoManager.instance().setSaveEvent(mItem_ID, true);
-			UserInfoManager.instance().setAddGem(10);
+			UserInfoManager.instance().setAddGem(Integers.REWARD_SHARE_SNS_LOOK);
 			
 			Scene_Base.Instance.PlayBgm("SFX","ingame_sfx01");
 			Scene_Base.refresh();
 			
-			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD",string.Empty, 10.ToString());
+			Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD",string.Empty, Integers.REWARD_SHARE_SNS_LOOK.ToString());
 			Object_Twitter.SetActive(false);
 		}else{
 			Object_Twitter.SetActive(false);
@@ -198,12 +198,12 @@ public class Popup_Look_Share : BCLayer
 			{
 				Debug.LogError("Ray_Insta 인스타 ok 떨어짐  공유시작");
 				UserInfoManager.instance().setSaveEvent_INSTA(mItem_ID, true);
-				UserInfoManager.instance().setAddGem(10);
+				UserInfoManager.instance().setAddGem(Integers.REWARD_SHARE_SNS_LOOK);
 				
 				Scene_Base.Instance.PlayBgm("SFX","ingame_sfx01");
 				Scene_Base.refresh();
 				
-				Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD",string.Empty, 10.ToString());
+				Ray_Singleton<PopupManager>.Instance.openPopup_Get_Item("ITEM_GET_TYPE_GOLD",string.Empty, Integers.REWARD_SHARE_SNS_LOOK.ToString());
 				Object_Insta.SetActive(false);
 			}else{
 				Object_Insta.SetActive(false);

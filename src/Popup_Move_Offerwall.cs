@@ -76,8 +76,8 @@ public class Popup_Move_Offerwall : BCLayer
         //비디오
         if (button.name.Equals("Btn_Video"))
 		{
-			// Limit of 5 views; the same 5 sets the larger final reward in videoReward.
-			if (UserInfoManager.instance().getSaveVideoCnt() >= 5)
+			// Limit of VIDEO_CNT views; the same count sets the larger final reward in videoReward.
+			if (UserInfoManager.instance().getSaveVideoCnt() >= Integers.VIDEO_CNT)
 			{
 				//동영상을 시청할 수 없습니다.
 				PopupManager.Instance.openPopup_Toast(Localization.Get("TOAST_LABEL_3"));
@@ -119,13 +119,13 @@ public class Popup_Move_Offerwall : BCLayer
 		int get_item = 0;
 
 		// The fifth view pays 15 gems and the others 5, so a full set of five gives 35.
-		if (UserInfoManager.instance().getSaveVideoCnt() == 5)
+		if (UserInfoManager.instance().getSaveVideoCnt() == Integers.VIDEO_CNT)
 		{
 			get_item = 15;
 		}
 		else
 		{
-			get_item = 5;
+			get_item = Integers.SHARE_SNS_VIDEO;
 		}
 		//보상
 		UserInfoManager.instance().setAddGem(get_item);

@@ -295,7 +295,7 @@ public class Popup_Profile : BCLayer
 			Sprite_Off_On.sprite2D = Resources.Load<Sprite>($"Images/11_Profile/ending_p11_boy{boy_index+1}_04");
 
 			//200
-			Btn_Buy_ED.transform.Find("Label_Price").GetComponent<UILabel>().text = string.Format("{0:N0}", 200);
+			Btn_Buy_ED.transform.Find("Label_Price").GetComponent<UILabel>().text = string.Format("{0:N0}", Integers.PRICE_ENDING);
 		}
 
 		//커플 엔딩 오픈

@@ -147,9 +147,9 @@ public class Scene_DownLoad : Scene_Base {
 				url_array[i] = string.Format("{0}{1}", "http://cdn.example/Game/Android/", Strings.FILE_LIST[i]);
 			}
 			
-			StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array,1));
+			StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array, Integers.ASSETBUNDLE_VERSION));
 		} 
-		else if(UserInfoManager.instance().getSaveAssetbundleVersion() == 1) {
+		else if(UserInfoManager.instance().getSaveAssetbundleVersion() == Integers.ASSETBUNDLE_VERSION) {
 			if(!FIRST_DOWN_CHECK) 
 			{
 				InvokeRepeating("Label_DownText", 0.0f, 1.0f);
@@ -168,7 +168,7 @@ public class Scene_DownLoad : Scene_Base {
 				{
 					url_array[i] = string.Format("{0}{1}", "http://cdn.example/Game/Android/", Strings.FILE_LIST[i]);
 				}
-				StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array, 1));
+				StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array, Integers.ASSETBUNDLE_VERSION));
 				
 			}
 		}
@@ -186,7 +186,7 @@ public class Scene_DownLoad : Scene_Base {
 				url_array[i] = string.Format("{0}{1}", "http://cdn.example/Game/Android/", Strings.FILE_LIST[i]);
 			}
 			
-			StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array, 1));
+			StartCoroutine(Ray_Singleton<AssetBundleManager>.Instance.assetBundleRequestArray(url_array, Integers.ASSETBUNDLE_VERSION));
 		}
 	}
 	
@@ -210,7 +210,7 @@ public class Scene_DownLoad : Scene_Base {
 	{
 		FIRST_LOAD_CHECK = true;
 		UserInfoManager.instance().setSaveDownload(true);
-		UserInfoManager.instance().setSaveAssetbundleVersion(1);
+		UserInfoManager.instance().setSaveAssetbundleVersion(Integers.ASSETBUNDLE_VERSION);
 		
 		BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_POP, null, null);
 	}

@@ -285,7 +285,7 @@ public class Scene_Ingame : Scene_Base
 
 			loadIngameData();	
 
-			if(mListStory[mIngameIndex].type != 1)
+			if(mListStory[mIngameIndex].type != Integers.XML_TYPE_CHOICE)
 			{
 				TalkBox_Enable();
 			}
@@ -314,11 +314,11 @@ public class Scene_Ingame : Scene_Base
 		int type_ = mListStory[mIngameIndex].type;
 
 		switch (type_) {
-		case 0:
+		case Integers.XML_TYPE_COMMON_TALK:
 			StartCoroutine(layoutIngame(mListStory[mIngameIndex]));
 			break;
 
-		case 1:
+		case Integers.XML_TYPE_CHOICE:
 			TalkPosAnim(mListStory[mIngameIndex].anim_talk, mListStory[mIngameIndex].talk_type, mListStory[mIngameIndex].talk_pos, mStrMessage);
 			IllPosAnim(mListStory[mIngameIndex].illust_type, mListStory[mIngameIndex].illust_pos, mListStory[mIngameIndex].illust_file);
 			isActionChoice = true;
@@ -329,7 +329,7 @@ public class Scene_Ingame : Scene_Base
 			try {
 				while (true)
 				{
-					if(mListStory[k].type == 1)
+					if(mListStory[k].type == Integers.XML_TYPE_CHOICE)
 					{
 						index++;
 						// Choice rows are counted in file order until the row whose idx equals the
@@ -352,7 +352,7 @@ public class Scene_Ingame : Scene_Base
 
 			break;
 
-		case 2:
+		case Integers.XML_TYPE_CHOICE_END:
 			while (true)
 			{
 				// Rows carrying a nonzero tag belong to a choice branch; this walks forward past
@@ -376,8 +376,8 @@ public class Scene_Ingame : Scene_Base
 			}
 			break;
 
-		case 200: StartCoroutine(SetSaveGame()); break;
-		case 204:
+		case Integers.XML_TYPE_STORY_END: StartCoroutine(SetSaveGame()); break;
+		case Integers.XML_TYPE_DATE_COMMON_END:
 		{
 			UserInfoManager.instance().setSaveItem(mListStory[0].id, true);
 			UserInfoManager.instance().setSaveIngameIndex(0);
@@ -388,7 +388,7 @@ public class Scene_Ingame : Scene_Base
 			BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_POPFORNAME, "Scene_Room_Girl", null);
 			break;
 		}
-		case 202:
+		case Integers.XML_TYPE_DATE_SELECT_END:
 		{
 			UserInfoManager.instance().setSaveItem(mListStory[0].id, true);
 			UserInfoManager.instance().setSaveIngameIndex(0);
@@ -400,7 +400,7 @@ public class Scene_Ingame : Scene_Base
 			break;
 		}
 
-		case 203:
+		case Integers.XML_TYPE_SUM_SELECT_END:
 		{
 			UserInfoManager.instance().setSaveItem(mListStory[0].id, true);
 			UserInfoManager.instance().setSaveIngameIndex(0);
@@ -412,7 +412,7 @@ public class Scene_Ingame : Scene_Base
 			break;
 		}
 
-		case 201: 
+		case Integers.XML_TYPE_END: 
 			if(mData_Type.Contains("INGAME_TYPE_REPLAY"))
 			{
 				UserInfoManager.instance().setSaveItem(mListStory[0].id, true);
@@ -1304,7 +1304,7 @@ public class Scene_Ingame : Scene_Base
 				loadIngameData();
 				break;
 			}
-			if(mListStory[mIngameIndex].type == 1)
+			if(mListStory[mIngameIndex].type == Integers.XML_TYPE_CHOICE)
 			{
 				// This bound check can never be true here, because the loop has already broken out
 				// when the index reached Count.
@@ -1431,7 +1431,7 @@ public class Scene_Ingame : Scene_Base
 			// Progress is saved only for story-like modes. A type 0 row is saved only while a
 			// story index is set (not -1), but a choice row is always saved, so a resume reopens
 			// the choice.
-			if(mType == 0)
+			if(mType == Integers.XML_TYPE_COMMON_TALK)
 			{
 				if(UserInfoManager.instance().getSaveStoryIndex() != -1)
 				{
@@ -1458,7 +1458,7 @@ public class Scene_Ingame : Scene_Base
 					}
 				}
 			}
-			else if(mType == 1)
+			else if(mType == Integers.XML_TYPE_CHOICE)
 			{
 				if(ingameIndex >= mListStory.Count)
 				{

@@ -79,7 +79,7 @@ public class Scene_Record : Scene_Base {
 
 		for(int i=0;i<Label_Price.Length;i++){
 			// Every price label shows a fixed 200, formatted with thousands separators.
-			Label_Price[i].text = string.Format("{0:N0}",200);
+			Label_Price[i].text = string.Format("{0:N0}",Integers.PRICE_ENDING);
 		}
 			
 		SetEPUISetting(mListRecord_Boy_0,Object_0_EP);

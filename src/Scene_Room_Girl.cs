@@ -222,7 +222,7 @@ public class Scene_Room_Girl : Scene_Base
         }
 
         // Index 14 is treated as the ending and overrides the date title set just above.
-        if (UserInfoManager.instance().getSaveStoryIndex() == 14)
+        if (UserInfoManager.instance().getSaveStoryIndex() == Integers.ENDING_INDEX)
         {
             Label_Story_Title.text = "ENDING";
             Label_EP_Cnt.text = "♥";
@@ -415,7 +415,7 @@ public class Scene_Room_Girl : Scene_Base
         {
             if (UserInfoManager.instance().getSaveSum_Quter())
             {
-                if (UserInfoManager.instance().getSaveStoryIndex() >= 14)
+                if (UserInfoManager.instance().getSaveStoryIndex() >= Integers.ENDING_INDEX)
                 {
                     int item_love_hero = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
                     int item_love_boy = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", UserInfoManager.instance().getSaveSum_Boy());

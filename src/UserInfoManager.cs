@@ -70,8 +70,8 @@ public class UserInfoManager
 		SecurityPlayerPrefs.SetInt("assetbundle_version", version);
 	}
 	public int getSaveAssetbundleVersion(){
-		// Defaults to 1, not 0, when no version was ever saved.
-		return SecurityPlayerPrefs.GetInt("assetbundle_version", 1);
+		// Defaults to ASSETBUNDLE_VERSION, not 0, when no version was ever saved.
+		return SecurityPlayerPrefs.GetInt("assetbundle_version", Integers.ASSETBUNDLE_VERSION);
 	}
 
 	public void setSaveEvent(string event_id, bool flag){
