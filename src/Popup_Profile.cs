@@ -61,7 +61,7 @@ public class Popup_Profile : BCLayer
 	bool isActionBtn;
 	//---------------------------------------------------
 
-	Dictionary<string, object> date = new Dictionary<string, object>();
+	Dictionary<string, object> data = new Dictionary<string, object>();
 
 	//---------------------------------------------------------------------------------------
 	// Update is called once per frame
@@ -177,9 +177,9 @@ public class Popup_Profile : BCLayer
 				// ending uses "09", giving "309".
 				string ed_cnt = $"{mBoy_Index + 1}10";
 
-				date["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
+				data["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
 
-				BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+				BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
 			}
 			else
 			{
@@ -201,9 +201,9 @@ public class Popup_Profile : BCLayer
 
 					string ed_cnt = $"{mBoy_Index + 1}09";
 
-					date["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
+					data["INGAME_TYPE"] = $"INGAME_TYPE_REPLAY@{ed_cnt}";
 
-					BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+					BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
 				}
 				else
 				{

@@ -25,7 +25,7 @@ public class Scene_Main : Scene_Base {
 
 	bool isActionBtn = false;
 
-	static BC21ADLib.Del afs;
+	static BC21ADLib.Del adFrontClosed;
 
 	/// <summary>
 	/// Subscriptions made here are paired with the ones removed in OnDisable; the HTTP handler also
@@ -76,11 +76,11 @@ public class Scene_Main : Scene_Base {
 				if( !UserInfoManager.instance().getSaveADHide() && !SA.Common.Pattern.Singleton<PelraRaPlugin>.Instance.getAdFree()){
 					// Kept in a static field, so the same delegate instance is reused on every
 					// visit to the main menu.
-					if( afs == null ){
-						afs = ClosedAdFrontDel;
+					if( adFrontClosed == null ){
+						adFrontClosed = ClosedAdFrontDel;
 					}
 					//전면배너 광고 호출
-					BC21ADLib.ReqADFront( afs, true );	
+					BC21ADLib.ReqADFront( adFrontClosed, true );	
 				}
 			}
 		}
@@ -175,9 +175,9 @@ public class Scene_Main : Scene_Base {
 	private void Action_Afther_NameInput() {
 		BC21ADLib.HideADIcon();
 		isActionBtn = true;
-		var date = new Dictionary<string,object>();
-		date.Add("INGAME_TYPE","INGAME_TYPE_PROLOGUE");
-		BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);   
+		var data = new Dictionary<string,object>();
+		data.Add("INGAME_TYPE","INGAME_TYPE_PROLOGUE");
+		BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);   
 	}
 
 	/// <summary>

@@ -36,7 +36,7 @@ public class Scene_Record : Scene_Base {
 	int mBoy_Index = -1;
 	string[] mStrCouple_ID = new string[4];
 
-	Dictionary<string, object>  date = new Dictionary<string,object>();
+	Dictionary<string, object>  data = new Dictionary<string,object>();
 
 	private void OnEnable() {
 		Scene_Base.Instance.showTopbar(true, string.Empty);
@@ -191,8 +191,8 @@ public class Scene_Record : Scene_Base {
 				// ending or 09 for the couple ending; for example, character 0 gives "110" and
 				// "109".
 				ep = string.Format("{0}10",(boy_Index+1)); // 친구 엔딩
-				date["INGAME_TYPE"] = string.Format("{0}@{1}","INGAME_TYPE_REPLAY",ep);
-				BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);   
+				data["INGAME_TYPE"] = string.Format("{0}@{1}","INGAME_TYPE_REPLAY",ep);
+				BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);   
 			}else{
 				Ray_Singleton<PopupManager>.Instance.openPopup_Toast(Localization.Get("TOAST_LABEL_10"));
 			}
@@ -200,8 +200,8 @@ public class Scene_Record : Scene_Base {
 		if(button.name.Equals("Btn_ED_Couple")) {
 			if(UserInfoManager.instance().getSaveHappyEnding(boy_Index)){
 				ep = string.Format("{0}09",(boy_Index+1)); // 커플 엔딩
-				date["INGAME_TYPE"] = string.Format("{0}@{1}","INGAME_TYPE_REPLAY",ep);
-				BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);   
+				data["INGAME_TYPE"] = string.Format("{0}@{1}","INGAME_TYPE_REPLAY",ep);
+				BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);   
 			}
 		}
 	}

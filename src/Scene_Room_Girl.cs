@@ -104,7 +104,7 @@ public class Scene_Room_Girl : Scene_Base
     /// <summary>
     /// Shared payload for scene pushes; each push sets "INGAME_TYPE" anew.
     /// </summary>
-    Dictionary<string, System.Object> date = new Dictionary<string, System.Object>(); //이벤트땜에 데이터로 넘겨줌..
+    Dictionary<string, System.Object> data = new Dictionary<string, System.Object>(); //이벤트땜에 데이터로 넘겨줌..
 
 
     void OnEnable()
@@ -443,14 +443,14 @@ public class Scene_Room_Girl : Scene_Base
                     UserInfoManager.instance().setSaveNormalEnding(UserInfoManager.instance().getSaveSum_Boy(), true);
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_ENDING");
                     Debug.Log("꺄랴랴랴랴 : " + string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id));
-                    date["INGAME_TYPE"] = string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id);
-                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                    data["INGAME_TYPE"] = string.Format("{0}@{1}", "INGAME_TYPE_ENDING", ending_chater_id);
+                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                 }
                 else
                 {
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_SUM_PLAY");
-                    date["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
-                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                    data["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
+                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                 }
             }
             else
@@ -460,20 +460,20 @@ public class Scene_Room_Girl : Scene_Base
                 if (UserInfoManager.instance().getSavePlayGame().Equals(string.Empty))
                 {
                     UserInfoManager.instance().setSavePlayGame("INGAME_TYPE_STORY");
-                    date["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
-                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                    data["INGAME_TYPE"] = UserInfoManager.instance().getSavePlayGame();
+                    BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                 }
                 else
                 {
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_STORY"))
                     {
-                        date["INGAME_TYPE"] = "INGAME_TYPE_STORY";
-                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                        data["INGAME_TYPE"] = "INGAME_TYPE_STORY";
+                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE_COMMON_STORY"))
                     {
-                        date["INGAME_TYPE"] = "INGAME_TYPE_DATE_COMMON_STORY";
-                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                        data["INGAME_TYPE"] = "INGAME_TYPE_DATE_COMMON_STORY";
+                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE"))
                     {
@@ -481,8 +481,8 @@ public class Scene_Room_Girl : Scene_Base
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_DATE_PLAY"))
                     {
-                        date["INGAME_TYPE"] = "INGAME_TYPE_DATE_PLAY";
-                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                        data["INGAME_TYPE"] = "INGAME_TYPE_DATE_PLAY";
+                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_SUM_SELECT"))
                     {
@@ -490,8 +490,8 @@ public class Scene_Room_Girl : Scene_Base
                     }
                     if (UserInfoManager.instance().getSavePlayGame().Equals("INGAME_TYPE_SUM_PLAY"))
                     {
-                        date["INGAME_TYPE"] = "INGAME_TYPE_SUM_PLAY";
-                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                        data["INGAME_TYPE"] = "INGAME_TYPE_SUM_PLAY";
+                        BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                     }
                 }
             }
@@ -514,8 +514,8 @@ public class Scene_Room_Girl : Scene_Base
                             UserInfoManager.instance().getSaveItem(mStrGirl_Item_ID[3]) ||
                             UserInfoManager.instance().getSaveBonusStory())
             {
-                date["INGAME_TYPE"] = "INGAME_TYPE_BONUS";
-                BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", date);
+                data["INGAME_TYPE"] = "INGAME_TYPE_BONUS";
+                BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, "Scene_Ingame", data);
                 Debug.LogError("보너스 스토리");
             }
             else
