@@ -27,8 +27,8 @@ public class Cover_Sum : BCLayer {
 	/// The name sprite widens from 112 to 237 in steps of 5, which takes 25 steps of at least 0.01
 	/// seconds each.
 	/// </summary>
-	private int nameSize_ONE 					= 237;
-	private int nameWidthSize_MAX 				= 112;
+	private int nameWidthSize_MAX 				= 237;
+	private int nameWidthSize 					= 112;
 
 	void Update() {
 	}
@@ -113,16 +113,16 @@ public class Cover_Sum : BCLayer {
 	/// name label appears and the closing countdown starts.
 	/// </summary>
 	private IEnumerator NameSpriteAnimation() {
-			if(nameWidthSize_MAX >= nameSize_ONE) {
-				Sprite_Name.width = nameSize_ONE;
+			if(nameWidthSize >= nameWidthSize_MAX) {
+				Sprite_Name.width = nameWidthSize_MAX;
 				StopCoroutine(NameSpriteAnimation());
 				Label_Nema.gameObject.SetActive(true);
 				StartCoroutine(EndCoroutine());
 			} else {
-				Sprite_Name.width = nameWidthSize_MAX;
+				Sprite_Name.width = nameWidthSize;
 
 				yield return new WaitForSeconds(0.01f);
-				nameWidthSize_MAX += 5;
+				nameWidthSize += 5;
 				StartCoroutine(NameSpriteAnimation());
 			}
 	}
