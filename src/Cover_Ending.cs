@@ -117,17 +117,17 @@ public class Cover_Ending : BCLayer
 			index = int.Parse(arrColone[1].ToString());
 		}
 
-		CharcaterManager kcControl1 = Instantiate(BOY_[index]);
-		kcControl1.transform.SetParent(Ch_Boy.transform);
-		kcControl1.transform.localScale = Vector3.one;
-		kcControl1.transform.localPosition = Vector2.one;
-		kcControl1.SetBoyChracterUI (index, eye, string.Empty);
+		CharcaterManager boy = Instantiate(BOY_[index]);
+		boy.transform.SetParent(Ch_Boy.transform);
+		boy.transform.localScale = Vector3.one;
+		boy.transform.localPosition = Vector2.one;
+		boy.SetBoyChracterUI (index, eye, string.Empty);
 
-		CharcaterManager kcControl2 = Instantiate(GIRL_);
-		kcControl2.transform.SetParent(Ch_Hero.transform);
-		kcControl2.transform.localScale = Vector3.one;
-		kcControl2.transform.localPosition = Vector2.one;
-		kcControl2.SetHeroChracterUI(eye, string.Empty);
+		CharcaterManager hero = Instantiate(GIRL_);
+		hero.transform.SetParent(Ch_Hero.transform);
+		hero.transform.localScale = Vector3.one;
+		hero.transform.localPosition = Vector2.one;
+		hero.SetHeroChracterUI(eye, string.Empty);
 	}
 
 	public override void StartLayer()

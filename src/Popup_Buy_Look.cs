@@ -56,18 +56,18 @@ public class Popup_Buy_Look : BCLayer
         Label_Item_Name.text = mItem_Name;
         Label_Item_Ment.text = mItem_Ment;
 
-        string imgsss = string.Empty;
+        string folder = string.Empty;
 
         // The thumbnail folder follows the character type, e.g.
         // Images/Item_Look/Thum/Girl/<thumbnail> for the heroine.
         if (mCh_Type == -1)
-            imgsss = "Girl";
+            folder = "Girl";
         else
-            imgsss = "Boy";
+            folder = "Boy";
 
-        Sprite_Look_Thum.sprite2D = Resources.Load<Sprite>(string.Format("Images/Item_Look/Thum/{0}/{1}", imgsss, mItem_Look_Thum));
+        Sprite_Look_Thum.sprite2D = Resources.Load<Sprite>(string.Format("Images/Item_Look/Thum/{0}/{1}", folder, mItem_Look_Thum));
 
-        Debug.Log("꺌랼랴랼랼랴 : " + string.Format("Images/Item_Look/Thum/{0}/{1}", imgsss, mItem_Look_Thum));
+        Debug.Log("꺌랼랴랼랼랴 : " + string.Format("Images/Item_Look/Thum/{0}/{1}", folder, mItem_Look_Thum));
 
         Label_Plus_Favorate.text = mList_ItemData[item_type].look_sum_point;
         Label_Item_Price.text = string.Format("{0:N0}", mItem_Price);
@@ -142,20 +142,20 @@ public class Popup_Buy_Look : BCLayer
         // go to his own index.
         if (mCh_Type == -1)
         {
-            int mask = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
+            int love_point = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
             // New total is the previous value plus mPoint, e.g. 20 + 5 = 25.
-            UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, mPoint + mask);
+            UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, mPoint + love_point);
 
-            Debug.LogError("여주 호감도 이전 : " + mask + "/ 올라갈 호감도 : " + mPoint + "/ 합한 호감도 : " + UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1));
+            Debug.LogError("여주 호감도 이전 : " + love_point + "/ 올라갈 호감도 : " + mPoint + "/ 합한 호감도 : " + UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1));
 
             UserInfoManager.instance().setSaveEquipItem_Hero(mItem_Img);
         }
         else
         {
-            int mask = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Type);
-            UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_boy", mCh_Type, mPoint + mask);
+            int love_point = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Type);
+            UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_boy", mCh_Type, mPoint + love_point);
 
-            Debug.LogError("남주 "  + mCh_Type + " 호감도 이전 : " + mask + "/ 올라갈 호감도 : " + mPoint + "/ 합한 호감도 : " + UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Type));
+            Debug.LogError("남주 "  + mCh_Type + " 호감도 이전 : " + love_point + "/ 올라갈 호감도 : " + mPoint + "/ 합한 호감도 : " + UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Type));
 
             UserInfoManager.instance().setSaveEquipItem_BOY(mCh_Type, mItem_Img);
         }

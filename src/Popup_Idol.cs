@@ -96,7 +96,7 @@ public class Popup_Idol : BCLayer
 		}
 	}
 	
-	void Action_Item_Idol_Refresh(int boy_index, string aaa = "")
+	void Action_Item_Idol_Refresh(int boy_index, string item_id = "")
 	{
 		// Loops over the button array, so mListIdol must be loaded with at least that many
 		// entries.

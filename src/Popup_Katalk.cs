@@ -62,7 +62,7 @@ public class Popup_Katalk : BCLayer
 	public void onClickTest()
 	{
 		Debug.Log("onClickTest "+test_index);
-		if(AAA(test_index).Equals("A"))
+		if(TestTalkType(test_index).Equals("A"))
 		{
 			GameObject mObject = Instantiate(Prefab_Notice);
 			mObject.transform.parent = Object_Table.transform;
@@ -71,14 +71,14 @@ public class Popup_Katalk : BCLayer
 			mObject.transform.Find("Label").GetComponent<UILabel>().text = "[EC5B8B]홍길동[-][636363FF] 님이 대화방에 입장하였습니다.[-]";
 		}
 
-		if(AAA(test_index).Equals("B"))
+		if(TestTalkType(test_index).Equals("B"))
 		{
 			GameObject mObject = Instantiate(Prefab_Kakao_R);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_right_{0}",test_index);
 			mObject.transform.Find("Talk_Bg").Find("Label_Talk").GetComponent<UILabel>().text ="AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA "+test_index;
-		}else if(AAA(test_index).Equals("C"))
+		}else if(TestTalkType(test_index).Equals("C"))
 		{
 			GameObject mObject = Instantiate(Prefab_Kakao_L);
 			mObject.transform.parent = Object_Table.transform;
@@ -86,13 +86,13 @@ public class Popup_Katalk : BCLayer
 			mObject.name = string.Format("talk_right_{0}",test_index);		
 			mObject.transform.Find("Talk_Bg").Find("Label_Talk").GetComponent<UILabel>().text ="AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA "+test_index;
 
-		}else if(AAA(test_index).Equals("D"))
+		}else if(TestTalkType(test_index).Equals("D"))
 		{
 			GameObject mObject = Instantiate(Prefab_Kakao_L_Img);
 			mObject.transform.parent = Object_Table.transform;
 			mObject.transform.localScale = new Vector3(1f,1f,1f);
 			mObject.name = string.Format("talk_img_{0}",test_index);	
-		}else if(AAA(test_index).Equals("E"))
+		}else if(TestTalkType(test_index).Equals("E"))
 		{
 			GameObject mObject = Instantiate(Prefab_Notice);
 			mObject.transform.parent = Object_Table.transform;
@@ -103,9 +103,9 @@ public class Popup_Katalk : BCLayer
 		// Makes the UITable lay out the new row on its next update.
 		Object_Table.GetComponent<UITable>().repositionNow = true;
 		test_index++;
-		// The return value is unused; the call matters only once the index reaches 5, where AAA
-		// resets it to 0.
-		AAA(test_index);
+		// The return value is unused; the call matters only once the index reaches 5, where
+		// TestTalkType resets it to 0.
+		TestTalkType(test_index);
 	}
 
 	public void onClickOfferwall(GameObject button)
@@ -131,25 +131,25 @@ public class Popup_Katalk : BCLayer
 	/// <summary>
 	/// Maps 0 to 4 to "A" to "E"; any other value resets test_index to 0 and returns empty.
 	/// </summary>
-	string AAA(int aaa)
+	string TestTalkType(int index)
 	{
-		if(aaa == 0)
+		if(index == 0)
 		{
 			return "A";
 		}
-		if(aaa == 1)
+		if(index == 1)
 		{
 			return "B";
 		}
-		if(aaa == 2)
+		if(index == 2)
 		{
 			return "C";
 		}
-		if(aaa == 3)
+		if(index == 3)
 		{
 			return "D";
 		}
-		if(aaa == 4)
+		if(index == 4)
 		{
 			return "E";
 		}

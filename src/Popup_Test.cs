@@ -180,7 +180,7 @@ public class Popup_Test : BCLayer
 
         if (button.name.Equals("Btn_TestTest"))
         {
-            TestTestTest();
+            GiveOutfitPackage();
         }
     }
 
@@ -188,7 +188,7 @@ public class Popup_Test : BCLayer
 	/// Grants the same rewards as the sideeffectboy_pck_7700 purchase in Scene_Base without
 	/// charging; the two tables must be kept in step by hand.
 	/// </summary>
-	void TestTestTest()
+	void GiveOutfitPackage()
 	{
 		string[] LoveItem = new string[4]{"11002", "11003", "11004", "11005"};
 		
