@@ -129,10 +129,8 @@ public class Scene_Ingame : Scene_Base
 		Label_Name.text = string.Empty;
 		Label_Message.text = string.Empty;
 
-		float Temp = 0f;
-
-		Temp = Object_TalkBox.GetComponent<AnimatedAlpha>().alpha;
-		if(Temp > 0) {Object_TalkBox.GetComponent<AnimatedAlpha>().alpha = 0;}
+		float alpha = Object_TalkBox.GetComponent<AnimatedAlpha>().alpha;
+		if(alpha > 0) {Object_TalkBox.GetComponent<AnimatedAlpha>().alpha = 0;}
 
 		// 이벤트 등록
 		Cover_Ingame.Action_Cover_NextCallback += Action_Cover_NextCallback;
@@ -280,8 +278,8 @@ public class Scene_Ingame : Scene_Base
 		}
 		else
 		{
-			Animation Temp = Ingame_FadeInOut.GetComponent<Animation>();
-			Temp.Play("FadeOutAnim");
+			Animation fade = Ingame_FadeInOut.GetComponent<Animation>();
+			fade.Play("FadeOutAnim");
 
 			loadIngameData();	
 
@@ -787,8 +785,8 @@ public class Scene_Ingame : Scene_Base
 	
 	IEnumerator HeroCameraZoomAnim()
 	{
-		Animation Temp = gameObject.GetComponent<Animation>();
-		Temp.Play("Prol_Ch_Anim");
+		Animation anim = gameObject.GetComponent<Animation>();
+		anim.Play("Prol_Ch_Anim");
 		// The 4 s wait matches the prologue zoom. Next is hidden for that time, then the story
 		// advances by itself.
 		yield return new WaitForSeconds (4);
@@ -807,7 +805,7 @@ public class Scene_Ingame : Scene_Base
 				TempTalkPosObj = string.Empty;
 				isActionTalkPosAnim = true;
 
-				GameObject[] Temp = new GameObject[]{
+				GameObject[] bubbles = new GameObject[]{
 						Object_Talk_Pos.transform.Find("1").gameObject,
 						Object_Talk_Pos.transform.Find("2").gameObject,
 						Object_Talk_Pos.transform.Find("3").gameObject,
@@ -821,10 +819,10 @@ public class Scene_Ingame : Scene_Base
 
 				for(int i = 0; i < 9; i++)
 				{
-					float Temp_ = Temp[i].transform.Find("img").GetComponent<AnimatedAlpha>().alpha;
-					if(Temp_ > 0)
+					float alpha = bubbles[i].transform.Find("img").GetComponent<AnimatedAlpha>().alpha;
+					if(alpha > 0)
 					{				
-						Animation remember = Temp[i].GetComponent<Animation>();
+						Animation remember = bubbles[i].GetComponent<Animation>();
 						remember.Play("Talk_Pos_Disable");	
 					}
 				}
@@ -922,7 +920,7 @@ public class Scene_Ingame : Scene_Base
 			{
 				isActionIllPosAnim = true;
 				
-				GameObject[] Temp_ = new GameObject[]{
+				GameObject[] illusts = new GameObject[]{
 					Object_Ill_Pos.transform.Find("1").gameObject,
 					Object_Ill_Pos.transform.Find("2").gameObject,
 					Object_Ill_Pos.transform.Find("3").gameObject,
@@ -936,10 +934,10 @@ public class Scene_Ingame : Scene_Base
 				
 				for(int i = 0; i < 9; i++)
 				{
-					float Temp_2 = Temp_[i].transform.Find("img").GetComponent<AnimatedAlpha>().alpha;
-					if(Temp_2 > 0)
+					float alpha = illusts[i].transform.Find("img").GetComponent<AnimatedAlpha>().alpha;
+					if(alpha > 0)
 					{				
-						Animation remember = Temp_[i].GetComponent<Animation>();
+						Animation remember = illusts[i].GetComponent<Animation>();
 						remember.Play("Ill_Pos_Disable");	
 					}
 				}
@@ -1010,34 +1008,34 @@ public class Scene_Ingame : Scene_Base
 	
 	void CreateCh(int idx, string ch_name, string face_index)
 	{
-		CharcaterManager Temp;
+		CharcaterManager character;
 		GameObject[] pos = new GameObject[] { Ch_Pivot_L, Ch_Pivot_C, Ch_Pivot_R };
 		GameObject[] Ch = new GameObject[] { Ch_L, Ch_C, Ch_R };
-		// temp_array keeps the character index shown at each pivot, where 0 is left, 1 is center
-		// and 2 is right. When the index is unchanged, the instance is reused and only the look
-		// and face are updated.
-		int int_temp = int.Parse(returnNameIndex(ch_name.Trim()));
+		// mPivot_Ch_Index keeps the character index shown at each pivot, where 0 is left, 1 is
+		// center and 2 is right. When the index is unchanged, the instance is reused and only the
+		// look and face are updated.
+		int ch_index = int.Parse(returnNameIndex(ch_name.Trim()));
 		
 		try {
 			if (pos[idx].transform.childCount == 0)
 			{	
-				temp_array[idx] = int_temp;
+				mPivot_Ch_Index[idx] = ch_index;
 
-				if(int_temp == 4)
+				if(ch_index == 4)
 				{
-					Temp = Instantiate(CH_HERO); 
-					Temp.transform.SetParent (pos[idx].transform);
+					character = Instantiate(CH_HERO); 
+					character.transform.SetParent (pos[idx].transform);
 					
 					// The center pivot uses full scale, and the side pivots are shrunk to 0.97.
 					if(idx == 1) { 
-						Temp.transform.localScale = Vector3.one; 
+						character.transform.localScale = Vector3.one; 
 					}
 					else { 
-						Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);
+						character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);
 					}
 										
-					Temp.transform.localPosition = Vector2.one; 
-					Temp.transform.localPosition = Integers.HERO_POS[idx];
+					character.transform.localPosition = Vector2.one; 
+					character.transform.localPosition = Integers.HERO_POS[idx];
 					
 					// ch_look_fix has the form "character@look". The look is applied only to the
 					// character it names, and every other character gets the default look.
@@ -1046,214 +1044,214 @@ public class Scene_Ingame : Scene_Base
 					{
 						if(fix[0].Equals("4"))
 						{
-							Temp.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
+							character.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
 						}
 						else {
-							Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+							character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 						}
 					}
 					else {
-						Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+						character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 					}						
 				}
 				
-				else if(int_temp == 0 || int_temp == 1 || int_temp == 2 || int_temp == 3
-				        || int_temp == 5 || int_temp == 6)
+				else if(ch_index == 0 || ch_index == 1 || ch_index == 2 || ch_index == 3
+				        || ch_index == 5 || ch_index == 6)
 				{
-					Temp = Instantiate(CH_BOY[int_temp]);
-					Temp.transform.SetParent(pos[idx].transform);
+					character = Instantiate(CH_BOY[ch_index]);
+					character.transform.SetParent(pos[idx].transform);
 					
-					if(idx == 1) { Temp.transform.localScale = Vector3.one; }
-					else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
+					if(idx == 1) { character.transform.localScale = Vector3.one; }
+					else { character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 					
-					Temp.transform.localPosition = Vector2.one; 
+					character.transform.localPosition = Vector2.one; 
 					// Positions depend on both the character and the pivot, so the same boy sits
 					// differently on the left, center and right.
-					Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
+					character.transform.localPosition = Integers.BOY_POS[ch_index,idx];
 
 					string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
 					if(fix.Length >= 2)
 					{
 						if(fix[0].Equals("0") || fix[0].Equals("1") || fix[0].Equals("2") || fix[0].Equals("3"))
 						{
-							if(int_temp == int.Parse(fix[0]))
+							if(ch_index == int.Parse(fix[0]))
 							{
-								Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), fix[1]);		
+								character.SetBoyChracterUI(ch_index, int.Parse (face_index), fix[1]);		
 							}
 							else {
-								Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);	
+								character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);	
 							}
 						}
 						else {
-							Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);	
+							character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);	
 						}
 					}
 					else {
-						Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);	
+						character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);	
 					}
 
 				}
 				else
 				{
-					Temp = Instantiate(CH_BOY[int_temp]);
-					Temp.transform.SetParent(pos[idx].transform);
+					character = Instantiate(CH_BOY[ch_index]);
+					character.transform.SetParent(pos[idx].transform);
 					
-					if(idx == 1) { Temp.transform.localScale = Vector3.one; }
-					else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
+					if(idx == 1) { character.transform.localScale = Vector3.one; }
+					else { character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 					
-					Temp.transform.localPosition = Vector2.one; 
-					Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
+					character.transform.localPosition = Vector2.one; 
+					character.transform.localPosition = Integers.BOY_POS[ch_index,idx];
 					
-					Temp.SetEtcChracterUI(int_temp);	
+					character.SetEtcChracterUI(ch_index);	
 				}
 			}
 			else
 			{
-				if(temp_array[idx] != int_temp)
+				if(mPivot_Ch_Index[idx] != ch_index)
 				{
-					temp_array[idx] = int_temp;
+					mPivot_Ch_Index[idx] = ch_index;
 					
-					if(int_temp == 4) // hero
+					if(ch_index == 4) // hero
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
-						Temp = Instantiate(CH_HERO); 
+						character = Instantiate(CH_HERO); 
 						
-						Temp.transform.SetParent (pos[idx].transform);
+						character.transform.SetParent (pos[idx].transform);
 						
-						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
-						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);}
+						if(idx == 1) { character.transform.localScale = Vector3.one; }
+						else { character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f);}
 						
-						Temp.transform.localPosition = Vector2.one; 
-						Temp.transform.localPosition = Integers.HERO_POS[idx];
+						character.transform.localPosition = Vector2.one; 
+						character.transform.localPosition = Integers.HERO_POS[idx];
 						
 						string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
 						if(fix.Length >= 2)
 						{
 							if(fix[0].Equals("4"))
 							{
-								Temp.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
+								character.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
 							}
 							else {
-								Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+								character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 							}
 						}
 						else {
-							Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+							character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 						}
 					}
 					
-					else if(int_temp == 0 || int_temp == 1 || int_temp == 2
-					        || int_temp == 3 || int_temp == 5 || int_temp == 6) // 남자
+					else if(ch_index == 0 || ch_index == 1 || ch_index == 2
+					        || ch_index == 3 || ch_index == 5 || ch_index == 6) // 남자
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
-						Temp = Instantiate(CH_BOY[int_temp]);
-						Temp.transform.SetParent(pos[idx].transform);
+						character = Instantiate(CH_BOY[ch_index]);
+						character.transform.SetParent(pos[idx].transform);
 						
-						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
-						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
+						if(idx == 1) { character.transform.localScale = Vector3.one; }
+						else { character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 						
-						Temp.transform.localPosition = Vector2.one; 
-						Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
+						character.transform.localPosition = Vector2.one; 
+						character.transform.localPosition = Integers.BOY_POS[ch_index,idx];
 
 						string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
 						if(fix.Length >= 2)
 						{
 							if(fix[0].Equals("0") || fix[0].Equals("1") || fix[0].Equals("2") || fix[0].Equals("3"))
 							{
-								if(int_temp == int.Parse(fix[0]))
+								if(ch_index == int.Parse(fix[0]))
 								{
-									Temp.SetBoyChracterUI(int_temp,int.Parse (face_index), fix[1]);		
+									character.SetBoyChracterUI(ch_index,int.Parse (face_index), fix[1]);		
 								}
 								else
 								{
-									Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
+									character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
 								}
 							}
 							else
 							{
-								Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
+								character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
 							}
 						}
 						else
 						{
-							Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
+							character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
 						}
 					}
 					else
 					{
 						Destroy(pos[idx].transform.GetChild(0).gameObject);
 						
-						Temp = Instantiate(CH_BOY[int_temp]);
-						Temp.transform.SetParent(pos[idx].transform);
+						character = Instantiate(CH_BOY[ch_index]);
+						character.transform.SetParent(pos[idx].transform);
 						
-						if(idx == 1) { Temp.transform.localScale = Vector3.one; }
-						else { Temp.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
+						if(idx == 1) { character.transform.localScale = Vector3.one; }
+						else { character.transform.localScale = new Vector3(0.97f, 0.97f, 0.97f); }
 						
-						Temp.transform.localPosition = Vector2.one; 
-						Temp.transform.localPosition = Integers.BOY_POS[int_temp,idx];
+						character.transform.localPosition = Vector2.one; 
+						character.transform.localPosition = Integers.BOY_POS[ch_index,idx];
 						
-						Temp.SetEtcChracterUI(int_temp);	
+						character.SetEtcChracterUI(ch_index);	
 					}
 				}
 				else {
 					string[] fix = mListStory[mIngameIndex].ch_look_fix.Split('@');
 
-					if(int_temp == 4) // hero
+					if(ch_index == 4) // hero
 					{
 
-						Temp = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
+						character = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
 						
 						if(fix.Length >= 2)
 						{
 							if(fix[0].Equals("4"))
 							{
-								Temp.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
+								character.SetHeroChracterUI(int.Parse (face_index), fix[1]);		
 							}
 							else {
-								Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+								character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 							}
 						}
 						else {
-							Temp.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
+							character.SetHeroChracterUI(int.Parse (face_index), string.Empty);	
 						}
 					}
 					
-					else if(int_temp == 0 || int_temp == 1 || int_temp == 2 || int_temp == 3)
+					else if(ch_index == 0 || ch_index == 1 || ch_index == 2 || ch_index == 3)
 					{
-						Temp = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
+						character = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
 						
 						if(fix.Length >= 2)
 						{
 							if(fix[0].Equals("0") || fix[0].Equals("1") || fix[0].Equals("2") || fix[0].Equals("3"))
 							{
-								if(int_temp == int.Parse(fix[0]))
+								if(ch_index == int.Parse(fix[0]))
 								{
-									Temp.SetBoyChracterUI(int_temp,int.Parse (face_index), fix[1]);
-									Temp.SetBoyFace(int_temp, int.Parse (face_index));
+									character.SetBoyChracterUI(ch_index,int.Parse (face_index), fix[1]);
+									character.SetBoyFace(ch_index, int.Parse (face_index));
 								}
 								else
 								{
-									Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
-									Temp.SetBoyFace(int_temp, int.Parse (face_index));
+									character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
+									character.SetBoyFace(ch_index, int.Parse (face_index));
 								}
 							}
 							else
 							{
-								Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
-								Temp.SetBoyFace(int_temp, int.Parse (face_index));
+								character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
+								character.SetBoyFace(ch_index, int.Parse (face_index));
 							}
 						}
 						else
 						{
-							Temp.SetBoyChracterUI(int_temp, int.Parse (face_index), string.Empty);
-							Temp.SetBoyFace(int_temp, int.Parse (face_index));
+							character.SetBoyChracterUI(ch_index, int.Parse (face_index), string.Empty);
+							character.SetBoyFace(ch_index, int.Parse (face_index));
 						}
 						
 					}
-					else if (int_temp == 5 || int_temp == 6)
+					else if (ch_index == 5 || ch_index == 6)
 					{
-						Temp = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
-						Temp.SetBoyFace(int_temp, int.Parse (face_index));
+						character = pos[idx].transform.GetChild(0).GetComponent<CharcaterManager>();
+						character.SetBoyFace(ch_index, int.Parse (face_index));
 					}
 				}
 			}
@@ -1339,8 +1337,8 @@ public class Scene_Ingame : Scene_Base
 		onNextCallback();
 		TalkBox_Enable();
 
-		Animation Temp_Fade = Ingame_FadeInOut.GetComponent<Animation>();
-		Temp_Fade.Play("FadeOutAnim");
+		Animation fade = Ingame_FadeInOut.GetComponent<Animation>();
+		fade.Play("FadeOutAnim");
 		Invoke ("isActionNext_", 0.2f);
 	}
 
@@ -1624,50 +1622,50 @@ public class Scene_Ingame : Scene_Base
 	
 	void openPopup_Cover_Common(string title, string type)
 	{
-		Cover_Ingame Temp = Instantiate (Resources.Load<Cover_Ingame>("Prefab/Ingame/Cover/Cover_Common"));
-		Temp.transform.SetParent (gameObject.transform);
-		Temp.transform.localScale = new Vector3(1,1, 1);
-		Temp.transform.localPosition = new Vector3 (0, 0, 0);
-		Temp.gameObject.SetActive (true);
+		Cover_Ingame cover = Instantiate (Resources.Load<Cover_Ingame>("Prefab/Ingame/Cover/Cover_Common"));
+		cover.transform.SetParent (gameObject.transform);
+		cover.transform.localScale = new Vector3(1,1, 1);
+		cover.transform.localPosition = new Vector3 (0, 0, 0);
+		cover.gameObject.SetActive (true);
 		// Covers and choice panels are added as layers, which makes BackPressed route the back key
 		// to them while they are open.
-		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(Temp);
+		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(cover);
 		
-		Temp.SetCover(title, type);
+		cover.SetCover(title, type);
 	}
 	void openPopup_Cover_Sum(string title, string type, int boy_index)
 	{
-		Cover_Sum Temp = Instantiate (Resources.Load<Cover_Sum>("Prefab/Ingame/Cover/Cover_Sum"));
-		Temp.transform.SetParent (gameObject.transform);
-		Temp.transform.localScale = new Vector3(1,1, 1);
-		Temp.transform.localPosition = new Vector3 (0, 0, 0);
-		Temp.gameObject.SetActive (true);
-		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(Temp);
+		Cover_Sum cover = Instantiate (Resources.Load<Cover_Sum>("Prefab/Ingame/Cover/Cover_Sum"));
+		cover.transform.SetParent (gameObject.transform);
+		cover.transform.localScale = new Vector3(1,1, 1);
+		cover.transform.localPosition = new Vector3 (0, 0, 0);
+		cover.gameObject.SetActive (true);
+		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(cover);
 		
-		Temp.SetCover(title, type, boy_index);
+		cover.SetCover(title, type, boy_index);
 	}
 	void openPopup_Cover_Ending(string type, string ingame_data_type)
 	{
-		Cover_Ending Temp = Instantiate (Resources.Load<Cover_Ending>("Prefab/Ingame/Cover/Cover_Ending"));
-		Temp.transform.SetParent (gameObject.transform);
-		Temp.transform.localScale = new Vector3(1,1, 1);
-		Temp.transform.localPosition = new Vector3 (0, 0, 0);
-		Temp.gameObject.SetActive (true);
-		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(Temp);
+		Cover_Ending cover = Instantiate (Resources.Load<Cover_Ending>("Prefab/Ingame/Cover/Cover_Ending"));
+		cover.transform.SetParent (gameObject.transform);
+		cover.transform.localScale = new Vector3(1,1, 1);
+		cover.transform.localPosition = new Vector3 (0, 0, 0);
+		cover.gameObject.SetActive (true);
+		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(cover);
 		
-		Temp.SetCover(type, ingame_data_type);
+		cover.SetCover(type, ingame_data_type);
 	}
 
 	void openPopup_Choice(List<xmlData> list_data, int ingame_index, int choice_cnt)
 	{
-		Choice_Panel Temp = Instantiate (Choice_Panel_);
-		Temp.transform.SetParent (gameObject.transform);
-		Temp.transform.localScale = new Vector3(1,1, 1);
-		Temp.transform.localPosition = new Vector3 (0, 0, 0);
-		Temp.gameObject.SetActive (true);
-		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(Temp);
+		Choice_Panel choice = Instantiate (Choice_Panel_);
+		choice.transform.SetParent (gameObject.transform);
+		choice.transform.localScale = new Vector3(1,1, 1);
+		choice.transform.localPosition = new Vector3 (0, 0, 0);
+		choice.gameObject.SetActive (true);
+		BCSceneManager.Instance.CurrentScene().scene.GetComponent<Scene_Ingame>().AddLayer(choice);
 		
-		Temp.SetChoice_Panel(list_data, ingame_index, choice_cnt);
+		choice.SetChoice_Panel(list_data, ingame_index, choice_cnt);
 	}
 
 	public void StartAlphaAnimation(GameObject obj, float from_ = 0f, float to_ = 1f)
@@ -1723,7 +1721,7 @@ public class Scene_Ingame : Scene_Base
 	public CharcaterManager[] CH_BOY;
 
 	private int temp_index = -1;
-	int[] temp_array = new int[3];
+	int[] mPivot_Ch_Index = new int[3];
 
 	[Header("일러스트 오브젝트")]
 	public GameObject Object_Ill_Pos;
