@@ -91,11 +91,10 @@ public class AssetBundleManager : Ray_Singleton<AssetBundleManager> {
 				
 				while (!asset.isDone) {
 					
-					float percent1 = asset.progress;
-					percent = percent1;
+					percent = asset.progress;
 					
-					if(percent1 > 0 && downloadProgress != null)
-						downloadProgress(percent1, (i+1), path.Length);
+					if(percent > 0 && downloadProgress != null)
+						downloadProgress(percent, (i+1), path.Length);
 
 					yield return null;
 

@@ -172,9 +172,6 @@ public class CharcaterManager : MonoBehaviour
 			Debug.LogError("11111   boy_index : " + boy_index + "/ face_index : " + face_index);
 			face.MakePixelPerfect();
 		}
-
-		UI2DSprite boySprite = CH_BOY[boy_index].GetComponent<UI2DSprite>();
-		boySprite = null;
 	}
 
 	public void SetBoyFace(int boy_index, int face_index)

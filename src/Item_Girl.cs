@@ -126,7 +126,6 @@ public class Item_Girl : MonoBehaviour
 		else
 		{
 			mListBoyItem.Clear();
-			mListBoyItem = null;
 			mListBoyItem = new List<xmlItemData>();
 			mListBoyItem = XmlParser.Read<xmlItemData>(string.Format("Data/Xml/Item/Boy/Item_Boy_{0}", boy_index));
 		}

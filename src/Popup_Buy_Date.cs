@@ -99,8 +99,8 @@ public class Popup_Buy_Date : BCLayer
 
                 // Affection is read, increased and written back, e.g. 30 saved plus a
                 // look_sum_point of 10 stores 40.
-                int _tmp = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Index);
-                UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_boy", mCh_Index, _tmp + int.Parse(mPoint_Love));
+                int love_point = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_boy", mCh_Index);
+                UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_boy", mCh_Index, love_point + int.Parse(mPoint_Love));
 
                 Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyItem_Adbrix(mItem_ID);
 

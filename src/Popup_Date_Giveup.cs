@@ -24,8 +24,6 @@ public class Popup_Date_Giveup : BCLayer
     //팝업 셋팅
     public void SetPopup_Date_Giveup()
     {
-        // tempMent1 is never read here, and the message is always DATE_LABEL_11.
-        string[] tempMent1 = { "DATE_LABEL_7", "DATE_LABEL_8", "DATE_LABEL_9", "DATE_LABEL_10" };
         mMent = Localization.Get("DATE_LABEL_11");
         Label_Ch_Ment.SetText(mMent);
     }

@@ -642,16 +642,14 @@ public class Popup_Gold_Event : BCLayer
 
 			toDayDate = jsonIten.GetField("servertime").str;
 
-			string date = toDayDate;
-
 			int today = UserInfoManager.instance().getSaveDayCheckNumber();
 
-			Debug.Log("Today PopupGem 오늘 날짜 : " + date + " 저장된 날짜 : " + UserInfoManager.instance().getSaveDayCheck() + " // int today_ : " + today);
+			Debug.Log("Today PopupGem 오늘 날짜 : " + toDayDate + " 저장된 날짜 : " + UserInfoManager.instance().getSaveDayCheck() + " // int today_ : " + today);
 
 			// 날짜가 지났을경우에만
-			if(!UserInfoManager.instance().getSaveDayCheck().Equals(date))
+			if(!UserInfoManager.instance().getSaveDayCheck().Equals(toDayDate))
 			{
-				UserInfoManager.instance().setSaveDayCheck(date);
+				UserInfoManager.instance().setSaveDayCheck(toDayDate);
 				
 				UserInfoManager.instance().setSaveVideoCnt(0);
 			}

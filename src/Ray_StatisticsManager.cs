@@ -94,18 +94,16 @@ public class Ray_StatisticsManager : Ray_Singleton<Ray_StatisticsManager>
     }
 
     /// <summary>
-    /// The Adbrix product id is the mapped comment, not the raw store id, and the same value is
-    /// looked up twice. An unknown id is logged and nothing is sent.
+    /// The Adbrix product id is the mapped comment, not the raw store id. An unknown id is logged
+    /// and nothing is sent.
     /// </summary>
     public void SendBuyInapp_Adbrix(string id, double cost, int _iQuantity)
     {
         try
         {
-            string inappName = mDicAdbrix_InApp[id];
             string inappID = mDicAdbrix_InApp[id];
-            double inappCost = cost;
 
-            IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix.purchase("", "", inappID, inappCost, _iQuantity, "", "");
+            IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix.purchase("", "", inappID, cost, _iQuantity, "", "");
         }
         catch (System.Exception e)
         {

@@ -1010,7 +1010,6 @@ public class Scene_Ingame : Scene_Base
 	{
 		CharcaterManager character;
 		GameObject[] pos = new GameObject[] { Ch_Pivot_L, Ch_Pivot_C, Ch_Pivot_R };
-		GameObject[] Ch = new GameObject[] { Ch_L, Ch_C, Ch_R };
 		// mPivot_Ch_Index keeps the character index shown at each pivot, where 0 is left, 1 is
 		// center and 2 is right. When the index is unchanged, the instance is reused and only the
 		// look and face are updated.

@@ -264,11 +264,10 @@ public class Scene_Main : Scene_Base {
 			toDayDate = item.GetField("servertime").str;
 
 			// 팝업 젬
-			string today = toDayDate;
 			int today_ = UserInfoManager.instance().getSaveDayCheckNumber();
-			Debug.Log("Today PopupGem 오늘 날짜 : "+today + " 저장된 날짜 : "+UserInfoManager.instance().getSaveDayCheck() + " // int today_ : "+today_);
-			if(UserInfoManager.instance().getSaveDayCheck().Equals(today) == false) {
-				UserInfoManager.instance().setSaveDayCheck( today );
+			Debug.Log("Today PopupGem 오늘 날짜 : "+toDayDate + " 저장된 날짜 : "+UserInfoManager.instance().getSaveDayCheck() + " // int today_ : "+today_);
+			if(UserInfoManager.instance().getSaveDayCheck().Equals(toDayDate) == false) {
+				UserInfoManager.instance().setSaveDayCheck( toDayDate );
 				UserInfoManager.instance().setSaveVideoCnt( 0 );
 			}
 		}catch(System.Exception e){

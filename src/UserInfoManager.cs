@@ -182,7 +182,6 @@ public class UserInfoManager
 
 	// 호감도 누적 선택지
 	public void setSaveLovePoint_Choice(int ch_index, int love){
-		int nm_love = getSaveLovePoint_Choice(ch_index);
 		// Stores the given value rather than adding to it, clamped only from above. ch_index
 		// indexes LOVE_MAX_POINT, so a negative or too-large index throws
 		// IndexOutOfRangeException.
@@ -197,7 +196,6 @@ public class UserInfoManager
 
 	// 호감도 요약정리 ( 선택지 + 단편스토리 )
 	public void setSaveLovePoint_Sum(int ch_index, int love){
-		int nm_love = getSaveLovePoint_Sum(ch_index);
 		// Same rule as the choice points, clamped against LOVE_MAX_SUM. The index must lie inside
 		// that array.
 		if(love >= Integers.LOVE_MAX_SUM[ch_index]){

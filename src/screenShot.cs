@@ -16,9 +16,7 @@ public class screenShot : MonoBehaviour
 
 	public static string ScreenShotName(int width, int height)
 	{
-		string strPath = "";
-
-		strPath = Application.persistentDataPath;
+		string strPath = Application.persistentDataPath;
 
 		// Files go to persistentDataPath and carry a timestamp to the second, so two shots in the
 		// same second write to the same file.
