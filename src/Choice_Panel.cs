@@ -179,10 +179,10 @@ public class Choice_Panel : BCLayer
 			}
 
 			string[] arrColone = mIngameList[mIngameIndex].choice_pur_data.Split('@');
-			int ch_index = int.Parse(arrColone[0].ToString());
-			int choice_index = int.Parse(arrColone[1].ToString()) - 1;
-			mPrice_ID = arrColone[2].ToString();
-			int price = int.Parse(arrColone[3].ToString());
+			int ch_index = int.Parse(arrColone[0]);
+			int choice_index = int.Parse(arrColone[1]) - 1;
+			mPrice_ID = arrColone[2];
+			int price = int.Parse(arrColone[3]);
 
 			Object_Price = mBtn_Choice[choice_index].transform.Find("Price").gameObject;
 			UILabel Label_Price = mBtn_Choice[choice_index].transform.Find("Price").Find("Label_Price").GetComponent<UILabel>();

@@ -114,7 +114,7 @@ public class Cover_Ending : BCLayer
 		// be a valid index into BOY_.
 		if (ingame_data_type.Contains ("INGAME_TYPE_REPLAY")) {
 			string[] arrColone = ingame_data_type.Split('@');
-			index = int.Parse(arrColone[1].ToString());
+			index = int.Parse(arrColone[1]);
 		}
 
 		CharcaterManager boy = Instantiate(BOY_[index]);

@@ -55,7 +55,7 @@ public class Ray_StatisticsManager : Ray_Singleton<Ray_StatisticsManager>
 
                 mDicAdbrix_InApp = new Dictionary<string, string>();
                 for (int i = 0; i < mList_InApp.Count; i++)
-                    mDicAdbrix_InApp.Add(mList_InApp[i].id.Trim().ToString(), mList_InApp[i].commnet.Trim().ToString());
+                    mDicAdbrix_InApp.Add(mList_InApp[i].id.Trim(), mList_InApp[i].commnet.Trim());
             }
         }
         catch (System.Exception e)

@@ -491,7 +491,7 @@ public class Scene_Base : BCScene
 			mListTwitterMent = XmlParser.Read<xmlItemData>("Data/Xml/Twitter_Ment/Twitter_Ment_IOS", false, false);
 		}
 		
-		return mListTwitterMent [0].twitter_ment_ios.ToString ();
+		return mListTwitterMent [0].twitter_ment_ios;
 	}
 	#endregion
 

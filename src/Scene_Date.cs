@@ -90,7 +90,7 @@ public class Scene_Date : Scene_Base {
 	void Action_Item_Refrash() {
 		
 		for(int i =0; i < mListDate.Count; i++) {
-			Label_Price[i].text = mListDate[i].look_price.ToString();
+			Label_Price[i].text = mListDate[i].look_price;
 			
 			if(UserInfoManager.instance().getSaveItem(mListDate[i].look_id))
 			{

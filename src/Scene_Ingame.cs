@@ -81,7 +81,7 @@ public class Scene_Ingame : Scene_Base
 				// The type string must hold "@" followed by an ending suffix; if there is no "@",
 				// temp[1] throws.
 				string[] temp = mData_Type.Split('@');
-				string temp_end = temp[1].ToString();
+				string temp_end = temp[1];
 				mXmlPath = string.Format("Data/Xml/Story/Ending/{0}/episode{1}", UserInfoManager.instance().getSaveSum_Boy(), temp_end);
 				mEnding_Kind = string.Format("episode{0}", temp_end);
 			}
@@ -89,7 +89,7 @@ public class Scene_Ingame : Scene_Base
 			if(mData_Type.Contains("INGAME_TYPE_REPLAY")) // 다시보기 inGame_type@ index
 			{
 				string[] temp2 = mData_Type.Split('@');
-				string temp_end_replay = temp2[1].ToString();
+				string temp_end_replay = temp2[1];
 				// The first digit of the replay suffix is the boy number counted from 1, so "209"
 				// gives boy index 1 and the file Ending/1/episode209.
 				mCh_Index_Replay = int.Parse(temp_end_replay.Substring(0,1)) - 1;
@@ -102,7 +102,7 @@ public class Scene_Ingame : Scene_Base
 			if(mData_Type.Contains("INGAME_TYPE_IDOL"))
 			{
 				string[] temp2 = mData_Type.Split('@');
-				mCh_Index = int.Parse(temp2[1].ToString());
+				mCh_Index = int.Parse(temp2[1]);
 				mXmlPath = string.Format("Data/Xml/Story/Idol/episode{0}11", mCh_Index+1);
 			}
 
@@ -835,10 +835,10 @@ public class Scene_Ingame : Scene_Base
 			// 말풍선 위치가 없거나 없음일때 무조건 1번으로 배치
 			if(talk_pos.Equals("없음(랜덤)") || talk_pos.Equals(string.Empty)) { talk_pos = "1"; }
 			
-			Animation data = Object_Talk_Pos.transform.Find(talk_pos.ToString()).GetComponent<Animation>();
-			UILabel message = Object_Talk_Pos.transform.Find(talk_pos.ToString()).Find("img").Find("Label").GetComponent<UILabel>();
-			Animation data_label = Object_Talk_Pos.transform.Find(talk_pos.ToString()).Find("img").Find("Label").GetComponent<Animation>();
-			UI2DSprite img = Object_Talk_Pos.transform.Find(talk_pos.ToString()).Find("img").GetComponent<UI2DSprite>();
+			Animation data = Object_Talk_Pos.transform.Find(talk_pos).GetComponent<Animation>();
+			UILabel message = Object_Talk_Pos.transform.Find(talk_pos).Find("img").Find("Label").GetComponent<UILabel>();
+			Animation data_label = Object_Talk_Pos.transform.Find(talk_pos).Find("img").Find("Label").GetComponent<Animation>();
+			UI2DSprite img = Object_Talk_Pos.transform.Find(talk_pos).Find("img").GetComponent<UI2DSprite>();
 			img.MakePixelPerfect ();
 			message.text = msg;
 			data_label.Play ("Text_AlphaAnim");
@@ -894,7 +894,7 @@ public class Scene_Ingame : Scene_Base
 					// only one bubble shows at a time.
 					if(!TempTalkPosObj.Equals(talk_pos))
 					{
-						Animation data_ = Object_Talk_Pos.transform.Find(TempTalkPosObj.ToString()).GetComponent<Animation>();
+						Animation data_ = Object_Talk_Pos.transform.Find(TempTalkPosObj).GetComponent<Animation>();
 						data_.Play("Talk_Pos_Disable");
 						TempTalkPosObj = talk_pos;
 					}
@@ -947,8 +947,8 @@ public class Scene_Ingame : Scene_Base
 			isActionIllPosAnim = false;
 			isActionAnimation = true;
 			
-			UI2DSprite img = Object_Ill_Pos.transform.Find(ill_pos.ToString()).Find("img").GetComponent<UI2DSprite>();
-			Animation data = Object_Ill_Pos.transform.Find(ill_pos.ToString()).GetComponent<Animation>();
+			UI2DSprite img = Object_Ill_Pos.transform.Find(ill_pos).Find("img").GetComponent<UI2DSprite>();
+			Animation data = Object_Ill_Pos.transform.Find(ill_pos).GetComponent<Animation>();
 			
 			if(anim_ill.Equals("0"))
 			{ img.sprite2D = Resources.Load<Sprite> (string.Format("Images/Minicut/{0}", file_name.Replace(".png", string.Empty)));}
@@ -965,7 +965,7 @@ public class Scene_Ingame : Scene_Base
 				else {
 					if(!TempIllPosObj.Equals(ill_pos))
 					{
-						Animation data_ = Object_Ill_Pos.transform.Find(TempIllPosObj.ToString()).GetComponent<Animation>();
+						Animation data_ = Object_Ill_Pos.transform.Find(TempIllPosObj).GetComponent<Animation>();
 						data_.Play("Ill_Pos_Disable");
 						TempIllPosObj = ill_pos;
 					}
