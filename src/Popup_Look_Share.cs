@@ -53,8 +53,8 @@ public class Popup_Look_Share : BCLayer
 
 		// Picks one of the three expression values 1, 2 or 6 with equal chance, since RandomRange
 		// with ints excludes the upper bound 3.
-		int[] mRandomSelect = new int[]{1,2,6};
-		int mRandomPick = UnityEngine.Random.RandomRange(0,3);
+		int[] randomSelect = new int[]{1,2,6};
+		int randomPick = UnityEngine.Random.RandomRange(0,3);
 
 		// Buttons hide at open only for rewards already paid for this share id.
 		if(UserInfoManager.instance().getSaveEvent(mItem_ID))
@@ -75,13 +75,13 @@ public class Popup_Look_Share : BCLayer
 			mObj.transform.SetParent(Object_Character.transform);
 			mObj.transform.localScale = Vector3.one;
 			mObj.transform.localPosition = Vector2.one;
-			mObj.SetHeroChracterUI(mRandomSelect[mRandomPick],string.Empty);
+			mObj.SetHeroChracterUI(randomSelect[randomPick],string.Empty);
 		}else{
 			CharcaterManager mObj = Instantiate(BOY_[boy_index]);
 			mObj.transform.SetParent(Object_Character.transform);
 			mObj.transform.localScale = Vector3.one;
 			mObj.transform.localPosition = Vector2.one;
-			mObj.SetBoyChracterUI(boy_index,mRandomSelect[mRandomPick],string.Empty);
+			mObj.SetBoyChracterUI(boy_index,randomSelect[randomPick],string.Empty);
 		}
 	}
 	public override void StartLayer()

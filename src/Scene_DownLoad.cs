@@ -92,8 +92,8 @@ public class Scene_DownLoad : Scene_Base {
 		Invoke("isActionBtn_", 0.5f);
 		
 
-		int text_number = int.Parse(button.transform.parent.name);
-		SetProfileSetting(text_number);
+		int boy_index = int.Parse(button.transform.parent.name);
+		SetProfileSetting(boy_index);
 	}
 	
 	void isActionBtn_()

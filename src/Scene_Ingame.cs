@@ -835,13 +835,13 @@ public class Scene_Ingame : Scene_Base
 			// 말풍선 위치가 없거나 없음일때 무조건 1번으로 배치
 			if(talk_pos.Equals("없음(랜덤)") || talk_pos.Equals(string.Empty)) { talk_pos = "1"; }
 			
-			Animation data = Object_Talk_Pos.transform.Find(talk_pos).GetComponent<Animation>();
+			Animation bubble_anim = Object_Talk_Pos.transform.Find(talk_pos).GetComponent<Animation>();
 			UILabel message = Object_Talk_Pos.transform.Find(talk_pos).Find("img").Find("Label").GetComponent<UILabel>();
-			Animation data_label = Object_Talk_Pos.transform.Find(talk_pos).Find("img").Find("Label").GetComponent<Animation>();
+			Animation label_anim = Object_Talk_Pos.transform.Find(talk_pos).Find("img").Find("Label").GetComponent<Animation>();
 			UI2DSprite img = Object_Talk_Pos.transform.Find(talk_pos).Find("img").GetComponent<UI2DSprite>();
 			img.MakePixelPerfect ();
 			message.text = msg;
-			data_label.Play ("Text_AlphaAnim");
+			label_anim.Play ("Text_AlphaAnim");
 			
 			if(!TempTalkAnim.Equals(anim_talk))
 			{
@@ -866,19 +866,19 @@ public class Scene_Ingame : Scene_Base
 
 			// 말풍선 애니메이션
 			if(anim_talk.Equals("말풍선흔들기") || anim_talk.Equals("0"))
-			{ data.Play("Talk_Pos_Shake_Enable");}
+			{ bubble_anim.Play("Talk_Pos_Shake_Enable");}
 
 			if(anim_talk.Equals("작아지며 나타나기")|| anim_talk.Equals("1"))
-			{ data.Play("Talk_Pos_Scale_Enable");}
+			{ bubble_anim.Play("Talk_Pos_Scale_Enable");}
 
 			if(anim_talk.Equals("페이드인")|| anim_talk.Equals("2"))
-			{ data.Play("Talk_Pos_FadeIn_Enable");}
+			{ bubble_anim.Play("Talk_Pos_FadeIn_Enable");}
 
 			if(anim_talk.Equals("효과없음")|| anim_talk.Equals("3"))
-			{ data.Play("Talk_Pos_Pop_Enable");}
+			{ bubble_anim.Play("Talk_Pos_Pop_Enable");}
 
 			if(anim_talk.Equals(string.Empty) || anim_talk.Equals("없음(랜덤)"))
-			{ data.Play(talk_anim[rand_anim]);}
+			{ bubble_anim.Play(talk_anim[rand_anim]);}
 
 
 
@@ -894,8 +894,8 @@ public class Scene_Ingame : Scene_Base
 					// only one bubble shows at a time.
 					if(!TempTalkPosObj.Equals(talk_pos))
 					{
-						Animation data_ = Object_Talk_Pos.transform.Find(TempTalkPosObj).GetComponent<Animation>();
-						data_.Play("Talk_Pos_Disable");
+						Animation old_bubble_anim = Object_Talk_Pos.transform.Find(TempTalkPosObj).GetComponent<Animation>();
+						old_bubble_anim.Play("Talk_Pos_Disable");
 						TempTalkPosObj = talk_pos;
 					}
 				}
@@ -948,13 +948,13 @@ public class Scene_Ingame : Scene_Base
 			isActionAnimation = true;
 			
 			UI2DSprite img = Object_Ill_Pos.transform.Find(ill_pos).Find("img").GetComponent<UI2DSprite>();
-			Animation data = Object_Ill_Pos.transform.Find(ill_pos).GetComponent<Animation>();
+			Animation ill_anim = Object_Ill_Pos.transform.Find(ill_pos).GetComponent<Animation>();
 			
 			if(anim_ill.Equals("0"))
 			{ img.sprite2D = Resources.Load<Sprite> (string.Format("Images/Minicut/{0}", file_name.Replace(".png", string.Empty)));}
 
 			img.MakePixelPerfect ();	
-			data.Play ("Ill_Pos_Enable");
+			ill_anim.Play ("Ill_Pos_Enable");
 			
 			if(!ill_pos.Equals(string.Empty))
 			{
@@ -965,8 +965,8 @@ public class Scene_Ingame : Scene_Base
 				else {
 					if(!TempIllPosObj.Equals(ill_pos))
 					{
-						Animation data_ = Object_Ill_Pos.transform.Find(TempIllPosObj).GetComponent<Animation>();
-						data_.Play("Ill_Pos_Disable");
+						Animation old_ill_anim = Object_Ill_Pos.transform.Find(TempIllPosObj).GetComponent<Animation>();
+						old_ill_anim.Play("Ill_Pos_Disable");
 						TempIllPosObj = ill_pos;
 					}
 				}
