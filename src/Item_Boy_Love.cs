@@ -104,7 +104,7 @@ public class Item_Boy_Love : MonoBehaviour
 		if (boy_plus_point >= boy_point)
 		{
 			boy_plus_point = boy_point;
-			Object_Progress.GetComponent<UIProgressBar>().value = (boy_plus_point);
+			Object_Progress.GetComponent<UIProgressBar>().value = boy_plus_point;
 			// Snaps to the exact target so float drift from repeated 0.01 steps never shows, e.g.
 			// 0.75 reads "75%".
 			Label_Progress_Percent.text = string.Format("{0:F0}%", boy_plus_point * 100.0f);
@@ -116,7 +116,7 @@ public class Item_Boy_Love : MonoBehaviour
 
 			//잠시 기다렸다가
 			yield return new WaitForSeconds(0.02f);
-			Object_Progress.GetComponent<UIProgressBar>().value = (boy_plus_point);
+			Object_Progress.GetComponent<UIProgressBar>().value = boy_plus_point;
 			//퍼센트
 			Label_Progress_Percent.text = string.Format("{0:F0}%", boy_plus_point * 100.0f);
 			StartCoroutine(CoroutineProgressBar(boy_index, boy_point));

@@ -326,7 +326,7 @@ public class Popup_Profile : BCLayer
 	{
 		for (int a = 0; a < Btn_Boy_Off.Length; a++)
 		{
-			if (boy_index == (a))
+			if (boy_index == a)
 			{
 				// The selected lead's On and Off objects are the inverse of all others; the two
 				// arrays must be the same length.

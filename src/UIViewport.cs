@@ -40,10 +40,10 @@ public class UIViewport : MonoBehaviour
 				if (rect != mCam.rect) mCam.rect = rect;
 				if (mCam.orthographicSize != areaHeight) mCam.orthographicSize = areaHeight;
 
-				mCam.enabled = (true);
+				mCam.enabled = true;
 			}
 			else {
-				mCam.enabled = (false);
+				mCam.enabled = false;
 			}
 		}
 	}
