@@ -264,8 +264,8 @@ public class Popup_Coupon : BCLayer
                     {
                         UserInfoManager.instance().setSaveItem(rIdx.ToString(), true);
                         // Hero items all feed the single hero total, passed with index -1.
-                        int rolaLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
-                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, rolaLovePoint + int.Parse(rateCnt));
+                        int heroLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
+                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, heroLovePoint + int.Parse(rateCnt));
                     }
                 }
                 //	[코니]
@@ -274,8 +274,8 @@ public class Popup_Coupon : BCLayer
                     if (!UserInfoManager.instance().getSaveItem(rIdx.ToString()))
                     {
                         UserInfoManager.instance().setSaveItem(rIdx.ToString(), true);
-                        int rolaLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
-                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, rolaLovePoint + int.Parse(rateCnt));
+                        int heroLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
+                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, heroLovePoint + int.Parse(rateCnt));
                     }
                 }
                 //	[로라]
@@ -284,8 +284,8 @@ public class Popup_Coupon : BCLayer
                     if (!UserInfoManager.instance().getSaveItem(rIdx.ToString()))
                     {
                         UserInfoManager.instance().setSaveItem(rIdx.ToString(), true);
-                        int rolaLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
-                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, rolaLovePoint + int.Parse(rateCnt));
+                        int heroLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
+                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, heroLovePoint + int.Parse(rateCnt));
                     }
                 }
 
@@ -295,8 +295,8 @@ public class Popup_Coupon : BCLayer
                     if (!UserInfoManager.instance().getSaveItem(rIdx.ToString()))
                     {
                         UserInfoManager.instance().setSaveItem(rIdx.ToString(), true);
-                        int rolaLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
-                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, rolaLovePoint + int.Parse(rateCnt));
+                        int heroLovePoint = UserInfoManager.instance().getSaveLovePoint_Item("save_item_type_hero", -1);
+                        UserInfoManager.instance().setSaveLovePoint_Item("save_item_type_hero", -1, heroLovePoint + int.Parse(rateCnt));
                     }
                 }
 

@@ -284,33 +284,33 @@ public class Scene_Base : BCScene
 	private void OnPurchaseSucceed(BecomeInappManager.Product product)
 	{
 		int addDia = product.product_give_cash;
-		double mCost = product.product_cost;
+		double cost = product.product_cost;
 		
 		UserInfoManager.instance ().setAddGem(addDia);
 		
 		// 구매 성공시 지급 다이아 , 광고 제거 설정
 		if (product.product_id.Equals("sideeffectboy_3300"))
-			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_3300", mCost, 1);
+			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_3300", cost, 1);
 
 		if (product.product_id.Equals("sideeffectboy_5500"))
 		{
 			UserInfoManager.instance ().setSaveADHide (true);
 			BecomeAdPlugin.Instance.setAdFree ();
-			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_5500", mCost, 1);
+			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_5500", cost, 1);
 		}
 
 		if (product.product_id.Equals("sideeffectboy_9900"))
 		{
 			UserInfoManager.instance().setSaveADHide(true);
 			BecomeAdPlugin.Instance.setAdFree();
-			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_9900", mCost, 1);
+			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_9900", cost, 1);
 		}
 
 		if (product.product_id.Equals("sideeffectboy_16500"))
 		{
 			UserInfoManager.instance().setSaveADHide(true);
 			BecomeAdPlugin.Instance.setAdFree();
-			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_16500", mCost, 1);
+			Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_16500", cost, 1);
 		}
 
 		// 구매 성공시 지급 다이아 , 광고 제거 설정
@@ -326,7 +326,7 @@ public class Scene_Base : BCScene
 				BecomeAdPlugin.Instance.setAdFree();
 
 				UserInfoManager.instance ().setSaveItem("sideeffectboy_pck_5500", true);
-				Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_pck_5500", mCost, 1);
+				Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_pck_5500", cost, 1);
 
 				PackageRefresh();
 			}
@@ -383,7 +383,7 @@ public class Scene_Base : BCScene
 				// This pack hides ads in the save but does not call setAdFree, unlike the other
 				// ad-removing products.
 				UserInfoManager.instance().setSaveADHide(true);
-				Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_pck_7700", mCost, 1);
+				Ray_Singleton<Ray_StatisticsManager>.Instance.SendBuyInapp_Adbrix("sideeffectboy_pck_7700", cost, 1);
 				PackageRefresh();
 			}
 		}
